@@ -1,0 +1,32 @@
+using UnityEngine;
+
+namespace BookLevels
+{
+    [CreateAssetMenu(menuName = "Modules/Book of Levels/Scene Opening Format")]
+    public class SceneOpeningFormat : ScriptableObject
+    {
+        [Header("Scene Opening Format")]
+        [SerializeField] private string sceneName;
+        public bool UseTestName;
+        [SerializeField] private string testName;
+
+        public string GetSceneName()
+        {
+            var tempBool = true;
+            string SceneOpeningName = "";
+
+            switch (UseTestName)
+            {
+                case false:
+                    SceneOpeningName = sceneName;
+                    break;
+
+                case var expression when expression == tempBool:
+                    SceneOpeningName = testName;
+                    break;
+            }
+
+            return SceneOpeningName;
+        }
+    }
+}

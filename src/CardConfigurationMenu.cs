@@ -1,0 +1,41 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class CardConfigurationMenu : MonoBehaviour
+{
+    [Header("UI & Objects")]
+    public GameObject CardConfigMenuObj;
+    public GameObject UIContentPanelObj;
+    public GameObject CardSelectionBarObj;
+    [Space(10)]
+    public Text TitleMenu;
+    public ListTranslations TextTitle1;
+
+    [Header("Animation")]
+    public Animator CardConfigMenuAnim;
+    public string CardConfigQuit;
+
+    private void OnEnable()
+    {
+        SetMenuTitle1();
+    }
+
+    public void InitialSequenceCardConfig()
+    {
+
+    }
+
+    public void SetMenuTitle1()
+    {
+        if (PlayerPrefs.GetInt("SelectedLanguage") == 0)
+        {
+            string t_eng = TextTitle1.EnglishText;
+            TitleMenu.text = t_eng;
+        }
+        else if (PlayerPrefs.GetInt("SelectedLanguage") == (1))
+        {
+            string t_esp =TextTitle1.SpanishText;
+            TitleMenu.text = t_esp;
+        }
+    }
+}//end CLass

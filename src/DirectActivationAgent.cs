@@ -1,0 +1,8 @@
+using CharacterActivities;
+using CharacterActivities.AgentSelectionUI;
+using UnityEngine;
+
+public class DirectActivationAgent : MonoBehaviour
+{
+    
+}

@@ -1,0 +1,93 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace GameCards{
+    public class CardCounter : MonoBehaviour
+    {
+    [Header("UI Elements")]
+    public InputField NumberCards;
+    public Button SoftNavR;
+    public Button SoftNavL;
+    
+    [Header("Text")]
+    public Text CounterText;
+    public Color regularColor;
+    public Color exceededColor;
+
+    int AmountUser;
+    int TotalAmount;
+
+    int AmountCards;
+
+
+    public void AddCards(){
+        
+        SetNewCardValue(TypeOperation.Add);
+    }
+
+    public void RemoveCards(){
+
+        SetNewCardValue(TypeOperation.Remove);
+    }
+
+    void SetNewCardValue(TypeOperation typeOp){
+        
+        switch (typeOp)
+        {
+            case TypeOperation.Add:
+            {
+                NewValue(typeOp);
+                CantText(AmountCards);
+                break;
+            }
+            case TypeOperation.Remove:
+            {
+                NewValue(typeOp);
+                CantText(AmountCards);
+                break;
+            }
+        }
+    }
+    public void Reset_CardAmount(){
+        AmountCards = 0;
+        CantText(AmountCards);
+    }
+
+    public int GetCardCounter(){
+        int cardAmount = AmountCards;
+        return cardAmount;
+    }
+
+    string CantText(int cant){
+
+        NumberCards.text = cant.ToString();
+
+        string newText = cant.ToString();
+        return newText;
+    }
+
+    public void UpdateAmountWithText(){
+        QuantityEntry(NumberCards.text);
+    }
+
+    int QuantityEntry(string cantText){
+        int entryValue = int.Parse(cantText);
+        AmountCards = entryValue;
+        return entryValue;
+    }
+
+    enum TypeOperation{ Add, Remove }
+
+
+
+    int NewValue(TypeOperation typeval){
+        int val = AmountCards;
+        if(typeval == TypeOperation.Add && (val + 1) <= 99){ val++; }
+        if(typeval == TypeOperation.Remove && (val - 1) >= 0){ val--; }
+        AmountCards = val;
+        return val;
+    }
+
+    }
+}

@@ -1,0 +1,35 @@
+using UnityEngine;
+using UnityStandardAssets.ImageEffects;
+
+namespace GameSettings
+{
+    public class SetGameSettingsManager : MonoBehaviour
+    {
+        [Header("Datos del Modulo")]
+        public GameSettingsCtrl gameSettings;
+
+        [Header("Objects")]
+        public NoiseAndScratches Noise;
+
+        // Start is called before the first frame update
+        void Start()
+        {
+            SetNoise(gameSettings.basicSettings.Data1.NoiseEffect);
+        }
+
+        void SetNoise(bool State)
+        {
+            bool checkState = true;
+            if (State == checkState)
+            {
+                Debug.Log("Noise : " + State);
+                Noise.enabled = true;
+            }
+            else
+            {
+                Debug.Log("Noise : " + State);
+                Noise.enabled = false;
+            }
+        }
+    }
+}

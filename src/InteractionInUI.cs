@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class InteractionInUI : MonoBehaviour{
+    void Start(){
+        
+    }
+
+    void Update(){
+        
+    }
+}

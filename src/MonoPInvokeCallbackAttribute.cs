@@ -1,0 +1,5 @@
+using System;
+
+public sealed class MonoPInvokeCallbackAttribute : Attribute {
+    public MonoPInvokeCallbackAttribute( Type type ){}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+using GameplayBasics;
+
+public class ObstacleSequencerTA : MonoBehaviour {
+    public Transform Sequence1;
+}

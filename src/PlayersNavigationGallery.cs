@@ -1,0 +1,7 @@
+using CharacterActivities.AgentSelectionUI;
+using UnityEngine;
+
+public class PlayersNavigationGallery : MonoBehaviour
+{
+   
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+using GameplayBasics;
+
+public class SetChapterEntry : MonoBehaviour {
+}
