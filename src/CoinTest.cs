@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using MEC;
 
 public class CoinTest : MonoBehaviour
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using TelneTec;
-using GameModes.Event;
 
 public class LevelMenuDataCtrl : MonoBehaviour
 {

@@ -5,6 +5,7 @@
 using UnityEngine;
 using UnityStandardAssets.ImageEffects;
 using TelneTec;
+using ImageEffectsSettings = TelneTec.ImageEffectsSettings;
 
 [ExecuteInEditMode]
 public class SetValuesBlurEffect : MonoBehaviour {

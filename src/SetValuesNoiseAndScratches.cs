@@ -6,6 +6,7 @@
 using UnityEngine;
 using UnityStandardAssets.ImageEffects;
 using TelneTec;
+using ImageEffectsSettings = TelneTec.ImageEffectsSettings;
 
 [ExecuteInEditMode]
 public class SetValuesNoiseAndScratches : MonoBehaviour {

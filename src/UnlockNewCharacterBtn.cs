@@ -1,4 +1,5 @@
 using CharacterActivities;
+using CharacterData = CharacterActivities.CharacterData;
 using CharacterActivities.AgentSelectionUI;
 using GameCards.Economy;
 using UnityEngine;

@@ -32,7 +32,7 @@ namespace CardSystem
             get => type;
             set
             {
-                if (type == TypesCards.none)
+                if (type == TypesCards.Undefined)
                 {
                     type = value;
                 }

@@ -43,7 +43,7 @@ namespace CardSystem
             get => type;
             set
             {
-                if (type == TypesCards.none)
+                if (type == TypesCards.Undefined)
                 {
                     type = value;
                 }

@@ -50,7 +50,7 @@ namespace Flex
         //TopBar Functions
         public void SetTitleBar(TypeTopBar Type,ListTranslations Title){
             
-            if(Type == TypeTopBar.none){
+            if(Type == TypeTopBar.None){
                 // When the bar is visible, removal is left to the title bar controller instead of
                 // hiding the object directly.
                 if(topBarObj.gameObject.activeSelf){

@@ -133,7 +133,7 @@ namespace GameSettings
         }
         public LanguageCodes Current
         {
-            get { if (languageObject.Current == Language.Languages.English) return LanguageCodes.EN; else return LanguageCodes.ES; }
+            get { if (languageObject.Current == Language.Codes.EN) return LanguageCodes.EN; else return LanguageCodes.ES; }
         }
     }
 }

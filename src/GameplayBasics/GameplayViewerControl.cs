@@ -1,5 +1,6 @@
 using Flex;
 using GameCards;
+using CardHolder = GameCards.CardHolder;
 using System.Collections.Generic;
 using UnityEngine;
 

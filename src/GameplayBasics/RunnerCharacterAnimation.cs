@@ -166,7 +166,7 @@ namespace GameplayBasics {
         //GameOver Animations
         public void GameOver(TypesGameOver GO)
         {
-            if (GO == TypesGameOver.FrontRun)
+            if (GO == TypesGameOver.RunFront)
             {
                 Anim.SetTrigger(animParam.GameOver_RunFront);
             }

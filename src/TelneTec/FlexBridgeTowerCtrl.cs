@@ -121,7 +121,7 @@ namespace TelneTec
                 ShadowsCtrl.SetActiveSideShadows(true);
             }
 
-            else if(ShadowType == UseShadowBackMenu.none){
+            else if(ShadowType == UseShadowBackMenu.NotUse){
                 ShadowsCtrl.SetActiveBackgroundShadow(false);
                 ShadowsCtrl.SetActiveSideShadows(false);
             }

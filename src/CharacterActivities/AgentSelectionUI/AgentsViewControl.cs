@@ -148,11 +148,11 @@ namespace CharacterActivities.AgentSelectionUI
 
         private void Set_TitlePanel(ListTranslations TextCont)
         {
-            if (GameSettings.languageObject.Current == LanguageCodes.EN)
+            if (GameSettings.languageObject.Current == Language.Codes.EN)
             {
                 TitleBarPanel.text = TextCont.EnglishText;
             }
-            else if (GameSettings.languageObject.Current == LanguageCodes.ES)
+            else if (GameSettings.languageObject.Current == Language.Codes.ES)
             {
                 TitleBarPanel.text = TextCont.SpanishText;
             }
