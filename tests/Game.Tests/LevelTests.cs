@@ -1,0 +1,105 @@
+using BookLevels;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class LevelTests : TestWorld
+    {
+        // The book module asset as the project holds it: five level profiles (level 1 open by
+        // default; level 1 done in one stage, the others in five), progress and best-score files.
+        static ModuleLevelsBook Book(LevelEnvironmentSettings environment)
+        {
+            var book = Asset<ModuleLevelsBook>();
+            for (int i = 0; i < 5; i++)
+            {
+                var level = Asset<SimpleBookLevelProfile>();
+                level.levelNumber = i + 1;
+                level.DefaultProgress.Active = i == 0;
+                level.ProgressStatus = i == 0 ? SimpleBookLevelProfile.LevelStatusSize.State1 : SimpleBookLevelProfile.LevelStatusSize.States5;
+                level.MaxSpeedLevel = 20 + i;
+                level.SceneOpen = Asset<SceneOpeningFormat>();
+                Set(level.SceneOpen, "sceneName", "Level" + (i + 1));
+                book.Levels[i] = level;
+            }
+            Set(book, "DataPath.path", "/Levels");
+            Set(book, "DataPath.fileName", "/Book");
+            Set(book, "DataPath_BS.path", "/Levels");
+            Set(book, "DataPath_BS.fileName", "/BookScores");
+            book.levelEnvironment = environment;
+            return book;
+        }
+
+        [Fact]
+        public void L1_BookMenuShowsLocksAndProgressAndOpensAnActiveLevel()
+        {
+            var environment = Asset<LevelEnvironmentSettings>();
+            var book = Book(environment);
+            book.CheckSavedFile();
+            book.NewProgressInLevel(1);      // level 1 done (one stage)
+            book.CheckSavedFile();           // next start: level 2 opens
+            book.NewProgressInLevel(2);      // one of five stages of level 2
+
+            var loading = Make<LoadingScreenControl>("Loading");
+            loading.gameObject.SetActive(false);
+            var menu = Make<GroupLevelButtons>("BookMenu");
+            menu.ModuleLevels = book;
+            menu.TimeLat = 0.05f;
+            menu.TimeCurrentLevel = 100f;
+            menu.ContView = Make<ScrollRect>("View", menu.gameObject);
+            menu.ContView.content = new GameObject("Content").AddComponent<RectTransform>();
+            menu.AudioOpenMenu = menu.AudioCloseMenu = menu.AudioCard = menu.AudioCloseCard = Make<AudioSource>();
+            menu.LevelsObj = new ButtonLevelsObj[5];
+            menu.ContViewPositions = new Vector3[5];
+            for (int i = 0; i < 5; i++)
+            {
+                var card = Make<ButtonLevelDataControl>("Level" + (i + 1), menu.gameObject);
+                card.number = Make<Text>(null, card.gameObject);
+                card.ProgressImage = Make<Image>(null, card.gameObject);
+                card.levelImage = Make<Image>(null, card.gameObject);
+                card.progresObj = new GameObject("Progress");
+                card.levelLockedObj = new GameObject("Lock");
+                card.levelLocked = new Sprite(); card.levelActive = new Sprite(); card.levelComplete = new Sprite();
+                card.AudioLocked = Make<AudioSource>(); card.AudioActive = Make<AudioSource>();
+                card.ModuleLevels = book;
+                card.loadingScreen = loading;
+                var button = card.gameObject.AddComponent<Button>();
+                button.interactable = false;
+                button.onClick.AddListener(card.OnPress);
+                menu.LevelsObj[i] = new ButtonLevelsObj { DataCtrl = card, button = button, buttonAnim = card.gameObject.AddComponent<Animator>() };
+                menu.ContViewPositions[i] = new Vector3(-300 * i, 0, 0);
+            }
+
+            menu.ActivePanel();
+            Host.Run(2f);
+
+            ButtonLevelDataControl Card(int n) => menu.LevelsObj[n - 1].DataCtrl;
+            Assert.Equal("3", Card(3).number.text);
+            Assert.Same(Card(1).levelComplete, Card(1).levelImage.sprite);
+            Assert.False(Card(1).progresObj.activeSelf);
+            Assert.Same(Card(2).levelActive, Card(2).levelImage.sprite);
+            Assert.Equal(0.2f, Card(2).ProgressImage.fillAmount, 3);
+            Assert.False(Card(2).levelLockedObj.activeSelf);
+            Assert.Same(Card(3).levelLocked, Card(3).levelImage.sprite);
+            Assert.True(Card(3).levelLockedObj.activeSelf);
+            Assert.All(menu.LevelsObj, l => Assert.True(l.button.interactable));
+            // The view scrolls to the current level (2) and highlights its card.
+            Assert.Equal(-300f, menu.ContView.content.anchoredPosition3D.x);
+            Assert.True(menu.LevelsObj[1].buttonAnim.IsTriggerSet("Highlighted"));
+
+            menu.LevelsObj[2].button.Click();             // locked: only a sound
+            Assert.Single(Card(3).AudioLocked.Played);
+            Assert.False(loading.gameObject.activeSelf);
+
+            menu.LevelsObj[1].button.Click();             // open level 2
+            Assert.Single(Card(2).AudioActive.Played);
+            Assert.Equal(2, environment.levelNumber);
+            Assert.Same(book, environment.CurrentModule);
+            Assert.Equal(21, environment.MaxSpeedLevel());
+            Assert.True(loading.gameObject.activeSelf);
+            Host.Run(2.2f);
+            Assert.Equal("Level2", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+        }
+    }
+}
