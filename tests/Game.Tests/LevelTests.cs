@@ -1,4 +1,5 @@
 using BookLevels;
+using GameplayBasics;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -100,6 +101,76 @@ namespace Game.Tests
             Assert.True(loading.gameObject.activeSelf);
             Host.Run(2.2f);
             Assert.Equal("Level2", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+        }
+
+        [Fact]
+        public void L2_RunProgressCompletesALevelSavesBestScoreAndOpensTheNext()
+        {
+            var environment = Asset<LevelEnvironmentSettings>();
+            var chooser = Make<SetModuleInLevelSettings>();
+            chooser.CurrentLevel = Book(environment);
+            chooser.LevelSettings = environment;
+            chooser.SetModule();                           // game mode chosen: level 1 of the book
+            Assert.Equal(1, environment.levelNumber);
+
+            // The run scene: progress system, progress panel, high score and the lap's tunnel.
+            var panel = Make<LevelProgressPanelCtrl>("ProgressPanel");
+            panel.levelSettings = environment;
+            panel.pointA = new GameObject("A"); panel.pointB = new GameObject("B"); panel.pointC = new GameObject("C");
+            panel.pointD = new GameObject("D"); panel.pointE = new GameObject("E");
+            panel.PlateInProgress = new GameObject("InProgress"); panel.PlateComplete = new GameObject("Complete");
+            panel.FloatingAdvanceImg = Make<Image>(null, panel.gameObject);
+            var events = Make<BaseGameplayEvents>();
+            var run = new GameObject("Progress");
+            run.SetActive(false);
+            var progress = run.AddComponent<LevelProgressSystem>();
+            progress.levelSettings = environment;
+            progress.progressPanel = panel;
+            progress.gameplayEvents = events;
+            progress.NewStage = Make<AudioSource>(); progress.PartialProgresAudio = Make<AudioSource>();
+            int finished = 0, next = 0;
+            progress.OnFinishLevel.AddListener(() => finished++);
+            progress.NextLevel.AddListener(() => next++);
+            var tunnel = Make<TunnelPortControllerCollider>("Tunnel");
+            tunnel.levelProgress = progress; tunnel.gameplayEvents = events; tunnel.PlayerTag = "Player";
+            var player = Make<BoxCollider>("Player").gameObject;
+            player.tag = "Player";
+            run.SetActive(true);                           // Awake: the module's files are created
+            Host.Step(0.02f);
+            Assert.Equal("{\"Progress\":[{\"Active\":true,\"state\":0},{\"Active\":false,\"state\":0},{\"Active\":false,\"state\":0},{\"Active\":false,\"state\":0},{\"Active\":false,\"state\":0}]}",
+                ReadFile("/Levels/Book.AM"));
+            Assert.Equal(1f, progress.IncPartialProgress);
+
+            progress.ProgressLauncherLevel();              // the lap's event: level 1 has one stage
+            Host.Run(1f);
+            Assert.Single(progress.NewStage.Played);
+            Assert.Contains("{\"Active\":true,\"state\":1}", ReadFile("/Levels/Book.AM"));
+            Assert.True(panel.pointE.activeSelf);
+            Assert.True(panel.PlateComplete.activeSelf);
+            Assert.Equal(1f, panel.FloatingAdvanceImg.fillAmount);
+
+            Host.Trigger("OnTriggerEnter", tunnel.gameObject, player);
+            Assert.Equal(1, finished);
+            Assert.Equal(StateGameplay.Finished, events.CurrentState);
+
+            var stats = Make<GameStatisticsCtrl>();
+            Set(stats, "score", 340);
+            var high = Make<HighScoreControl>();
+            high.LevelSettings = environment; high.gameStatisticsCtrl = stats;
+            high.CalculateHighScore();
+            Assert.Equal("{\"BasicStatistics\":[{\"score\":340},{\"score\":0},{\"score\":0},{\"score\":0},{\"score\":0}]}",
+                ReadFile("/Levels/BookScores.AM"));
+
+            progress.LoadNextLevel();
+            Assert.Equal(2, environment.levelNumber);
+            Assert.Equal(1, next);
+
+            // Next start: a fresh module asset loads both files and opens level 2.
+            var again = Book(environment);
+            again.CheckSavedFile();
+            Assert.True(again.Levels[1].GetLevelActive());
+            Assert.False(again.Levels[2].GetLevelActive());
+            Assert.Equal(340, again.GetScoreLevel(1));
         }
     }
 }
