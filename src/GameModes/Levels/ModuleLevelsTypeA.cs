@@ -34,15 +34,15 @@ namespace GameModes.Levels {
         public int Get_CurrentLevelProgressID () {
             int CurrentLevel = 0;
 
-            if (LevelObject5.Unlocked) {
+            if (LevelObject5.Progress.Unlocked) {
                 CurrentLevel = LevelObject5.LevelID;
-            } else if (LevelObject4.Unlocked) {
+            } else if (LevelObject4.Progress.Unlocked) {
                 CurrentLevel = LevelObject4.LevelID;
-            } else if (LevelObject3.Unlocked) {
+            } else if (LevelObject3.Progress.Unlocked) {
                 CurrentLevel = LevelObject3.LevelID;
-            } else if (LevelObject2.Unlocked) {
+            } else if (LevelObject2.Progress.Unlocked) {
                 CurrentLevel = LevelObject2.LevelID;
-            } else if (LevelObject1.Unlocked) {
+            } else if (LevelObject1.Progress.Unlocked) {
                 CurrentLevel = LevelObject1.LevelID;
             }
 
