@@ -1,4 +1,5 @@
 using BookLevels;
+using GameModes.Levels;
 using GameplayBasics;
 using UnityEngine;
 using UnityEngine.UI;
@@ -31,6 +32,9 @@ namespace Game.Tests
             book.levelEnvironment = environment;
             return book;
         }
+
+        // A fault inside a lifecycle message or coroutine is logged by the engine, not thrown.
+        static void NoErrors() => Assert.DoesNotContain(Debug.Messages, m => m.type == LogType.Error || m.type == LogType.Exception);
 
         [Fact]
         public void L1_BookMenuShowsLocksAndProgressAndOpensAnActiveLevel()
@@ -101,6 +105,7 @@ namespace Game.Tests
             Assert.True(loading.gameObject.activeSelf);
             Host.Run(2.2f);
             Assert.Equal("Level2", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+            NoErrors();
         }
 
         [Fact]
@@ -171,6 +176,114 @@ namespace Game.Tests
             Assert.True(again.Levels[1].GetLevelActive());
             Assert.False(again.Levels[2].GetLevelActive());
             Assert.Equal(340, again.GetScoreLevel(1));
+            NoErrors();
+        }
+
+        // The chapter module asset: five type A level profiles (level 1 unlocked initially, five stages each).
+        static ModuleLevelsTypeA Chapter()
+        {
+            var module = Asset<ModuleLevelsTypeA>();
+            var levels = new LevelDataProfileTypeA[5];
+            for (int i = 0; i < 5; i++)
+            {
+                levels[i] = Asset<LevelDataProfileTypeA>();
+                Set(levels[i], "levelID", i + 1);
+                Set(levels[i], "unlocked", i == 0);
+                Set(levels[i], "stagesProgress", 5);
+                levels[i].SceneThatHouses = "Chapter0_Level" + (i + 1);
+            }
+            (module.LevelObject1, module.LevelObject2, module.LevelObject3, module.LevelObject4, module.LevelObject5) = (levels[0], levels[1], levels[2], levels[3], levels[4]);
+            module.DataUI.panelPositions = new[] { new Vector3(0, 0, 0), new Vector3(-400, 0, 0), new Vector3(-800, 0, 0), new Vector3(-1200, 0, 0), new Vector3(-1600, 0, 0) };
+            Set(module, "DataPath", "/Chapters");
+            Set(module, "DataFile", "/Chapter0.AM");
+            Set(module, "validationKey", "Chapter0");
+            return module;
+        }
+
+        [Fact]
+        public void L3_ChapterMenuShowsSavedProgressAndOpensTheCurrentLevel()
+        {
+            var first = Chapter();
+            first.SetInitialModuleData(true);             // first start: the data file
+            Assert.Equal(1, PlayerPrefs.GetInt("Chapter0"));
+            first.SaveDataLevelCurrentProgressState(1, 5);   // level 1 finished
+            first.SaveDataLevelUnlocked(2, true);
+            first.SaveDataLevelCurrentProgressState(2, 2);   // two of five stages of level 2
+            var module = Chapter();
+            module.Load_AllData();                        // next start
+            Assert.Equal(1, module.CurrentLevelProgressID);
+
+            // The tower's loading screen and the chapter box with its (hidden) level menu.
+            var loading = Make<LoadingScreenControl>("Loading");
+            loading.gameObject.SetActive(false);
+            var towerObj = new GameObject("Tower");
+            towerObj.SetActive(false);
+            var tower = towerObj.AddComponent<TelneTec.FlexBridgeTowerCtrl>();
+            tower.TestingFlex = true;
+            tower.LoadingSceneCtrl = loading; tower.LoadingSceneObj = loading.gameObject;
+            towerObj.SetActive(true);
+            var menuObj = new GameObject("ChapterLevels");
+            menuObj.SetActive(false);
+            var menu = menuObj.AddComponent<ModuleLevelsTypeA_Ctrl>();
+            menu.ModuleData = module;
+            menu.ContView = Make<ScrollRect>("View", menuObj);
+            menu.ContView.content = new GameObject("Content").AddComponent<RectTransform>();
+            menu.AudioOpenMenu = menu.AudioCloseMenu = menu.OpenCardSound = menu.CloseCardSound = Make<AudioSource>();
+            menu.Times.Tiempos = new[] { 0.05f, 100f, 0.05f };
+            var cards = new LevelMenuDataCtrl[5];
+            var buttons = new Button[5];
+            for (int i = 0; i < 5; i++)
+            {
+                var card = cards[i] = Make<LevelMenuDataCtrl>("Level" + (i + 1), menuObj);
+                card.LevelData = new[] { module.LevelObject1, module.LevelObject2, module.LevelObject3, module.LevelObject4, module.LevelObject5 }[i];
+                card.LevelsModule = module;
+                card.ImageLevel = Make<Image>(null, card.gameObject);
+                card.InactiveLevel = new Sprite(); card.ActiveLevel = new Sprite(); card.FinishedLevel = new Sprite();
+                card.LevelNumber = Make<Text>(null, card.gameObject);
+                card.LevelBlocked = new GameObject("Blocked");
+                card.ProgressObj = new GameObject("Progress");
+                card.ProgressLevel = Make<Image>("Bar", card.ProgressObj);
+                card.AudioGoLevel = Make<AudioSource>(); card.AudioNotAvailable = Make<AudioSource>();
+                card.FlexTower = tower;
+                card.gameObject.AddComponent<Animator>();
+                buttons[i] = card.gameObject.AddComponent<Button>();
+                buttons[i].onClick.AddListener(card.AudioEvents);
+                buttons[i].onClick.AddListener(card.LoadScene);
+            }
+            (menu.LevelBtn_1, menu.LevelBtn_2, menu.LevelBtn_3, menu.LevelBtn_4, menu.LevelBtn_5) = (buttons[0], buttons[1], buttons[2], buttons[3], buttons[4]);
+            var box = Make<ChaptersBoxMenuControl>("ChaptersBox");
+            box.Chapter_0.Object_ModuleTypeA = menuObj;
+            box.Chapter_0.MenuAnim = box.gameObject.AddComponent<Animator>();
+            box.Chapter_0.QuitMenuAnim = "Quit";
+
+            box.AssignChapterData();                       // the chapter's tap opens its level menu
+            menu.ActivateButtonsLevels();                  // the menu's opening events
+            menu.SetPositionByLevel();
+            Host.Run(1f);
+
+            Assert.Equal(2, module.CurrentLevelProgressID);   // the saved unlock makes level 2 current
+            Assert.Equal(-400f, menu.ContView.content.anchoredPosition3D.x);
+            Assert.True(buttons[1].GetComponent<Animator>().IsTriggerSet("Highlighted"));
+            Assert.All(buttons, b => Assert.True(b.interactable));
+            Assert.Equal("1", cards[0].LevelNumber.text);
+            Assert.Same(cards[0].FinishedLevel, cards[0].ImageLevel.sprite);
+            Assert.Same(cards[1].ActiveLevel, cards[1].ImageLevel.sprite);
+            Assert.Equal(0.4f, cards[1].ProgressLevel.fillAmount, 3);
+            Assert.False(cards[1].LevelBlocked.activeSelf);
+            Assert.Same(cards[2].InactiveLevel, cards[2].ImageLevel.sprite);
+            Assert.True(cards[2].LevelBlocked.activeSelf);
+
+            buttons[2].Click();                            // locked level: refused with its sound
+            Assert.Single(cards[2].AudioNotAvailable.Played);
+            Assert.False(loading.gameObject.activeSelf);
+
+            buttons[1].Click();
+            box.RemoveChapterMenu();
+            Assert.Single(cards[1].AudioGoLevel.Played);
+            Assert.True(box.Chapter_0.MenuAnim.GetBool("Quit"));
+            Host.Run(2.2f);
+            Assert.Equal("Chapter0_Level2", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+            NoErrors();
         }
     }
 }
