@@ -285,5 +285,109 @@ namespace Game.Tests
             Assert.Equal("Chapter0_Level2", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
             NoErrors();
         }
+
+        [Fact]
+        public void L4_StoryPagesTurnAndEndTheVolumeAndTheComicAdvances()
+        {
+            // The story scene: two pages (one closed by its panel events, one by a flex animation),
+            // the navigation buttons and the end-of-volume button that loads the next scene.
+            var root = new GameObject("Story");
+            root.SetActive(false);
+            var story = root.AddComponent<BookLevels.Pages.PagesEventController>();
+            Button NewButton(string name) => Make<Button>(name, root);
+            story.NextBtn = NewButton("Next"); story.LastBtn = NewButton("Last"); story.EndVolumeBtn = NewButton("End");
+            int opened = 0;
+            story.OnActiveScene.AddListener(() => opened++);
+            var panelPage = new GameObject("Page0");
+            panelPage.transform.SetParent(root.transform, false);
+            var panel = panelPage.AddComponent<TelneTec.ControlPanelEvents>();
+            panel.TimeBeforeClosing = 0.1f; panel.ClosingTime = 0.2f;
+            var flexPage = new GameObject("Page1");
+            flexPage.transform.SetParent(root.transform, false);
+            var flex = flexPage.AddComponent<Flex.SimpleFlexAnimation>();
+            flex.Anim = flexPage.AddComponent<Animator>();
+            Set(flex, "timeRemove", 0.3f);
+            Set(flex, "ParameterQuit", "Quit");
+            story.pages = new[] { panelPage.AddComponent<BookLevels.Pages.ControlPageObject>(), flexPage.AddComponent<BookLevels.Pages.ControlPageObject>() };
+            foreach (var page in story.pages) { page.pagesEventCtrl = story; page.DurationPage = 0.5f; }
+            var ending = Make<BookLevels.Pages.LoadSceneEndPages>();
+            ending.FadeScreenA = new GameObject("Fade");
+            ending.FadeScreenA.SetActive(false);
+            ending.timeoutLoading = 0.5f;
+            var nextScene = Asset<SceneOpeningFormat>();
+            Set(nextScene, "sceneName", "Level1");
+            story.NextBtn.onClick.AddListener(story.Set_NextPage);
+            story.LastBtn.onClick.AddListener(story.Set_PreviousPage);
+            story.EndVolumeBtn.onClick.AddListener(() => ending.LoadLevel(nextScene));
+
+            root.SetActive(true);                          // the scene opens on page 0
+            Host.Run(0.7f);
+            Assert.Equal(1, opened);
+            Assert.True(panelPage.activeSelf);
+            Assert.False(flexPage.activeSelf);
+            Assert.False(story.EndVolumeBtn.gameObject.activeSelf);
+            Assert.True(story.NextBtn.interactable);
+            Assert.False(story.LastBtn.interactable);
+
+            story.NextBtn.Click();                         // page 0 closes (0.3 s), page 1 shows
+            Assert.False(story.NextBtn.interactable);
+            Host.Run(0.9f);
+            Assert.False(panelPage.activeSelf);
+            Assert.Same(story.pages[1], story.currentPage);
+            Assert.False(story.NextBtn.interactable);      // last page: the volume can end
+            Assert.True(story.LastBtn.interactable);
+            Assert.True(story.EndVolumeBtn.gameObject.activeSelf && story.EndVolumeBtn.interactable);
+
+            story.LastBtn.Click();                         // back: page 1 plays its closing animation
+            Assert.True(flex.Anim.IsTriggerSet("Quit"));
+            Host.Run(0.9f);
+            Assert.False(flexPage.activeSelf);
+            Assert.True(panelPage.activeSelf);
+            Assert.False(story.EndVolumeBtn.gameObject.activeSelf);
+
+            story.NextBtn.Click();
+            Host.Run(0.9f);
+            story.EndVolumeBtn.Click();
+            Host.Run(0.6f);
+            Assert.True(ending.FadeScreenA.activeSelf);
+            Assert.Equal("Level1", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+
+            // The comic: a tap removes the current page's vignettes and opens the next page,
+            // whose vignettes and texts appear one by one.
+            var comic = Make<Controlllllososl>();
+            PageActivationComic ComicPage(string name, bool active)
+            {
+                var go = new GameObject(name);
+                go.SetActive(false);
+                var page = go.AddComponent<PageActivationComic>();
+                page.VinetasComic = new[] { Make<Animator>("V1", go).gameObject, Make<Animator>("V2", go).gameObject };
+                page.TExtos = new[] { new GameObject("T1") };
+                page.ifText = true;
+                page.TimeToActive = new[] { 0.2f, 0.3f };
+                go.SetActive(active);
+                return page;
+            }
+            comic.Page_0 = ComicPage("Comic0", true);
+            comic.Page_1 = ComicPage("Comic1", false);
+            comic.Page_0.NextPage = comic.Page_1.gameObject;
+            comic.Page_1.NextPage = new GameObject("End");
+            Assert.False(comic.Page_0.VinetasComic[0].activeSelf);
+            Host.Run(0.25f);
+            Assert.True(comic.Page_0.VinetasComic[0].activeSelf);
+            Assert.False(comic.Page_0.VinetasComic[1].activeSelf);
+            Host.Run(0.3f);
+            Assert.True(comic.Page_0.VinetasComic[1].activeSelf);
+
+            comic.Click();
+            Assert.True(comic.Page_0.VinetasComic[1].GetComponent<Animator>().GetBool("Quit"));
+            Host.Run(0.3f);
+            Assert.False(comic.Page_0.gameObject.activeSelf);
+            Assert.False(comic.Page_0.VinetasComic[0].activeSelf);
+            Assert.True(comic.Page_1.gameObject.activeSelf);
+            Host.Run(1.1f);
+            Assert.True(comic.Page_1.VinetasComic[1].activeSelf);
+            Assert.True(comic.Page_1.TExtos[0].activeSelf);
+            NoErrors();
+        }
     }
 }
