@@ -159,5 +159,71 @@ namespace Game.Tests
             Assert.Equal(6, holder.CardsHolderData.Cheating.AvailableForUse);
             Assert.Equal(TypeCardSelectedInSlot.Cheating, local.ScreenOne.SlotB);
         }
+    
+        CardSlotActionButton SlotButton(CardholderControlGame ctrl, SlotsPerScreen slot)
+        {
+            var b = Make<CardSlotActionButton>();
+            b.CardHolderCtrl = ctrl; b.slot = slot;
+            b.enabledBtn = new GameObject("On"); b.disabledBtn = new GameObject("Off");
+            b.slotCardImage = new[] { Make<Image>(), Make<Image>() };
+            b.NotCards = Make<AudioSource>(); b.ApplyCards = Make<AudioSource>(); b.LoadCard = Make<AudioSource>();
+            b.loadProgress = Make<Image>(); b.CountCards = Make<Text>();
+            var touch = b.gameObject.AddComponent<SlotButtonActuator>();
+            touch.IntUI = Asset<InteractionWithTheUI>();
+            touch.InvokerAction.AddListener(b.OnPress);
+            return b;
+        }
+
+        static void Press(Component slot)
+        {
+            var touch = slot.GetComponent<SlotButtonActuator>();
+            touch.OnPointerDown(new UnityEngine.EventSystems.PointerEventData());
+            Assert.True(touch.IntUI.RunTimeState);
+            touch.OnPointerUp(new UnityEngine.EventSystems.PointerEventData());
+        }
+
+        [Fact]
+        public void C7_PressingACardSlotSpendsOneCardSavesFiresAndRecovers()
+        {
+            Assets();
+            store.LoadAllCardsData();
+            holder.CheckSavedFile();
+            var ctrl = HolderCtrl();
+            var bar = Make<CardControlBar>();
+            bar.CardHolderCtrl = ctrl;
+            bar.Slot1 = SlotButton(ctrl, SlotsPerScreen._Slot_1); bar.Slot1Btn = bar.Slot1.gameObject.AddComponent<Button>();
+            bar.Slot2 = SlotButton(ctrl, SlotsPerScreen._Slot_2); bar.Slot2Btn = bar.Slot2.gameObject.AddComponent<Button>();
+            bar.ImageBA = new Sprite(); bar.recoveryTimeBA = 1f;
+            int blasts = 0;
+            bar.eventBA.AddListener(() => blasts++);
+            Host.Step(0.02f);
+            Assert.Equal("2", bar.Slot1.CountCards.text);
+            Assert.Same(bar.ImageBA, bar.Slot1.slotCardImage[1].sprite);
+            Assert.False(bar.Slot2.gameObject.activeSelf);
+
+            Press(bar.Slot1);
+            Assert.Equal(1, blasts);
+            Assert.Equal("1", bar.Slot1.CountCards.text);
+            Assert.Equal("{\"BlastAttack\":{\"AvailableForUse\":1},\"Cheating\":{\"AvailableForUse\":4}}", ReadFile("/Holder/Cards.AM"));
+            Assert.Single(bar.Slot1.ApplyCards.Played);
+
+            Host.Run(0.5f);
+            Press(bar.Slot1);      // still recovering: nothing spent
+            Assert.Equal(1, blasts);
+            Assert.Single(bar.Slot1.LoadCard.Played);
+            Assert.InRange(bar.Slot1.loadProgress.fillAmount, 0.4f, 0.6f);
+
+            Host.Run(0.6f);
+            Assert.True(bar.Slot1.ApplySlotActions);
+            Press(bar.Slot1);
+            Assert.Equal(2, blasts);
+            Assert.True(bar.Slot1.disabledBtn.activeSelf);
+            Host.Run(1.1f);
+            Press(bar.Slot1);      // none left
+            Assert.Equal(2, blasts);
+            Assert.Single(bar.Slot1.NotCards.Played);
+            Assert.Equal(0, holder.CardsHolderData.BlastAttack.AvailableForUse);
+            NoErrors();
+        }
     }
 }
