@@ -45,12 +45,14 @@ namespace Game.Tests
             return p;
         }
 
-        static T Off<T>(string name = null) where T : Component
+        static GameObject Hidden(string name)
         {
-            var go = new GameObject(name ?? typeof(T).Name);
+            var go = new GameObject(name);
             go.SetActive(false);
-            return go.AddComponent<T>();
+            return go;
         }
+
+        static T Off<T>(string name = null) where T : Component => Hidden(name ?? typeof(T).Name).AddComponent<T>();
 
         static ListTranslations Tr(string en)
         {
@@ -85,8 +87,7 @@ namespace Game.Tests
             var config = Make<CardholderConfiguration>();
             config.CardHolderControl = ctrl; config.Slot1 = SlotUi(); config.Slot2 = SlotUi();
             var bar = Make<CardSelectionBar>();
-            bar.CardHolderCtrl = ctrl; bar.gameSettings = settings; bar.CardSelectionBarObj = new GameObject("Bar");
-            bar.CardSelectionBarObj.SetActive(false);
+            bar.CardHolderCtrl = ctrl; bar.gameSettings = settings; bar.CardSelectionBarObj = Hidden("Bar");
             bar.DoneBtn = Make<Button>(); bar.SlotName = Make<Text>(); bar.NameCard = Make<Text>(); bar.CardTypeIcon = Make<Image>();
             bar.Slot1 = Tr("Slot 1"); bar.Slot2 = Tr("Slot 2"); bar.EmptyNameCard = Tr("Empty");
             bar.threeTimes = new ThreeTimesFormat { LowTime = 0.1f, HalfTime = 0.2f, HighTime = 0.3f };
@@ -223,6 +224,89 @@ namespace Game.Tests
             Assert.Equal(2, blasts);
             Assert.Single(bar.Slot1.NotCards.Played);
             Assert.Equal(0, holder.CardsHolderData.BlastAttack.AvailableForUse);
+            NoErrors();
+        }
+    
+        static Flex.SimpleFlexAnimation Closing(GameObject go, float time)
+        {
+            var a = go.AddComponent<Flex.SimpleFlexAnimation>();
+            a.Anim = go.AddComponent<Animator>();
+            Set(a, "timeRemove", time); Set(a, "ParameterQuit", "Quit");
+            return a;
+        }
+
+        [Fact]
+        public void C10_KeepPlayingSpendsACardOrTheCountdownEndsTheRun()
+        {
+            Assets();
+            store.LoadAllCardsData();
+            // The run's game-over sequence with its keep-playing panel and curtain.
+            var run = Make<GameplayBasics.BaseGameplayEvents>();
+            var over = run.inGameOver;
+            over.threeTimes = over.Sequence.threeTimes = new ThreeTimesFormat { LowTime = 0.1f, HalfTime = 0.1f, HighTime = 0.2f };
+            over.Sequence.TimeBeforeCountdown = 0.1f;
+            over.Sequence.EdgeShadow = new GameObject("Shadow");
+            over.Sequence.gameOverSign = Closing(Hidden("Sign"), 0.1f);
+            var keep = Off<GameplayBasics.KeepPlayingControl>("KeepPlaying");
+            over.Sequence.keepPlayingObj = keep.gameObject; over.Sequence.keepPlayingCtrl = keep;
+            keep.cardStore = store; keep.counter = Make<Text>(); keep.cardCounter = Make<Text>(); keep.ProgresBar = Make<Image>();
+            keep.CardButton = Make<Button>(); keep.CardButton.interactable = false;
+            keep.CardButton.onClick.AddListener(keep.UseCard);
+            keep.TimeBeforeCountdown = 0.5f; keep.TimeSeconds = 3;
+            keep.panelAnim = Closing(keep.gameObject, 0.5f);
+            var curtain = Off<Keep7PlayingCurtain>();
+            int resumed = 0, ended = 0, refused = 0;
+            curtain.ApplyKeepPaying.AddListener(() => resumed++);
+            keep.AppliesOperationCard.AddListener(() => curtain.gameObject.SetActive(true));
+            keep.NotApplyingCard.AddListener(() => refused++);
+            keep.WhenFinishingCountdown.AddListener(run.SetTotalGameOver);
+            over.ToEndGame.AddListener(() => ended++);
+
+            run.WaitingGameOver();
+            Host.Run(0.6f);
+            Assert.True(keep.gameObject.activeSelf);
+            Assert.Equal("1", keep.cardCounter.text);
+            Host.Run(0.5f);
+            Assert.True(keep.CardButton.interactable);
+            keep.CardButton.Click();
+            Assert.Equal("{\"CardData\":{\"Cant\":0,\"Active\":true}}", ReadFile("/Cards/KeepPlaying.AM"));
+            Assert.False(keep.CardButton.interactable);
+            Host.Run(1f);
+            Assert.Equal(1, resumed);
+            Assert.False(curtain.gameObject.activeSelf);
+            Assert.False(keep.gameObject.activeSelf);
+
+            // The next game over: no card left, so the countdown runs out and ends the run once.
+            run.WaitingGameOver();
+            Host.Run(1.2f);
+            Assert.Equal("0", keep.cardCounter.text);
+            keep.CardButton.Click();
+            Assert.Equal(1, refused);
+            Host.Run(2.2f);
+            Assert.Equal("1", keep.counter.text);
+            Assert.Equal(0, ended);
+            Host.Run(3f);
+            Assert.Equal(1, ended);
+            Assert.Equal(GameplayBasics.StateGameplay.GameOver, run.CurrentState);
+            Assert.False(keep.gameObject.activeSelf);
+            Assert.Equal(1, resumed);
+
+            // The older panel (KeepPlayingMenu) and its count animation's events (ContandoKeep).
+            var menu = Off<KeepPlayingMenu>();
+            menu.UseCardBtn = Make<Button>(); menu.NumberCardsText = Make<Text>(); menu.KeepPlayingPanel = menu.gameObject;
+            menu.KeepPlayingPanelAnim = Make<Animator>(); menu.QuitAnim = "Quit"; menu.NumberCards = 2;
+            menu.UseCardBtn.onClick.AddListener(menu.UsingCard);
+            menu.gameObject.SetActive(true);
+            Assert.Equal("2", menu.NumberCardsText.text);
+            menu.UseCardBtn.Click();
+            Assert.False(menu.UseCardBtn.interactable);
+            Assert.True(menu.KeepPlayingPanelAnim.GetBool("Quit"));
+            menu.TimeFinishedSequence();
+            Assert.False(menu.gameObject.activeSelf);
+            var count = Make<ContandoKeep>();
+            count.Secuencia = new[] { 5, 4, 3, 2, 1, 0 }; count.Contador = Make<Text>();
+            count.Cinco(); Assert.Equal("5", count.Contador.text);
+            count.Dos(); Assert.Equal("2", count.Contador.text);
             NoErrors();
         }
     }
