@@ -2,6 +2,7 @@ using GameCards;
 using GameCards.CardHolder;
 using GameCards.CardStore;
 using GameSettings;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -70,6 +71,53 @@ namespace Game.Tests
             return ctrl;
         }
 
+        CardSelectionBar Bar(CardholderControlGame ctrl)
+        {
+            var bar = Make<CardSelectionBar>();
+            bar.CardHolderCtrl = ctrl; bar.gameSettings = settings; bar.CardSelectionBarObj = Hidden("Bar");
+            bar.DoneBtn = Make<Button>(); bar.SlotName = Make<Text>(); bar.NameCard = Make<Text>(); bar.CardTypeIcon = Make<Image>();
+            bar.Slot1 = Tr("Slot 1"); bar.Slot2 = Tr("Slot 2"); bar.EmptyNameCard = Tr("Empty");
+            bar.threeTimes = new ThreeTimesFormat { LowTime = 0.1f, HalfTime = 0.2f, HighTime = 0.3f };
+            return bar;
+        }
+
+        // A card of the selection bar: its button, wired as the screen holds it.
+        SelectableSlotContent Choice(CardholderControlGame ctrl, CardSelectionBar bar, TypeCardSelectedInSlot card)
+        {
+            var c = Make<SelectableSlotContent>();
+            c.CardHolderCtrl = ctrl; c.CardSelectBar = bar; c.Card = card;
+            c.HoopObj = new GameObject("Hoop"); c.LockedCard = new GameObject("Locked"); c.CardOccupy = new GameObject("Occupy");
+            c.CurrentSelectInd = Off<CardIndicatorSelectedSlot>();
+            c.CurrentSelectInd.Indicator = c.CurrentSelectInd.gameObject.AddComponent<Image>();
+            c.OnPressButton.AddListener(ctrl.LoadCardHolderData);
+            c.gameObject.AddComponent<Button>().onClick.AddListener(c.onPressButton);
+            bar.CardsAvailableSlots = bar.CardsAvailableSlots.Append(c.GetComponent<Button>()).ToArray();
+            bar.OnActive.AddListener(c.UpdateContentData);
+            return c;
+        }
+
+        // The add-cards panel (hidden until opened): counter, descriptive text and the add button's bar.
+        AddCards AddPanel(CardholderControlGame ctrl)
+        {
+            var add = Off<AddCards>();
+            add.CardHolderCtrl = ctrl; add.gameSettings = settings;
+            add.DescriptiveText = Make<Text>(); add.CardImage = Make<Image>();
+            add.DescriptiveText1 = Tr("Up to"); add.DescriptiveText2 = Tr("of"); add.DescriptiveText3 = Tr("cards");
+            add.cardCounter = Make<CardCounter>();
+            add.cardCounter.NumberCards = Make<InputField>(); add.cardCounter.NumberCards.textComponent = Make<Text>();
+            add.cardCounter.SoftNavR = Make<Button>();
+            add.cardCounter.SoftNavR.onClick.AddListener(add.cardCounter.AddCards);
+            add.cardCounter.SoftNavR.onClick.AddListener(add.UpdateAmountAdd);
+            add.ButtonBar = Make<Flex.DisabledBarButton>();
+            add.ButtonBar.baseButton = Make<Button>();
+            add.ButtonBar.baseButton.onClick.AddListener(add.OnPressAdd);
+            add.OnAdd.AddListener(add.SetNewAmount);
+            add.ButtonBar.disabledBarAnim = Make<Flex.SimpleFlexAnimation>();
+            add.ButtonBar.disabledBarAnim.Anim = add.ButtonBar.disabledBarAnim.gameObject.AddComponent<Animator>();
+            add.ButtonBar.disabledBarObj = add.ButtonBar.disabledBarAnim.gameObject;
+            return add;
+        }
+
         static void NoErrors() => Assert.DoesNotContain(Debug.Messages, m => m.type == LogType.Error || m.type == LogType.Exception);
 
         [Fact]
@@ -86,21 +134,8 @@ namespace Game.Tests
             var ctrl = HolderCtrl();
             var config = Make<CardholderConfiguration>();
             config.CardHolderControl = ctrl; config.Slot1 = SlotUi(); config.Slot2 = SlotUi();
-            var bar = Make<CardSelectionBar>();
-            bar.CardHolderCtrl = ctrl; bar.gameSettings = settings; bar.CardSelectionBarObj = Hidden("Bar");
-            bar.DoneBtn = Make<Button>(); bar.SlotName = Make<Text>(); bar.NameCard = Make<Text>(); bar.CardTypeIcon = Make<Image>();
-            bar.Slot1 = Tr("Slot 1"); bar.Slot2 = Tr("Slot 2"); bar.EmptyNameCard = Tr("Empty");
-            bar.threeTimes = new ThreeTimesFormat { LowTime = 0.1f, HalfTime = 0.2f, HighTime = 0.3f };
-            var cheat = Make<SelectableSlotContent>();
-            cheat.CardHolderCtrl = ctrl; cheat.CardSelectBar = bar; cheat.Card = TypeCardSelectedInSlot.Cheating;
-            cheat.HoopObj = new GameObject("Hoop"); cheat.LockedCard = new GameObject("Locked"); cheat.CardOccupy = new GameObject("Occupy");
-            cheat.CurrentSelectInd = Off<CardIndicatorSelectedSlot>();
-            cheat.CurrentSelectInd.Indicator = cheat.CurrentSelectInd.gameObject.AddComponent<Image>();
-            cheat.OnPressButton.AddListener(ctrl.LoadCardHolderData);
-            var cheatBtn = Make<Button>();
-            cheatBtn.onClick.AddListener(cheat.onPressButton);
-            bar.CardsAvailableSlots = new[] { cheatBtn };
-            bar.OnActive.AddListener(cheat.UpdateContentData);
+            var bar = Bar(ctrl);
+            var cheatBtn = Choice(ctrl, bar, TypeCardSelectedInSlot.Cheating).GetComponent<Button>();
             config.Slot2.NewCardButton.onClick.AddListener(bar.SetSlot2);
             config.Slot2.NewCardButton.onClick.AddListener(bar.Active);
             bar.DoneBtn.onClick.AddListener(bar.Remove);
@@ -124,22 +159,7 @@ namespace Game.Tests
             Assert.Equal("4", config.Slot2.CantCards.text);
 
             // Moving two reserve cards into slot 2's holder through the add-cards panel.
-            var add = Off<AddCards>();
-            add.CardHolderCtrl = ctrl; add.gameSettings = settings;
-            add.DescriptiveText = Make<Text>(); add.CardImage = Make<Image>();
-            add.DescriptiveText1 = Tr("Up to"); add.DescriptiveText2 = Tr("of"); add.DescriptiveText3 = Tr("cards");
-            add.cardCounter = Make<CardCounter>();
-            add.cardCounter.NumberCards = Make<InputField>(); add.cardCounter.NumberCards.textComponent = Make<Text>();
-            add.cardCounter.SoftNavR = Make<Button>();
-            add.cardCounter.SoftNavR.onClick.AddListener(add.cardCounter.AddCards);
-            add.cardCounter.SoftNavR.onClick.AddListener(add.UpdateAmountAdd);
-            add.ButtonBar = Make<Flex.DisabledBarButton>();
-            add.ButtonBar.baseButton = Make<Button>();
-            add.ButtonBar.baseButton.onClick.AddListener(add.OnPressAdd);
-            add.OnAdd.AddListener(add.SetNewAmount);
-            add.ButtonBar.disabledBarAnim = Make<Flex.SimpleFlexAnimation>();
-            add.ButtonBar.disabledBarAnim.Anim = add.ButtonBar.disabledBarAnim.gameObject.AddComponent<Animator>();
-            add.ButtonBar.disabledBarObj = add.ButtonBar.disabledBarAnim.gameObject;
+            var add = AddPanel(ctrl);
             config.Slot2.AddCardsButton.onClick.AddListener(add.AddCardsSlot2);
             config.Slot2.AddCardsButton.onClick.AddListener(() => add.gameObject.SetActive(true));
 
@@ -161,6 +181,39 @@ namespace Game.Tests
             Assert.Equal(TypeCardSelectedInSlot.Cheating, local.ScreenOne.SlotB);
         }
     
+        [Fact]
+        public void C6_LockedOrTakenCardsAreRefusedAndAddingBeyondTheReserveIsBlocked()
+        {
+            Assets();
+            store.LoadAllCardsData();
+            holder.CheckSavedFile();                // BlastAttack in slot 1; Cheating still locked
+            var ctrl = HolderCtrl();
+            var bar = Bar(ctrl);
+            var locked = Choice(ctrl, bar, TypeCardSelectedInSlot.Cheating);
+            var taken = Choice(ctrl, bar, TypeCardSelectedInSlot.BlastAttack);
+            Host.Step(0.02f);
+            bar.SetSlot2(); bar.Active();
+            Host.Run(0.6f);
+            locked.GetComponent<Button>().Click();
+            taken.GetComponent<Button>().Click();
+            Assert.True(locked.LockedCard.activeSelf);
+            Assert.True(taken.CardOccupy.activeSelf);
+            ctrl.SetNewCardOnSlot(SlotsPerScreen._Slot_2, TypeCardSelectedInSlot.BlastAttack);
+            Assert.Equal("{\"SlotA\":1,\"SlotB\":0}", ReadFile("/Holder/Slots.AM"));
+            Assert.Contains(Debug.Messages, m => m.type == LogType.Error);
+
+            // Slot 1 holds 2 reserve cards: asking for 3 takes the add button away.
+            var add = AddPanel(ctrl);
+            add.AddCardsSlot1();
+            add.gameObject.SetActive(true);
+            for (int i = 0; i < 3; i++) { add.cardCounter.SoftNavR.Click(); Host.Run(0.1f); }
+            Assert.Equal(add.AmountNotSupported, add.DescriptiveText.color);
+            Assert.False(add.ButtonBar.baseButton.gameObject.activeSelf);
+            Assert.True(add.ButtonBar.disabledBarObj.activeSelf);
+            add.ButtonBar.baseButton.Click();
+            Assert.Equal("{\"BlastAttack\":{\"AvailableForUse\":2},\"Cheating\":{\"AvailableForUse\":4}}", ReadFile("/Holder/Cards.AM"));
+        }
+
         CardSlotActionButton SlotButton(CardholderControlGame ctrl, SlotsPerScreen slot)
         {
             var b = Make<CardSlotActionButton>();
@@ -307,6 +360,54 @@ namespace Game.Tests
             count.Secuencia = new[] { 5, 4, 3, 2, 1, 0 }; count.Contador = Make<Text>();
             count.Cinco(); Assert.Equal("5", count.Contador.text);
             count.Dos(); Assert.Equal("2", count.Contador.text);
+            NoErrors();
+        }
+    
+        [Fact]
+        public void C11_FireButtonShootsPooledBulletsAndExplosionsPlayOut()
+        {
+            var prefab = Off<BulletItem>("Bullet");      // a prefab: not part of the running scene
+            prefab.Velocidades = 30f;
+            var player = Make<BulletPlayer>();
+            player.BulletItem = prefab.gameObject; player.BulletsAmount = 2; player.WillGrow = true;
+            player.TargetBullets = new GameObject("Muzzle").transform;
+            player.TargetBullets.position = new Vector3(1, 2, 3);
+            player.TargetBullets.rotation = Quaternion.Euler(0, 90, 0);
+            var fire = Make<ButonUIBullet>();
+            var button = fire.gameObject.AddComponent<Button>();
+            button.onClick.AddListener(fire.Onfire);
+            Host.Step(0.01f);
+            Assert.Same(player, BulletPlayer.Current);
+            Assert.Equal(2, player.Bullets.Count);
+            Assert.All(player.Bullets, b => Assert.False(b.activeSelf));
+
+            button.Click();
+            Host.Run(0.22f);
+            Assert.Equal(4, player.Bullets.Count);         // two more grown once the pool was busy
+            Assert.All(player.Bullets, b => Assert.True(b.activeSelf));
+            Vector3 p = player.Bullets[0].transform.position;
+            Assert.True(p.x > 2f && Mathf.Abs(p.z - 3f) < 0.01f, "moves along the muzzle's forward: " + p);
+            Host.Run(1.3f);
+            int pool = player.Bullets.Count;                // a bullet lasts a second: about 20 in flight
+            Host.Run(1f);
+            Assert.Equal(pool, player.Bullets.Count);       // spent bullets are fired again, none grown
+            Assert.InRange(pool, 19, 22);
+
+            var boom = Off<ExplosionControlObj>("Explosion");
+            boom.Explosion = new[] { Make<ParticleSystem>(null, boom.gameObject), Make<ParticleSystem>(null, boom.gameObject) };
+            boom.Explosion[0].durationValue = 0.5f; boom.MultiploDeTiempo = 2;
+            boom.gameObject.SetActive(true);
+            Assert.All(boom.Explosion, e => Assert.True(e.isPlaying));
+            Host.Run(0.55f);
+            Assert.All(boom.Explosion, e => Assert.False(e.isPlaying));
+            Assert.True(boom.gameObject.activeSelf);
+            Host.Run(1f);
+            Assert.False(boom.gameObject.activeSelf);
+
+            boom.CoinConfig = true; boom.CoinSoundEfect = Make<AudioSource>();
+            boom.gameObject.SetActive(true);
+            Assert.True(boom.Explosion[0].isPlaying && !boom.Explosion[1].isPlaying);
+            Assert.True(boom.CoinSoundEfect.isPlaying);
             NoErrors();
         }
     }
