@@ -1,0 +1,194 @@
+using System.IO;
+using CharacterActivities;
+using CharacterActivities.AgentSelectionUI;
+using CharacterActivities.CharacterData;
+using GameCards.Economy;
+using GameSettings;
+using Language;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class AgentTests : TestWorld
+    {
+        static readonly string[] Names = { "Bite", "Dargy", "Lilith", "MrLeo", "Owen" };
+        static readonly int[] Prices = { 0, 0, 300, 600, 1000 };
+
+        // The agent selection screen's objects as the scene holds them, wired as its inspector would.
+        sealed class Screen
+        {
+            public PlayerDataContainerCharacters Data;
+            public PlayersEconomy Economy;
+            public LanguageObject Lang;
+            public AgentSelectionControl Ctrl;
+            public SelectViewControlUI View;
+            public StatusDisplayedCharacterUI Status;
+            public UnlockNewCharacterBtn Unlock;
+            public GameObject[] Stage = new GameObject[5];
+            public Transform Camera, Center, Left, Right, Shadow;
+        }
+
+        static GameObject Off(string name, GameObject parent = null)
+        {
+            var go = new GameObject(name);
+            go.SetActive(false);
+            if (parent != null) go.transform.SetParent(parent.transform, false);
+            return go;
+        }
+
+        static T Ui<T>(string name, GameObject parent = null) where T : Component
+        {
+            var go = new GameObject(name);
+            go.AddComponent<RectTransform>();
+            if (parent != null) go.transform.SetParent(parent.transform, false);
+            return go.AddComponent<T>();
+        }
+
+        static ListTranslations Words(string en, string es)
+        {
+            var t = Asset<ListTranslations>();
+            t.EnglishText = en; t.SpanishText = es;
+            return t;
+        }
+
+        static PlayerDataContainerCharacters CharactersAsset(string defaultAgent = "Dargy")
+        {
+            var data = Asset<PlayerDataContainerCharacters>();
+            var list = data.Characters;
+            for (int i = 0; i < 5; i++)
+            {
+                var p = Asset<MonstersCharacterProfile>();
+                p.Name = Names[i];
+                p.ActiveByDefault = i < 2;
+                p.VisualElements.CharacterName = new Sprite { name = Names[i] + " name" };
+                p.VisualElements.CharacterProfile = new Sprite { name = Names[i] + " face" };
+                p.PriceToUnlock = Asset<PriceStructure>();
+                Set(p.PriceToUnlock, "mainPrice", Prices[i]);
+                p.AgentClassText = Words("Agent", "Agente");
+                p.SquadAndService = Words(Names[i] + " squad", "Escuadra " + Names[i]);
+                p.ClassDescription = Words(new string('e', 60), new string('s', 100));
+                p.BasicDescriptionCharacter = Words("Brave", "Valiente");
+                Set(list, Names[i], p);
+                if (Names[i] == defaultAgent) data.DefaultPlayerCharacter = p;
+            }
+            return data;
+        }
+
+        Screen Build(int credits = 500)
+        {
+            var s = new Screen { Data = CharactersAsset(), Economy = Asset<PlayersEconomy>(), Lang = Asset<LanguageObject>() };
+            Set(s.Economy, "initialGlobalCreditsPlayer", credits);
+            Set(s.Economy, "DataPath", "/Economy");
+            Set(s.Economy, "DataFile", "/Credits.json");
+            s.Economy.SetInitialPlayerCredits();
+            Set(s.Lang, "DataFile.path", "/Language");
+            Set(s.Lang, "DataFile.fileName", "/Lang");
+            s.Lang.OpenFile();
+
+            var root = Off("AgentSelection");
+            s.Ctrl = root.AddComponent<AgentSelectionControl>();
+            s.Ctrl.CharactersData = s.Data;
+            s.Ctrl.PlayerEconomy = s.Economy;
+            s.Ctrl.FlexTimes.List = new[] { 0.2f, 0.3f };
+            s.Camera = new GameObject("Camera").transform;
+            s.Center = new GameObject("Center").transform;
+            s.Left = new GameObject("Left").transform; s.Left.position = new Vector3(-4, 1, 0);
+            s.Right = new GameObject("Right").transform; s.Right.position = new Vector3(5, 1, 0);
+            s.Camera.position = new Vector3(9, 9, 9);
+            s.Ctrl.CameraCtrl = new ControlCameraActions { CameraObject = s.Camera, Center = s.Center, Left = s.Left, Right = s.Right, MoveTime_Left = 0.5f, MoveTime_Right = 0.5f, RepeatLatency = 0.02f };
+            s.Ctrl.ShadowCtrl = Off("Shadow").AddComponent<ShadowPlayerSA>();
+            s.Shadow = s.Ctrl.ShadowCtrl.transform;
+            s.Ctrl.CharactersOnStage = new CharacterContainerObjectAgentSelection[5];
+            for (int i = 0; i < 5; i++)
+            {
+                s.Stage[i] = new GameObject(Names[i]);
+                var hips = new GameObject("Hips").transform;
+                hips.SetParent(s.Stage[i].transform);
+                hips.position = new Vector3(i, 0, 0);
+                s.Ctrl.CharactersOnStage[i] = new CharacterContainerObjectAgentSelection { IndexNumber = i, Used = (ListCharactersUse)i, Object = s.Stage[i], Hips = hips };
+            }
+
+            var ui = new GameObject("AgentSelectionUI");
+            s.View = ui.AddComponent<SelectViewControlUI>();
+            s.View.AgentSelectCtrl = s.Ctrl;
+            s.View.CharactersData = s.Data;
+            s.View.FlexTimes.List = new[] { 0.1f, 0.1f };
+            s.View.StatusSelected = new Sprite { name = "selected" };
+            s.View.StatusNotSelected = new Sprite { name = "not selected" };
+            foreach (var b in new[] { "AgentListBtn", "AgentViewBtn", "NextAgent_Btn", "LastAgent_Btn" }) Set(s.View, b, Ui<Button>(b, ui));
+            s.View.NamePlayer = Ui<CharacterNameContainer>("Name", ui);
+            s.View.NamePlayer.CharacterName = Ui<Image>("NameImage", s.View.NamePlayer.gameObject);
+            s.Status = s.View.StatusPlayer = Ui<StatusDisplayedCharacterUI>("Status", ui);
+            var st = s.Status.gameObject;
+            s.Status.AgentStatusObj = Ui<Image>("AgentStatus", st).gameObject;
+            s.Status.AgentStatus = s.Status.AgentStatusObj.GetComponent<Image>();
+            s.Status.StatusInd = Ui<Image>("StatusInd", st);
+            s.Status.Available_Btn = Ui<Button>("Select", st); s.Status.Available_Obj = s.Status.Available_Btn.gameObject;
+            s.Status.Locked_Btn = Ui<Button>("Unlock", st); s.Status.Locked_Obj = s.Status.Locked_Btn.gameObject;
+            s.Status.Selected_Obj = new GameObject("SelectedMark");
+            s.Status.FaultBoxes_Selected = new GameObject("BoxesSelected");
+            s.Status.FaultBoxes_Available = new GameObject("BoxesAvailable");
+            s.Status.FaultBoxes_Locked = new GameObject("BoxesLocked");
+            s.Unlock = s.View.UnlockBtn = Ui<UnlockNewCharacterBtn>("UnlockPrice", st);
+            s.Unlock.AgentCtrl = s.Ctrl; s.Unlock.PlayerEconomy = s.Economy; s.Unlock.CharactersData = s.Data;
+            s.Unlock.ShowPrice = Ui<Text>("Price", s.Unlock.gameObject);
+
+            // The inspector's wiring of the screen's events and buttons.
+            s.Ctrl.SetInitialData.AddListener(s.View.SetMenuDefaultState);
+            s.Ctrl.charactersUpdateEvents.WhenUpdatingCharacter.AddListener(s.View.UpdateDisplayedAgentData);
+            s.Ctrl.charactersUpdateEvents.UpdateDataSelectCharacter.AddListener(s.View.UpdateDisplayedAgentData);
+            s.Ctrl.charactersUpdateEvents.UpdateDataUnlockCharacter.AddListener(s.View.UpdateAgentDataDisplayedByPurchase);
+            s.View.NextAgent_Btn.onClick.AddListener(s.Ctrl.NextCharacter);
+            s.View.LastAgent_Btn.onClick.AddListener(s.Ctrl.PreviousCharacter);
+            s.Status.Available_Btn.onClick.AddListener(s.Ctrl.SelectPrimaryCharacter);
+            s.Status.Locked_Btn.onClick.AddListener(s.Unlock.UnlockNewCharacter_Click);
+
+            root.SetActive(true);
+            return s;
+        }
+
+        // The agents' menu opening: the flex module's open event shows the chosen agent and the menu.
+        static void Open(Screen s)
+        {
+            s.Ctrl.StartAgentMenu_WithSelectedCharacter();
+            s.View.MenuActivationSequence();
+            Host.Run(0.5f);
+        }
+
+        string Agents => DataPath + "/SquadData";
+
+        static void NoErrors()
+        {
+            var errors = Debug.Messages.FindAll(m => m.type == LogType.Error || m.type == LogType.Exception);
+            Assert.True(errors.Count == 0, string.Join("\n", errors.ConvertAll(m => m.message)));
+        }
+
+        [Fact]
+        public void FirstStartCreatesTheAgentFilesAndTheNextStartLoadsThem()
+        {
+            var s = Build();
+            Assert.True(File.Exists(Agents + "/Primary.AmData"));
+            Assert.Contains("Dargy", File.ReadAllText(Agents + "/Primary.AmData"));
+            Assert.True(File.Exists(Agents + "/AvailabilityIndex.AmData"));
+            Assert.Equal(1, PlayerPrefs.GetInt(s.Data.ValidationKey));
+            Assert.Equal(ListCharactersUse.Dargy, s.Ctrl.SelectedCharacter);
+            Assert.Same(s.Data.Characters.Dargy, s.Data.SelectedPlayerCharacter);
+            Assert.True(s.Data.Characters.Bite.Available);
+            Assert.False(s.Data.Characters.Lilith.Available);
+            NoErrors();
+
+            // The next start: the saved agent and availability win over the asset's defaults.
+            Host.Reset();
+            var again = CharactersAsset(defaultAgent: "Owen");
+            again.Characters.Owen.Available = true;
+            again.LoadCharacterData();
+            again.DefineSelectedPrimaryCharacter();
+            Assert.Equal("Dargy", again.PrimaryCharacter.NameCharacter);
+            Assert.Same(again.Characters.Dargy, again.SelectedPlayerCharacter);
+            Assert.False(again.Characters.Owen.Available);
+            Assert.True(again.Characters.Bite.Available);
+        }
+    }
+}
