@@ -190,5 +190,161 @@ namespace Game.Tests
             Assert.False(again.Characters.Owen.Available);
             Assert.True(again.Characters.Bite.Available);
         }
+
+        [Fact]
+        public void BrowsingShowsEachAgentWithItsStatusAndMovesTheCamera()
+        {
+            var s = Build();
+            var list = Off("AgentsList").AddComponent<AgentsListControl>();
+            list.AgentCtrl = s.Ctrl;
+            list.ScrollBar = new GameObject("ScrollBar");
+            list.Anim = list.gameObject.AddComponent<Animator>();
+            list.AudioOpenCards = list.AudioPressCards = list.gameObject.AddComponent<AudioSource>();
+            list.CardBtn = new CharacterViewCard[5];
+            for (int i = 0; i < 5; i++)
+            {
+                int index = i;
+                list.CardBtn[i] = new CharacterViewCard { CharacterCard = (ListCharactersUse)i, Card = Ui<Button>(Names[i]), ActiveInd = new GameObject("Ind") };
+                list.CardBtn[i].Card.onClick.AddListener(() => list.ActiveCharacter_OnStage(index));
+            }
+            list.gameObject.SetActive(true);
+            Open(s);
+
+            // The chosen agent stands on the stage with its shadow; the menu's buttons come alive.
+            Assert.Equal(new[] { false, true, false, false, false }, System.Array.ConvertAll(s.Stage, o => o.activeSelf));
+            Assert.True(s.Shadow.gameObject.activeSelf && s.View.NextAgent_Btn.interactable && s.View.AgentViewBtn.interactable);
+            Assert.Equal("Dargy name", s.View.NamePlayer.CharacterName.sprite.name);
+
+            s.View.NextAgent_Btn.Click();
+            Host.Step(0.02f);
+            Assert.Equal(ListCharactersUse.Lilith, s.Ctrl.VisualizedCharacter);
+            Assert.True(s.Stage[2].activeSelf && !s.Stage[1].activeSelf);
+            Assert.Equal(s.Stage[2].transform.GetChild(0).position, s.Shadow.position);
+            Assert.Equal("Lilith name", s.View.NamePlayer.CharacterName.sprite.name);
+            Assert.True(s.Status.Locked_Obj.activeSelf && s.Status.FaultBoxes_Locked.activeSelf && !s.Status.Available_Obj.activeSelf);
+            Assert.Equal("300", s.Unlock.ShowPrice.text);
+
+            s.View.LastAgent_Btn.Click();
+            Assert.True(s.Status.Selected_Obj.activeSelf);
+            Assert.Equal("selected", s.Status.StatusInd.sprite.name);
+            s.View.LastAgent_Btn.Click();
+            Assert.Equal(ListCharactersUse.Bite, s.Ctrl.VisualizedCharacter);
+            Assert.True(s.Status.Available_Obj.activeSelf && s.Status.Available_Btn.interactable);
+            Assert.Equal("not selected", s.Status.StatusInd.sprite.name);
+            s.View.LastAgent_Btn.Click();
+            Assert.Equal(ListCharactersUse.Owen, s.Ctrl.VisualizedCharacter);
+            s.View.NextAgent_Btn.Click();
+            Assert.Equal(ListCharactersUse.Bite, s.Ctrl.VisualizedCharacter);
+
+            // The agents' list: its cards come up marking the chosen agent, and a card shows its agent.
+            list.ActiveButtons();
+            Host.Run(0.3f);
+            Assert.True(list.CardBtn[1].ActiveInd.activeSelf && !list.CardBtn[0].ActiveInd.activeSelf);
+            list.CardBtn[3].Card.Click();
+            Assert.Equal(ListCharactersUse.MrLeo, s.Ctrl.VisualizedCharacter);
+            Assert.True(s.Stage[3].activeSelf && !s.Stage[0].activeSelf);
+            s.View.NextAgent_Btn.Click();
+            Assert.Equal(ListCharactersUse.Owen, s.Ctrl.VisualizedCharacter);
+
+            // The camera glides to the side views and back to the centre.
+            Assert.Equal(Vector3.zero, s.Camera.position);
+            s.Ctrl.Set_RightSideView();
+            Host.Run(0.25f);
+            Assert.NotEqual(s.Right.position, s.Camera.position);
+            Host.Run(0.5f);
+            Assert.Equal(s.Right.position, s.Camera.position);
+            s.Ctrl.Set_LeftSideView();
+            Host.Run(1f);
+            Assert.Equal(s.Left.position, s.Camera.position);
+            s.Ctrl.SetCameraPosition_Center();
+            Host.Run(1f);
+            Assert.Equal(s.Center.position, s.Camera.position);
+            NoErrors();
+        }
+
+        [Fact]
+        public void AgentViewTabsShowTheAgentsInfoInTheCurrentLanguage()
+        {
+            var s = Build();
+            var settings = Asset<GameSettingsCtrl>();
+            settings.languageObject = settings.languageSettings.languageObject = s.Lang;
+
+            var view = Off("AgentsView").AddComponent<AgentsViewControl>();
+            view.AgentCtrl = s.Ctrl;
+            view.GameSettings = settings;
+            view.AgentsViewAnim.Anim = view.gameObject.AddComponent<Animator>();
+            view.FlexTimes.List = new[] { 0.1f, 0.1f, 0.1f };
+            view.TitleBarPanel = Ui<Text>("Title");
+            view.DataViewRect = Ui<RectMask2D>("DataView");
+            view.DataViewRect.enabled = false;
+            view.DataViewObj = view.DataViewRect.gameObject;
+            foreach (var tab in new[] { "Info", "Cards", "Skins" })
+            {
+                Set(view, "NavPanel." + tab, Ui<Button>(tab));
+                Set(view, "NavPanel." + tab + "Ind", new GameObject(tab + "Ind"));
+            }
+            view.NavPanel.Info.onClick.AddListener(view.Set_MenuPanel_Info);
+            view.NavPanel.Cards.onClick.AddListener(view.Set_MenuPanel_Card);
+
+            var info = view.AgentInfo = Off("Info").AddComponent<AgentInfoPanelControl>();
+            info.gameObject.AddComponent<RectTransform>();
+            info.MainObject = info.gameObject;
+            info.AgentsCtrl = s.Ctrl;
+            info.GameSettings = settings;
+            info.TitlePanelCont = Words("Agent info", "Datos del agente");
+            info.ContentRect = info.transform as RectTransform;
+            info.GroupRect = info.gameObject.AddComponent<VerticalLayoutGroup>();
+            info.GroupRect.spacing = 10;
+            var header = info.CharacterHeader;
+            header.Object = Ui<Image>("Header", info.gameObject).gameObject;
+            ((RectTransform)header.Object.transform).sizeDelta = new Vector2(300, 200);
+            header.ProfileImage = header.Object.GetComponent<Image>();
+            header.NameText = Ui<Text>("Name", header.Object);
+            header.ClassText = Ui<Text>("Class", header.Object);
+            foreach (var box in new[] { info.Service, info.ClassDescription, info.BasicDescriptionCharacter })
+            {
+                box.Content = Ui<Text>("Box", info.gameObject);
+                box.Object = box.Content.gameObject;
+                box.BoxRect = (RectTransform)box.Object.transform;
+            }
+            foreach (var name in new[] { "Cards", "Skins" })
+            {
+                var panel = Off(name).AddComponent<AgentCardsPanelControl>();
+                panel.MainObject = panel.gameObject;
+                panel.TitlePanelCont = Words(name, name == "Cards" ? "Tarjetas" : "Aspectos");
+                Set(view, name == "Cards" ? "AgentCards" : "AgentSkins", panel);
+            }
+            view.gameObject.SetActive(true);
+            s.View.AgentViewBtn.onClick.AddListener(view.ActivationSequence);
+            Open(s);
+
+            s.View.AgentViewBtn.Click();
+            Host.Run(0.45f);
+            Assert.True(view.NavPanel.Cards.interactable && view.NavPanel.InfoInd.activeSelf && view.DataViewObj.activeSelf && view.DataViewRect.enabled);
+            Assert.Equal("Agent info", view.TitleBarPanel.text);
+            Assert.Equal("Dargy", header.NameText.text);
+            Assert.Equal("Agent", header.ClassText.text);
+            Assert.Same(s.Data.Characters.Dargy.VisualElements.CharacterProfile, header.ProfileImage.sprite);
+            Assert.Equal("Dargy squad", info.Service.Content.text);
+            Assert.Equal(216f, info.ClassDescription.BoxRect.sizeDelta.y); // 60 characters: three lines
+            Assert.Equal(200 + 136 + 216 + 136 + 30, info.ContentRect.sizeDelta.y);
+
+            view.NavPanel.Cards.Click();
+            Assert.True(view.AgentCards.MainObject.activeSelf && !info.MainObject.activeSelf && view.NavPanel.CardsInd.activeSelf);
+            Assert.Equal("Cards", view.TitleBarPanel.text);
+
+            s.Lang.SetNew(Codes.ES);
+            s.View.NextAgent_Btn.Click();
+            view.NavPanel.Info.Click();
+            Host.Run(0.1f);
+            Assert.Equal("Datos del agente", view.TitleBarPanel.text);
+            Assert.Equal("Lilith", header.NameText.text);
+            Assert.Equal("Agente", header.ClassText.text);
+            Assert.Equal("Escuadra Lilith", info.Service.Content.text);
+            Assert.Equal(256f, info.ClassDescription.BoxRect.sizeDelta.y); // 100 characters: four lines
+            Assert.Equal(200 + 136 + 256 + 136 + 30, info.ContentRect.sizeDelta.y);
+            Assert.False(view.AgentCards.MainObject.activeSelf);
+            NoErrors();
+        }
     }
 }
