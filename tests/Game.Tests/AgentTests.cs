@@ -1,5 +1,6 @@
 using System.IO;
 using CharacterActivities;
+using CharacterActivities.AgentSelection;
 using CharacterActivities.AgentSelectionUI;
 using CharacterActivities.CharacterData;
 using GameCards.Economy;
@@ -344,6 +345,30 @@ namespace Game.Tests
             Assert.Equal(256f, info.ClassDescription.BoxRect.sizeDelta.y); // 100 characters: four lines
             Assert.Equal(200 + 136 + 256 + 136 + 30, info.ContentRect.sizeDelta.y);
             Assert.False(view.AgentCards.MainObject.activeSelf);
+            NoErrors();
+        }
+
+        [Fact]
+        public void ChoosingAnAgentSavesItAndTheRunReadsIt()
+        {
+            var s = Build();
+            s.Data.Characters.Bite.SkinID = 2;
+            Open(s);
+            s.View.LastAgent_Btn.Click();
+            s.Status.Available_Btn.Click();
+            Assert.Equal(ListCharactersUse.Bite, s.Ctrl.SelectedCharacter);
+            Assert.Same(s.Data.Characters.Bite, s.Data.SelectedPlayerCharacter);
+            Assert.True(s.Status.Selected_Obj.activeSelf && !s.Status.Available_Obj.activeSelf);
+            s.View.LastAgent_Btn.Click();
+            s.Status.Available_Btn.Click(); // Owen is locked: there is no select button to tap
+            Assert.Equal(ListCharactersUse.Bite, s.Ctrl.SelectedCharacter);
+
+            // The run's scene loads the agents' data and spawns the agent it names.
+            Host.Reset();
+            var run = CharactersAsset();
+            run.LoadCharacterData();
+            Assert.Equal("Bite", run.PrimaryCharacter.NameCharacter);
+            Assert.Equal(2, run.PrimaryCharacter.SkinID);
             NoErrors();
         }
     }
