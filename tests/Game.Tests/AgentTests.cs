@@ -371,5 +371,32 @@ namespace Game.Tests
             Assert.Equal(2, run.PrimaryCharacter.SkinID);
             NoErrors();
         }
+
+        [Fact]
+        public void UnlockingAnAgentSpendsCreditsAndIsSavedButIsRefusedWhenCreditsAreShort()
+        {
+            var s = Build(credits: 500);
+            Open(s);
+            s.View.NextAgent_Btn.Click();
+            s.Status.Locked_Btn.Click();
+            Assert.Equal(200, s.Economy.PlayerGlobalCredits);
+            Assert.Equal("{\"Credtis\":200}", ReadFile("/Economy/Credits.json"));
+            Assert.True(s.Data.Characters.Lilith.Available);
+            Assert.True(s.Status.Available_Obj.activeSelf && !s.Status.Locked_Obj.activeSelf);
+
+            s.View.NextAgent_Btn.Click();
+            Assert.Equal("600", s.Unlock.ShowPrice.text);
+            s.Status.Locked_Btn.Click();
+            Assert.Equal("{\"Credtis\":200}", ReadFile("/Economy/Credits.json"));
+            Assert.False(s.Data.Characters.MrLeo.Available);
+            Assert.True(s.Status.Locked_Obj.activeSelf);
+
+            Host.Reset();
+            var again = CharactersAsset();
+            again.LoadCharacterData();
+            Assert.True(again.Characters.Lilith.Available);
+            Assert.False(again.Characters.MrLeo.Available);
+            NoErrors();
+        }
     }
 }
