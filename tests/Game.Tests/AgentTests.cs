@@ -398,5 +398,61 @@ namespace Game.Tests
             Assert.False(again.Characters.MrLeo.Available);
             NoErrors();
         }
+
+        [Fact]
+        public void AgentSoundsPlayOnAnimationEventsAndDodges()
+        {
+            AudioSource Source() => new GameObject("Source").AddComponent<AudioSource>();
+            AudioPlaybackSettings Sound(TypeSoundEmitted type, params AudioClip[] clips)
+            {
+                var a = Asset<AudioPlaybackSettings>();
+                a.TypeSound = type; a.Clip = clips[0]; a.Clips = clips; a.Volume = 0.4f;
+                return a;
+            }
+            AudioClip a1 = new AudioClip(), a2 = new AudioClip(), a3 = new AudioClip();
+
+            var agent = Off("Agent");
+            var voices = agent.AddComponent<AudioPlaybackAgentSelection>();
+            voices.Voice = Source(); voices.Hit = Source();
+            voices.Treads = new[] { Source(), Source() };
+            voices.DoubleStepTime = new[] { 0.3f };
+            var steps = agent.AddComponent<PlayCharacterSound>();
+            steps.AudioPlayer = Source();
+            steps.Tread = new[] { a1, a2 };
+            agent.SetActive(true);
+
+            // The agent's animation events, sent to its object as the animator would send them.
+            voices.SendMessage("AudioPlayback", Sound(TypeSoundEmitted.Voice, a1));
+            voices.SendMessage("AudioPlayback", Sound(TypeSoundEmitted.Hit, a2));
+            Assert.Equal(new[] { a1 }, voices.Voice.Played);
+            Assert.Equal(0.4f, voices.Voice.volume);
+            Assert.Equal(new[] { a2 }, voices.Hit.Played);
+            voices.SendMessage("AudioPlayback", Sound(TypeSoundEmitted.DoubleTread, a2, a3));
+            Assert.Equal(new[] { a2 }, voices.Treads[0].Played);
+            Assert.Empty(voices.Treads[1].Played);
+            Host.Run(0.35f);
+            Assert.Equal(new[] { a3 }, voices.Treads[1].Played);
+            voices.SendMessage("AudioPlayback", Sound(TypeSoundEmitted.DoubleTread, a1, a2, a3));
+            Assert.Single(voices.Treads[0].Played);
+            Assert.Contains(Debug.Messages, m => m.type == LogType.Warning);
+
+            voices.SendMessage("PlayerTreadLeft");
+            Assert.Empty(steps.AudioPlayer.Played); // silent until the run starts
+            steps.IsPlayerSoundActive = true;
+            voices.SendMessage("PlayerTreadLeft");
+            voices.SendMessage("PlayerTreadRight");
+            Assert.Equal(new[] { a1, a2 }, steps.AudioPlayer.Played);
+
+            // The runner's dodges play the player's general sounds once the run has started.
+            var player = Make<PlayPlayerSound>();
+            player.AudioPlayer = Source();
+            player.DodgeSlipA1 = a1; player.DodgeSlipA2 = a2; player.DodgeUpSlipA1 = a3; player.DodgeDownSlip = a1;
+            player.PlayDodgeSlip();
+            Assert.Empty(player.AudioPlayer.Played);
+            player.IsPlayerSoundActive = true;
+            player.PlayDodgeSlip(); player.PlayDodgeSlip2(); player.PlayDodgeUpSlip(); player.PlayDodgeDownSlip();
+            Assert.Equal(new[] { a1, a2, a3, a1 }, player.AudioPlayer.Played);
+            NoErrors();
+        }
     }
 }
