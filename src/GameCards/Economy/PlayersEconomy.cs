@@ -59,7 +59,7 @@ namespace GameCards.Economy
         }
 
         public void LoadPlayersCredits () {
-            if(Directory.Exists(Application.persistentDataPath + DataPath + DataFile)) {
+            if(File.Exists(Application.persistentDataPath + DataPath + DataFile)) {
                 LoadPlayerGlobalCreditsData();
             }
             else {
