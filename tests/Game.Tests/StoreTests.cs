@@ -1,7 +1,9 @@
 using System;
 using System.IO;
 using GameCards.Economy;
+using GameEconomy;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 using Xunit;
 
@@ -62,6 +64,52 @@ namespace Game.Tests
             economy.AddNewCredits(70);
             box._GetCurrentAmountCoins();
             Assert.Equal("600", box.CoinsCantText.text);
+        }
+
+        static Wallet NewWallet(int initial)
+        {
+            var w = Asset<Wallet>();
+            w.InitialCredits = initial;
+            Set(w, "DataFile.path", "/Wallet");
+            Set(w, "DataFile.fileName", "/Coins");
+            return w;
+        }
+
+        static CreditCounter Counter()
+        {
+            var c = Make<CreditCounter>();
+            c.text = c.gameObject.AddComponent<Text>();
+            return c;
+        }
+
+        [Fact]
+        public void C2_WalletOpensItsBinaryFileAndChargesPurchases()
+        {
+            CreditCounter shown = Counter(), hidden = Counter();
+            hidden.gameObject.SetActive(false);
+            var manager = Wired<WalletManager>(m => { m.wallet = NewWallet(300); m.creditCounters = new[] { shown, hidden }; });
+            Host.Step(0.02f);
+            Assert.Equal("300", shown.text.text);
+            Assert.Equal("", hidden.text.text);
+
+            int paid = 0;
+            var accepted = new UnityEvent();
+            accepted.AddListener(() => paid++);
+            var price = Price<PriceFormat>("basePrice", 100);
+            Set(price, "priceIncrease", 25);
+            manager.AddCredits(50);
+            Assert.True(manager.MakePurchase(price, 2, accepted));
+            Assert.True(manager.MakePurchase(price, accepted));
+            Assert.True(manager.MakePurchase(40, accepted));
+            Assert.False(manager.MakePurchase(price, accepted));
+            Assert.False(manager.MakePurchase(61, accepted));
+            Assert.Equal(3, paid);
+            Assert.Equal("60", shown.text.text);
+            Assert.Equal(BitConverter.GetBytes(60), File.ReadAllBytes(DataPath + "/Wallet/Coins.AM"));
+
+            var again = NewWallet(300);
+            again.OpenFile();
+            Assert.Equal(60, again.Credits);
         }
     }
 }
