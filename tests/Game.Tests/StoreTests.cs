@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using GameCards;
+using GameCards.CardStore;
 using GameCards.Economy;
 using GameEconomy;
 using UnityEngine;
@@ -110,6 +112,72 @@ namespace Game.Tests
             var again = NewWallet(300);
             again.OpenFile();
             Assert.Equal(60, again.Credits);
+        }
+
+        // The store asset with its six card profiles, as the project's assets hold them.
+        static CardStoreDataContainer Store()
+        {
+            var s = Asset<CardStoreDataContainer>();
+            Set(s, "dataPathCards", "/Cards");
+            s.CardActive = new ActiveCardsInStore { BlastAttack = "BlastAttack", Cheating = "Cheating", KeepPlaying = "KeepPlaying", SpeedUp = "SpeedUp", ScoreBoost = "ScoreBoost", x2Coins = "x2Coins" };
+            s.BlastAttack = Card<CardProfileWeaponType>(s, "BlastAttack", 100, ("initialAmount", 2), ("enabledByDefault", true));
+            s.Cheating = Card<CardProfileDetonatorType>(s, "Cheating", 150, ("initialAmount", 1));
+            s.KeepPlaying = Card<CardProfileTicketType>(s, "KeepPlaying", 80, ("initialAmount", 3), ("enabledByDefault", true));
+            s.SpeedUp = Card<CardProfileBoostSkillType>(s, "SpeedUp", 200, ("baseIncrease", 50));
+            s.SpeedUp.BoostSkillState = new ProgressCardBoostSkill { Levels = 4, InitialStatusLevel = 1, DurationActivityTimeByState = 5, Multiply1 = 2, Multiply2 = 3 };
+            s.ScoreBoost = Card<CardProfileBoosterType>(s, "ScoreBoost", 120, ("baseIncrease", 30));
+            s.ScoreBoost.BoosterState = new ProgressCardBooster { Levels = 3, DurationActivityTimeByState = 4, Multiply1 = 2, Multiply2 = 3 };
+            s.x2Coins = Card<CardProfileBoosterType>(s, "x2Coins", 90);
+            return s;
+        }
+
+        static T Card<T>(CardStoreDataContainer store, string name, int price, params (string, object)[] fields) where T : ScriptableObject
+        {
+            var c = Asset<T>();
+            Set(c, "nameCard", name);
+            Set(c, "dataFile", "/" + name + ".json");
+            Set(c, "CardStore", store);
+            Set(c, "BasePrice", Price<PriceStructure>("mainPrice", price));
+            var text = Asset<ListTranslations>();
+            text.EnglishText = name + " card";
+            text.SpanishText = "Tarjeta " + name;
+            Set(c, "CardDescription1", text);
+            foreach (var (f, v) in fields) Set(c, f, v);
+            return c;
+        }
+
+        [Fact]
+        public void C3_CardFilesAreCreatedUnlockedSavedAndLoaded()
+        {
+            var store = Store();
+            store.LoadAllCardsData();
+            Assert.Equal("{\"CardData\":{\"Cant\":2,\"Active\":true}}", ReadFile("/Cards/BlastAttack.json"));
+            Assert.Equal("{\"CardData\":{\"Cant\":1,\"Active\":false}}", ReadFile("/Cards/Cheating.json"));
+            Assert.Equal("{\"CardData\":{\"Cant\":3,\"Active\":true}}", ReadFile("/Cards/KeepPlaying.json"));
+            Assert.Equal("{\"CardData\":{\"ActualState\":1,\"Active\":false}}", ReadFile("/Cards/SpeedUp.json"));
+            Assert.Equal("{\"CardData\":{\"ActualState\":0}}", ReadFile("/Cards/ScoreBoost.json"));
+            Assert.True(File.Exists(DataPath + "/Cards/x2Coins.json"));
+
+            store.UnlockCard("Cheating");
+            store.UnlockCard("SpeedUp");
+            store.KeepPlaying.SavedData.Cant = 7;
+            store.SaveCardData("KeepPlaying");
+            store.ScoreBoost.SavedData.ActualState = 2;
+            store.SaveCardData("ScoreBoost");
+            store.SaveCardData("Nothing");
+            Assert.Contains(Debug.Messages, m => m.message.Contains("no coincide"));
+
+            var next = Store();
+            next.LoadAllCardsData();
+            Assert.True(next.Cheating.SavedData.Active && !next.Cheating.IsCardBlocked());
+            Assert.True(next.SpeedUp.SavedData.Active);
+            Assert.Equal(7, next.KeepPlaying.SavedData.Cant);
+            Assert.Equal(2, next.BlastAttack.SavedData.Cant);
+            Assert.Equal(120 + 30 * 2, next.ScoreBoost.Price);
+            Assert.Equal(12f, next.ScoreBoost.ActiveCardDuration());
+            Assert.Equal(200 + 50, next.SpeedUp.Price);
+            Assert.Equal(10f, next.SpeedUp.ActiveCardDuration());
+            Assert.Equal(80, next.KeepPlaying.Price);
         }
     }
 }
