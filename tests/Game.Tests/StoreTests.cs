@@ -4,6 +4,8 @@ using GameCards;
 using GameCards.CardStore;
 using GameCards.Economy;
 using GameEconomy;
+using GameSettings;
+using TelneTec;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -178,6 +180,139 @@ namespace Game.Tests
             Assert.Equal(200 + 50, next.SpeedUp.Price);
             Assert.Equal(10f, next.SpeedUp.ActiveCardDuration());
             Assert.Equal(80, next.KeepPlaying.Price);
+        }
+
+        static GameObject Hidden(string name, GameObject parent = null)
+        {
+            var go = new GameObject(name);
+            go.SetActive(false);
+            if (parent != null) go.transform.SetParent(parent.transform, false);
+            return go;
+        }
+
+        static Flex.DisabledBarButton Bar()
+        {
+            var bar = Make<Flex.DisabledBarButton>();
+            bar.disabledBarObj = Hidden("Disabled");
+            bar.disabledBarAnim = bar.disabledBarObj.AddComponent<Flex.SimpleFlexAnimation>();
+            bar.disabledBarAnim.Anim = bar.disabledBarObj.AddComponent<Animator>();
+            bar.baseButton = Make<Button>("Buy");
+            bar.baseButtonObj = bar.baseButton.gameObject;
+            return bar;
+        }
+
+        static GameObject Menu(string name)
+        {
+            var go = Hidden(name);
+            go.AddComponent<ControlPanelEvents>().ClosingTime = 0.1f;
+            return go;
+        }
+
+        // The card view screen: its menus, their Texts and the two purchase controllers.
+        static CardDetailsControl Details(CardGroupManager groups)
+        {
+            var d = Make<CardDetailsControl>();
+            d.gameSettings = Asset<GameSettingsCtrl>();
+            d.gameSettings.languageObject = Asset<Language.LanguageObject>();
+            d.CardGrpup = groups;
+            d.producerPurchase_Cant = Make<ProducerPurchaseCtrl>();
+            d.producerPurchase_Improve = Make<ProducerPurchaseCtrl>();
+            d.Menu = Hidden("Menu");
+            d.CardCounter_Btn = Hidden("CounterBtn");
+            d.ImproveBooster_Btn = Hidden("ImproveBtn");
+            d.CantCards_Obj = Menu("CantCards");
+            d.ImproveBooster_Obj = Menu("Improve");
+            d.cardInfo_Obj = Menu("Info");
+            var ui = d.CardCounterUI;
+            ui.cardTitle = Make<Text>(); ui.cardImage = Make<Image>(); ui.cardCount = Make<Text>();
+            ui.cardTitleInfo = Make<Text>(); ui.cardDescription = Make<Text>();
+            var improve = d.ImproveCardsUI;
+            improve.cardTitle = Make<Text>(); improve.cardImage = Make<Image>(); improve.CurrentState = Make<Text>();
+            improve.cardProgress = Make<Slider>(); improve.disableBar = Bar();
+            return d;
+        }
+
+        static CardGroupManager Groups(params GameObject[] groups)
+        {
+            var m = Make<CardGroupManager>();
+            m.Content = Hidden("Content");
+            m.ContentRect = m.Content.AddComponent<RectTransform>();
+            m.ContentLayout = m.Content.AddComponent<HorizontalLayoutGroup>();
+            m.ContentLayout.spacing = 10;
+            m.WaitTime = 0.2f;
+            m.cardsGroups = Array.ConvertAll(groups, g =>
+            {
+                g.transform.SetParent(m.Content.transform, false);
+                g.AddComponent<RectTransform>().sizeDelta = new Vector2(200, 300);
+                var e = g.AddComponent<ControlPanelEvents>();
+                e.ClosingTime = 0.1f;
+                return new CardsGroups { GroupObject = g, GroupPanelEvent = e };
+            });
+            return m;
+        }
+
+        static CardObjectFormat Slot(ListCardTypes type, CardProfileObjects card)
+        {
+            var counter = Make<Text>("Count");
+            return new CardObjectFormat { TypeCardUused = type, typeCards = card, cardImage = Make<Image>(), useCardCounter = true, cardCounter = counter.gameObject, cardCounterNum = counter };
+        }
+
+        [Fact]
+        public void C4_StoreGroupsOpenShowTheCardsAndACardTapOpensItsDetails()
+        {
+            var store = Store();
+            store.BlastAttack.VisualElements.CardImage = new Sprite();
+            store.ScoreBoost.VisualElements.CardImage = new Sprite();
+            var group = Hidden("Weapons");
+            var panel = group.AddComponent<CardGroupPanel>();
+            panel.cardStore = store;
+            panel.InactiveCard = new Sprite();
+            panel.Cards = new[] {
+                Slot(ListCardTypes.Weapon, new CardProfileObjects { weapon = store.BlastAttack }),
+                Slot(ListCardTypes.Expansion, new CardProfileObjects { expansion = store.Cheating }),
+                Slot(ListCardTypes.Booster, new CardProfileObjects { booster = store.ScoreBoost }) };
+            var groups = Groups(group, Hidden("Boosters"));
+            groups.OpenGroups();
+            Host.Run(0.3f);
+            Assert.Equal(410f, groups.ContentRect.sizeDelta.x);
+            Assert.Same(store.BlastAttack.VisualElements.CardImage, panel.Cards[0].cardImage.sprite);
+            Assert.Equal("2", panel.Cards[0].cardCounterNum.text);
+            Assert.Same(panel.InactiveCard, panel.Cards[1].cardImage.sprite);
+            Assert.False(panel.Cards[1].cardCounter.activeSelf || panel.Cards[2].cardCounter.activeSelf);
+            Assert.Same(store.ScoreBoost.VisualElements.CardImage, panel.Cards[2].cardImage.sprite);
+
+            var details = Details(groups);
+            int blocked = 0;
+            details.OnCardBlocked.AddListener(() => blocked++);
+            var tap = Make<Button>();
+            tap.onClick.AddListener(() => details.GetCardData_Weapon(store.BlastAttack));
+            tap.Click();
+            Host.Run(0.5f);
+            Assert.False(group.activeInHierarchy);
+            Assert.True(details.Menu.activeSelf && details.CantCards_Obj.activeSelf && details.CardCounter_Btn.activeSelf);
+            Assert.False(details.ImproveBooster_Btn.activeSelf || details.cardInfo_Obj.activeSelf);
+            Assert.Equal("BlastAttack", details.CardCounterUI.cardTitle.text);
+            Assert.Equal("2", details.CardCounterUI.cardCount.text);
+            Assert.Equal("BlastAttack card", details.CardCounterUI.cardDescription.text);
+            Assert.Equal(ListCardTypes.Weapon, details.producerPurchase_Cant.TypeCardView);
+
+            details.GetCardData_expansion(store.Cheating);
+            Assert.Equal(1, blocked);
+
+            details.GetCardData_booster(store.ScoreBoost);
+            Host.Run(0.5f);
+            Assert.True(details.ImproveBooster_Obj.activeSelf && details.ImproveBooster_Btn.activeSelf);
+            Assert.False(details.CantCards_Obj.activeSelf);
+            Assert.Equal("0/3", details.ImproveCardsUI.CurrentState.text);
+            Assert.Equal(3f, details.ImproveCardsUI.cardProgress.maxValue);
+            Assert.True(details.ImproveCardsUI.disableBar.baseButton.interactable);
+            Assert.Equal(ListCardTypes.Booster, details.producerPurchase_Improve.TypeCardView);
+
+            details.SetMenu_CardView_CardsInfo();
+            Assert.True(details.cardInfo_Obj.activeSelf && !details.ImproveBooster_Obj.activeSelf);
+            details.Remove_CurrentCardMenu();
+            Host.Run(0.2f);
+            Assert.False(details.cardInfo_Obj.activeSelf);
         }
     }
 }
