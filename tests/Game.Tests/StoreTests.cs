@@ -314,5 +314,80 @@ namespace Game.Tests
             Host.Run(0.2f);
             Assert.False(details.cardInfo_Obj.activeSelf);
         }
+
+        static void Buying(ProducerPurchaseCtrl p, string ui, CardTypeData type, PlayersEconomy economy, CardDetailsControl details)
+        {
+            p.type = type;
+            p.economyCtrl = economy;
+            p.CardsDetail = details;
+            Set(p, ui + ".PlayerCredits_Text", Make<Text>());
+            Set(p, ui + ".CostBuy_Text", Make<Text>());
+            Set(p, ui + ".AcceptableColor", Color.green);
+            Set(p, ui + ".OverflowedColor", Color.red);
+            Set(p, ui + ".buttonBar", Bar());
+        }
+
+        [Fact]
+        public void C5_BuyingCardsAndUpgradesChargesCreditsOrIsRefused()
+        {
+            var store = Store();
+            store.LoadAllCardsData();
+            var economy = Economy(1000);
+            economy.SetInitialPlayerCredits();
+            var details = Details(Groups());
+            var buy = details.producerPurchase_Cant;
+            Buying(buy, "buyCards", CardTypeData.CantCard, economy, details);
+            var counter = buy.cardCounter = Make<CardCounter>();
+            counter.NumberCards = Make<InputField>();
+            counter.SoftNavR = Make<Button>("Plus");
+            counter.SoftNavR.onClick.AddListener(counter.AddCards);
+            counter.SoftNavR.onClick.AddListener(buy.Update_Cost);
+            buy.buyCards.buttonBar.baseButton.onClick.AddListener(buy.Buy_CantCards);
+            int bought = 0;
+            buy.WhenMakingPurchase.AddListener(() => bought++);
+
+            details.GetCardData_Weapon(store.BlastAttack);
+            buy.Reset_Cost_OnEnable();
+            Host.Run(0.5f);
+            Assert.False(buy.buyCards.buttonBar.baseButton.gameObject.activeSelf);
+            counter.SoftNavR.Click();
+            counter.SoftNavR.Click();
+            Host.Run(0.1f);
+            Assert.Equal("2", counter.NumberCards.text);
+            Assert.Equal("200", buy.buyCards.CostBuy_Text.text);
+            Assert.Equal(Color.green, buy.buyCards.PlayerCredits_Text.color);
+            buy.buyCards.buttonBar.baseButton.Click();
+            Assert.Equal(1, bought);
+            Assert.Equal("{\"CardData\":{\"Cant\":4,\"Active\":true}}", ReadFile("/Cards/BlastAttack.json"));
+            Assert.Equal("{\"Credtis\":800}", ReadFile("/Economy/Credits.AM"));
+            Assert.Equal("4", details.CardCounterUI.cardCount.text);
+
+            counter.NumberCards.text = "20";
+            counter.UpdateAmountWithText();
+            buy.Update_Cost();
+            Host.Run(0.1f);
+            Assert.Equal(Color.red, buy.buyCards.CostBuy_Text.color);
+            Assert.False(buy.buyCards.buttonBar.baseButton.gameObject.activeSelf);
+            buy.Buy_CantCards();
+            Assert.Equal(4, store.BlastAttack.SavedData.Cant);
+            Assert.Equal(800, economy.GetPlayersCredits());
+
+            var improve = details.producerPurchase_Improve;
+            Buying(improve, "buyImprove", CardTypeData.CardImprove, economy, details);
+            details.GetCardData_booster(store.ScoreBoost);
+            improve.Reset_Cost_OnEnable();
+            Assert.Equal("120", improve.buyImprove.CostBuy_Text.text);
+            improve.Buy_ImproveCard();
+            Assert.Equal("{\"CardData\":{\"ActualState\":1}}", ReadFile("/Cards/ScoreBoost.json"));
+            Assert.Equal(680, economy.GetPlayersCredits());
+            Assert.Equal("1/3", details.ImproveCardsUI.CurrentState.text);
+            improve.UpdatePricesImprovements();
+            Assert.Equal("150", improve.buyImprove.CostBuy_Text.text);
+            Assert.Equal("680", improve.buyImprove.PlayerCredits_Text.text);
+
+            counter.gameObject.SetActive(false);
+            buy.gameObject.SetActive(false);
+            Assert.Equal("0", counter.NumberCards.text);
+        }
     }
 }
