@@ -38,8 +38,8 @@ public class TimePauseEffect : MonoBehaviour{
         }
         
         // SmoothDamp may land just short of 1, so the value is set to exactly 1 after the loop.
-        while(Time.timeScale < 1f){
-            timer = Mathf.SmoothDamp(Time.timeScale, 1f, ref vel, timeDur);
+        while(!Mathf.Approximately(Time.timeScale, 1f)){
+            timer = Mathf.SmoothDamp(Time.timeScale, 1f, ref vel, timeDur, Mathf.Infinity, Time.unscaledDeltaTime);
 
             Time.timeScale = timer;
 

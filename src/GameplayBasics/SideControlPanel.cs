@@ -13,7 +13,7 @@ namespace GameplayBasics
         public UnityEngine.Events.UnityEvent OnActive;
 
         private StatusMarker currentState;
-        public StatusMarker CurrentState;
+        public StatusMarker CurrentState { get { return currentState; } }
 
 
         private void OnEnable()
