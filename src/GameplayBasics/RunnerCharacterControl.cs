@@ -516,9 +516,11 @@ namespace GameplayBasics
 		/// Corrutina de desplazamiento lateral controlado entre Posiciones
 		/// </summary>
 		private bool MovingLaterally_Active;
+		private Coroutine movingLaterally;
 		public void StopMovingLaterally()
 		{
-			StopCoroutine("_MovingLaterally");
+			if(movingLaterally != null) StopCoroutine(movingLaterally);
+			MovingLaterally_Active = false;
 		}
 		public void MovingLaterally(MoveDir dir)
 		{
@@ -564,12 +566,12 @@ namespace GameplayBasics
 
 			if(MovingLaterally_Active == true)
 			{
-				StopCoroutine("_MovingLaterally");
+				StopMovingLaterally();
 			}
 
 			if(MovingLaterally_Active == false)
 			{
-				StartCoroutine(_MovingLaterally(newPos, Slide, posic, travelSpeed));
+				movingLaterally = StartCoroutine(_MovingLaterally(newPos, Slide, posic, travelSpeed));
 			}
 		}
 		IEnumerator _MovingLaterally(int NewNumPos, bool Sliding, Vector3 newPos, float speed)
@@ -763,7 +765,7 @@ namespace GameplayBasics
 		public void GameOver()
 		{
             MovingCharacter = false;
-            StopCoroutine("_MovingLaterally");
+            StopMovingLaterally();
             StopCoroutine("_LinearMovement"); 
         }
 

@@ -176,6 +176,213 @@ namespace Game.Tests
             NoErrors();
         }
 
+        public RunTests() { Input.Axes.Clear(); Input.touches = new Touch[0]; }
+
+        static Transform Child(string name, GameObject parent, float x = 0f)
+        {
+            var t = new GameObject(name).transform;
+            t.SetParent(parent.transform, false);
+            t.localPosition = new Vector3(x, 0, 0);
+            return t;
+        }
+
+        // An agent as its prefab holds it: animator with its parameters, audio, damages, speeds and bones.
+        static GameObject AgentPrefab(string name, float maxSpeed = 30f)
+        {
+            var go = new GameObject(name);
+            var a = go.AddComponent<RunnerCharacterAnimation>();
+            a.Anim = go.AddComponent<Animator>();
+            a.Audio = go.AddComponent<RunnerCharacterAudio>();
+            foreach (var f in typeof(CharacterAnimationParameters).GetFields()) f.SetValue(a.animParam, f.Name);
+            Set(a.Aspects, "softDamage", 0.1f); Set(a.Aspects, "mediumDamage", 0.3f); Set(a.Aspects, "strongDamage", 0.5f);
+            Set(a.Speeds, "initialVelocity", 10f); Set(a.Speeds, "maxSpeed", maxSpeed); Set(a.Speeds, "stateSpeedUp", 15f);
+            Set(a.Speeds, "travelSpeed", 12f); Set(a.Speeds, "slowIncrease", 0.5f); Set(a.Speeds, "rapidIncrease", 1f);
+            a.bones.hips = Child("hips", go); a.bones.handL = Child("handL", go); a.bones.handR = Child("handR", go);
+            a.bones.upperarmL = Child("upperarmL", go); a.bones.upperarmR = Child("upperarmR", go);
+            return go;
+        }
+
+        sealed class RunnerScene
+        {
+            public RunnerCharacterControl Ctrl;
+            public RunnerCharacterPhysics Physics;
+            public CharacterDataControl Data;
+            public PlayerStatusCtrl Status;
+            public ControllingCameraBehavior Camera;
+            public GameObject LowLife;
+            public Animator AgentAnim => Ctrl.Anim.Anim;
+        }
+
+        static readonly string[] ObstacleTags = { "TrainingArea/LowBlock", "TrainingArea/HighBlocking", "TrainingArea/ClosedArea" };
+
+        // Runner > CharacterPos > Physics (tag Player); lanes at x -2, 0, 2 with their detectors; HUD life bar.
+        static RunnerScene BuildRunner(LevelEnvironmentSettings level)
+        {
+            var r = new RunnerScene();
+            var c = r.Ctrl = Make<RunnerCharacterControl>("Runner");
+            c.levelSettings = level;
+            c.ControllerPosition = c.transform;
+            c.character.ObjectPos = Child("CharacterPos", c.gameObject);
+            r.Physics = Make<RunnerCharacterPhysics>("Physics", c.character.ObjectPos.gameObject);
+            r.Physics.tag = "Player";
+            r.Physics.gameObject.AddComponent<BoxCollider>().isTrigger = true;
+            r.Physics.SpecialObj.TagObject = new[] { "SpecialObject/SimpleCoins" };
+            r.Physics.Obstacles.TagObject = ObstacleTags;
+            r.Physics.TimeStrike = 0.3f;
+            c.Physics = r.Physics;
+            c.character.DefaultPos = Child("DefaultPos", r.Physics.gameObject);
+            foreach (var n in new[] { "hand_L", "hand_R", "foot_L", "foot_R" }) Set(c.character.trails, n, Child(n, c.gameObject));
+
+            var st = r.Status = Off<PlayerStatusCtrl>("PlayerStatus");
+            st.PauseBtn = Make<Button>("Pause");
+            st.LifeBar = Make<Image>("LifeBar");
+            st.RedBarObj = new[] { Obj("RedBar", false) };
+            st.LifeRedBar = new[] { st.RedBarObj[0].AddComponent<Image>() };
+            st.RedBarVisibleTime = 0.3f;
+            st.Panel = Make<Flex.SimpleFlexAnimation>("StatusPanel", st.gameObject);
+            st.Panel.Anim = st.Panel.gameObject.AddComponent<Animator>();
+            st.AgentName = Make<Text>("AgentName"); st.AgentProfile = Make<Image>("AgentProfile");
+            st.gameObject.SetActive(true);
+            var low = Off<ScreenLowerLife>("LowLife");
+            low.Duration = 0.5f;
+            r.LowLife = low.gameObject;
+            var d = r.Data = Make<CharacterDataControl>("CharacterData");
+            d.playerStatus = st;
+            d.screenLowerLife = new[] { r.LowLife };
+            r.Physics.characterData = c.characterData = d;
+
+            var cam = r.Camera = Make<ControllingCameraBehavior>("Camera");
+            cam.Ctrl = c;
+            cam.CameraAnim = cam.gameObject.AddComponent<Animator>();
+            cam.CameraPosAnim = Make<Animator>("CameraPos");
+            foreach (var f in typeof(ControllingCameraBehavior).GetFields())
+                if (f.FieldType == typeof(string)) f.SetValue(cam, f.Name);
+            cam.LatenciaDeTiempo = 0.5f;
+            c.cameraCtrl = cam;
+            c.shadowScript = Make<ShadowPlayer>("Shadow");
+
+            var lanes = Make<Transform>("Lanes", c.gameObject).gameObject;
+            Transform Lane(int n, float x, out LaneDetector det)
+            {
+                var t = Child("Lane" + n, lanes, x);
+                det = t.gameObject.AddComponent<LaneDetector>();
+                det.obstacles.TagObject = ObstacleTags;
+                det.gizmo = t.gameObject.AddComponent<LaneGizmo>();
+                det.gizmo.RunnerCtrl = c; det.gizmo.LaneDetector = n;
+                t.gameObject.AddComponent<BoxCollider>().isTrigger = true;
+                return t;
+            }
+            c.Pos.LeftPos = Lane(-1, -2f, out c.Pos.LeftDetect);
+            c.Pos.CenterPos = Lane(0, 0f, out c.Pos.CenterDetect);
+            c.Pos.RightPos = Lane(1, 2f, out c.Pos.RightDetect);
+            Set(c.Pos, "left", -1); Set(c.Pos, "right", 1);
+            Set(c.Pos, "sideJumpTimer", 0.3f);
+            c.speeds.Deceleration = 0.2f; c.speeds.ReduceTo = 2f;
+            return r;
+        }
+
+        // The touch and keyboard controls as the scene wires them to the runner.
+        static BasicGameControls Controls(RunnerScene r)
+        {
+            var g = Make<BasicGameControls>("Controls");
+            g.touchCtrl.interactionUI = g.gameObject.AddComponent<LighthouseInteractionUI>();
+            g.touchCtrl.TimeTouch = 0.5f; g.touchCtrl.Area.MinSize = 5; g.touchCtrl.Area.MaxSize = 1024;
+            g.keyboardCtrl.keyboardActive = true; g.keyboardCtrl.timeOutReset = 0.2f;
+            foreach (var (k, t) in new[] { (g.keyboardCtrl.Up, g.touchCtrl.Up), (g.keyboardCtrl.Down, g.touchCtrl.Down),
+                                           (g.keyboardCtrl.Left, g.touchCtrl.Left), (g.keyboardCtrl.Right, g.touchCtrl.Right) })
+            {
+                var action = k == g.keyboardCtrl.Up ? r.Ctrl.Up_Action : k == g.keyboardCtrl.Down ? r.Ctrl.Down_Action
+                           : k == g.keyboardCtrl.Left ? (UnityEngine.Events.UnityAction)r.Ctrl.Left_Action : r.Ctrl.Right_Action;
+                k.AddListener(action); t.AddListener(action);
+            }
+            g.AfterApplyingEvent.AddListener(r.Camera.UpdatePositionCamera);
+            return g;
+        }
+
+        static void Key(string axis, float value)
+        {
+            Input.Axes[axis] = value;
+            Host.Step(1f / 60f);
+            Input.Axes.Clear();
+        }
+
+        static void Swipe(float dx, float dy)
+        {
+            Input.touches = new[] { new Touch { phase = TouchPhase.Began, position = new Vector2(100, 300) } };
+            Host.Step(1f / 60f);
+            foreach (var phase in new[] { TouchPhase.Moved, TouchPhase.Ended })
+            {
+                Input.touches = new[] { new Touch { phase = phase, position = new Vector2(100 + dx, 300 + dy) } };
+                Host.Step(1f / 60f);
+            }
+            Input.touches = new Touch[0];
+        }
+
+        [Fact]
+        public void R2_KeysAndSwipesMoveTheRunnerWhileItSpeedsUp()
+        {
+            var r = BuildRunner(Level(1, 0f));
+            r.Ctrl.SetCharacter(AgentPrefab("Agent"));
+            var controls = Controls(r);
+            r.Ctrl.StartGameplayProcess();
+            controls.StartDetection();
+            Assert.True(r.Camera.CameraAnim.GetBool("InGamePlay"));
+            Host.Run(1f);
+            Assert.False(r.Camera.CameraAnim.GetBool("InGamePlay"));
+            Assert.InRange(r.Ctrl.speeds.BaseSpeed, 10.4f, 10.6f);
+            Assert.InRange(r.Ctrl.transform.position.z, 10f, 10.5f);
+
+            // Left key: a side jump into the left lane; the camera follows the lane.
+            Key("Horizontal", -1f);
+            Host.Run(0.5f);
+            Assert.True(r.AgentAnim.IsTriggerSet("LatJump_L"));
+            Assert.Equal(-1, r.Ctrl.Pos.Current);
+            Assert.Equal(-2f, r.Ctrl.character.ObjectPos.position.x);
+            Assert.Equal(-1, r.Camera.CameraPosAnim.GetInteger("CamPos"));
+
+            // Swipe up jumps, swipe down slides, swipe right goes back to the centre lane.
+            Swipe(0, 200);
+            Assert.True(r.AgentAnim.IsTriggerSet("Jump"));
+            Assert.True(r.Ctrl.Anim.AboveJump);
+            Swipe(0, -200);
+            Assert.True(r.AgentAnim.IsTriggerSet("Slide"));
+            Assert.False(r.Ctrl.Anim.AboveJump);
+            Host.Run(0.5f);
+            Swipe(200, 0);
+            Host.Run(0.5f);
+            Assert.Equal(0, r.Ctrl.Pos.Current);
+            Assert.Equal(0f, r.Ctrl.character.ObjectPos.position.x);
+            Assert.True(r.Ctrl.speeds.BaseSpeed > 11f);
+            NoErrors();
+        }
+
+        [Fact]
+        public void R2_ASecondSwipeRedirectsALaneChangeAndPausedInputIsIgnored()
+        {
+            var r = BuildRunner(Level(1, 0f));
+            r.Ctrl.SetCharacter(AgentPrefab("Agent"));
+            var controls = Controls(r);
+            r.Ctrl.StartGameplayProcess();
+            controls.StartDetection();
+            Host.Run(0.5f);
+
+            Key("Horizontal", -1f);
+            Host.Run(0.05f);
+            Assert.InRange(r.Ctrl.character.ObjectPos.position.x, -1.9f, -0.1f);
+            Swipe(200, 0);
+            Host.Run(0.5f);
+            Assert.Equal(1, r.Ctrl.Pos.Current);
+            Assert.Equal(2f, r.Ctrl.character.ObjectPos.position.x);
+
+            Time.timeScale = 0;
+            Key("Horizontal", -1f);
+            Swipe(0, 200);
+            Host.Run(0.5f);
+            Assert.Equal(1, r.Ctrl.Pos.Current);
+            Assert.False(r.AgentAnim.IsTriggerSet("Jump"));
+            NoErrors();
+        }
+
         [Fact]
         public void R10_HitStopFreezesTimeAndEasesItBack()
         {
