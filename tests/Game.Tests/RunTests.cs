@@ -1,3 +1,4 @@
+using System.Linq;
 using BookLevels;
 using GameplayBasics;
 using UnityEngine;
@@ -380,6 +381,57 @@ namespace Game.Tests
             Host.Run(0.5f);
             Assert.Equal(1, r.Ctrl.Pos.Current);
             Assert.False(r.AgentAnim.IsTriggerSet("Jump"));
+            NoErrors();
+        }
+
+        [Fact]
+        public void R3_TheChosenAgentIsSpawnedIntoTheRun()
+        {
+            string[] names = { "Bite", "Dargy", "Lilith", "MrLeo", "Owen" };
+            var profiles = System.Array.ConvertAll(names, n =>
+            {
+                var p = Asset<CharacterActivities.MonstersCharacterProfile>();
+                p.Name = n; p.VisualElements.CharacterProfile = new Sprite();
+                return p;
+            });
+            CharacterActivities.CharacterData.PlayerDataContainerCharacters Container()
+            {
+                var c = Asset<CharacterActivities.CharacterData.PlayerDataContainerCharacters>();
+                c.DefaultPlayerCharacter = profiles[0];
+                var i = c.Characters;
+                (i.Bite, i.Dargy, i.Lilith, i.MrLeo, i.Owen) = (profiles[0], profiles[1], profiles[2], profiles[3], profiles[4]);
+                return c;
+            }
+            // The agents screen saved Dargy as the primary agent.
+            var menu = Container();
+            menu.LoadCharacterData();
+            menu.SetPrimaryCharacter(profiles[1]);
+
+            var r = BuildRunner(Level(1, 0f));
+            var spawner = Off<ControlCharacterInstances>("Characters");
+            spawner.playerDataContainer = Container();
+            spawner.CharacterCtrl = r.Ctrl; spawner.playerStatus = r.Status;
+            spawner.ListCharacters = new[] { 0, 1 }.Select(i => new FormatCharacterInstanceObjects
+            {
+                characterProfile = profiles[i], Character = (CharacterActivities.CharacterData.ListCharactersUse)i,
+                Prefab = AgentPrefab(names[i] + "Prefab", i == 0 ? 18f : 30f)
+            }).ToArray();
+            spawner.gameObject.SetActive(true);
+            Host.Step(1f / 60f);
+
+            GameObject agent = r.Ctrl.character.Current;
+            Assert.Equal("DargyPrefab(Clone)", agent.name);
+            Assert.Same(agent.GetComponent<RunnerCharacterAnimation>(), r.Ctrl.Anim);
+            Assert.Same(agent.GetComponent<Animator>(), r.Ctrl.Anim.Anim);
+            Assert.Same(r.Physics.transform, agent.transform.parent);
+            Assert.NotNull(r.Ctrl.Anim.bones.handL.Find("hand_L"));
+            Assert.Equal(20f, r.Ctrl.speeds.MaxSpeed);
+            Assert.Equal(10f, r.Ctrl.speeds.InitialVelocity);
+            Assert.Equal(12f, r.Ctrl.Pos.travelSpeed);
+            Assert.Equal(0.1f, r.Data.MinimalLife);
+            Assert.Equal("Dargy", r.Status.AgentName.text);
+            Assert.Same(profiles[1].VisualElements.CharacterProfile, r.Status.AgentProfile.sprite);
+            Assert.Equal(r.Ctrl.Anim.bones.hips.position, r.Ctrl.shadowScript.transform.position);
             NoErrors();
         }
 
