@@ -435,6 +435,80 @@ namespace Game.Tests
             NoErrors();
         }
 
+        static GameObject Tagged(string tag)
+        {
+            var go = new GameObject(tag) { tag = tag };
+            go.AddComponent<BoxCollider>().isTrigger = true;
+            return go;
+        }
+
+        static RunnerScene Running()
+        {
+            var r = BuildRunner(Level(1, 0f));
+            r.Ctrl.SetCharacter(AgentPrefab("Agent"));
+            r.Physics.OnGameOver.AddListener(r.Ctrl.GameOver);
+            r.Physics.CameraShock.AddListener(r.Camera.SetShockCamera);
+            r.Ctrl.StartGameplayProcess();
+            Host.Run(0.5f);
+            return r;
+        }
+
+        [Fact]
+        public void R4_HitsCostLifeAndABlockEndsTheRun()
+        {
+            var r = Running();
+            Assert.Equal(1f, r.Status.LifeBar.fillAmount);
+
+            // Grazing a closed area: soft damage, the red bar and the low-life screen flash, the bar drains.
+            Host.Trigger("OnTriggerEnter", r.Physics.gameObject, Tagged("TrainingArea/ClosedArea"));
+            Assert.Equal(0.9f, r.Data.Life, 4);
+            Assert.True(r.LowLife.activeSelf && r.Status.RedBarObj[0].activeSelf);
+            Host.Run(0.6f);
+            Assert.InRange(r.Status.LifeBar.fillAmount, 0.88f, 0.9f);
+            Assert.False(r.LowLife.activeSelf || r.Status.RedBarObj[0].activeSelf);
+
+            // A low block is cleared while jumping, but trips the runner once it lands.
+            r.Ctrl.Up_Action();
+            Host.Trigger("OnTriggerEnter", r.Physics.gameObject, Tagged("TrainingArea/LowBlock"));
+            Assert.Equal(0.9f, r.Data.Life, 4);
+            r.Ctrl.Anim.GoingDownFromJump();
+            float z = r.Ctrl.transform.position.z;
+            Host.Trigger("OnTriggerEnter", r.Physics.gameObject, Tagged("TrainingArea/LowBlock"));
+            Assert.Equal(0f, r.Data.Life);
+            Assert.Equal(0f, r.Status.LifeBar.fillAmount);
+            Assert.True(r.AgentAnim.IsTriggerSet("GameOver_TripHigh"));
+            Assert.True(r.Camera.CameraAnim.IsTriggerSet("ShockCamera"));
+            Host.Run(0.5f);
+            Assert.False(r.Ctrl.MovingCharacter);
+            Assert.Equal(z, r.Ctrl.transform.position.z);
+            NoErrors();
+        }
+
+        [Fact]
+        public void R4_SwipingIntoABlockedLaneHurtsUntilLifeRunsOut()
+        {
+            var r = Running();
+            Host.Trigger("OnTriggerEnter", r.Ctrl.Pos.LeftPos.gameObject, Tagged("TrainingArea/HighBlocking"));
+            Assert.Equal(DetectorStatus.obstructed, r.Ctrl.Pos.LeftDetect.state);
+            int overs = 0;
+            r.Physics.OnGameOver.AddListener(() => overs++);
+
+            r.Ctrl.Left_Action();
+            Assert.True(r.AgentAnim.IsTriggerSet("JumpShock_L") && r.Camera.CameraAnim.IsTriggerSet("ShockGlidingL"));
+            Assert.Equal(0.7f, r.Data.Life, 4);
+            r.Ctrl.Left_Action();
+            r.Ctrl.Left_Action();
+            Host.Run(0.2f);
+            Assert.Equal(0, r.Ctrl.Pos.Current);
+            Assert.Equal(0, overs);
+            Host.Run(0.2f);
+            Assert.Equal(1, overs);
+            Assert.Equal(0f, r.Data.Life);
+            Assert.True(r.AgentAnim.GetBool("GameOver_EmptyLifeActive"));
+            Assert.False(r.Ctrl.MovingCharacter);
+            NoErrors();
+        }
+
         [Fact]
         public void R10_HitStopFreezesTimeAndEasesItBack()
         {
