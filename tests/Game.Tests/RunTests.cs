@@ -510,6 +510,82 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void R5_CoinsAndScoreCountAndTheBestScoreIsSaved()
+        {
+            var r = Running();
+            var level = r.Ctrl.levelSettings;
+            var stats = Make<GameStatisticsCtrl>("Statistics");
+            stats.GSUI = Make<GameStatisticsUI>("StatisticsUI");
+            stats.GSUI.ScoreCounter = Make<Text>("Score"); stats.GSUI.CoinsCounter = Make<Text>("Coins");
+            stats.ScoreUpdateLatency = 0.05f; stats.levelSettings = level;
+            var pick = Off<PickUpCoin>("PickUpCoin");
+            pick.RunnerCtrl = r.Ctrl; pick.effectDuration = 0.3f;
+            pick.effectCoin = new[] { Off<EffectDestructionCoins>("Effect1"), Off<EffectDestructionCoins>("Effect2") };
+            foreach (var e in pick.effectCoin) e.Sound = e.gameObject.AddComponent<AudioSource>();
+            pick.gameObject.SetActive(true);
+            r.Data.eventsSpecialOb.OnCoin.AddListener(stats.AddCoin);
+            r.Data.eventsSpecialOb.OnCoin.AddListener(pick.ShowEffect);
+            var high = Make<HighScoreControl>("HighScore");
+            high.CurrentScore = Make<Text>(); high.HighScore = Make<Text>();
+            high.HighScoreText = Asset<ListTranslations>(); high.HighScoreText.EnglishText = "Best: ";
+            high.HighScoreRibbon = Obj("Ribbon", false); high.TimeEvent = 0.2f;
+            high.LevelSettings = level; high.gameStatisticsCtrl = stats;
+            high.gamesettings = Asset<GameSettings.GameSettingsCtrl>();
+            high.gamesettings.languageSettings.languageObject = Asset<Language.LanguageObject>();
+            r.Physics.OnGameOver.AddListener(stats.StopScoreIncrease);
+            r.Physics.OnGameOver.AddListener(high.CalculateHighScore);
+            r.Physics.OnGameOver.AddListener(high.ShowScores);
+
+            // Two kinds of coin in the lanes, both with the coin tag.
+            var spin = Off<CoinFloatingCtrl>("FloatingCoin");
+            spin.coinPos = spin.transform; spin.PlayerTag = "Player";
+            var coin = Off<CoinTest>("Coin");
+            foreach (var c in new Component[] { spin, coin }) { c.tag = "SpecialObject/SimpleCoins"; c.gameObject.AddComponent<BoxCollider>(); }
+            var floating = spin.gameObject;
+            floating.SetActive(true);
+            coin.Coin = coin.transform; coin.CoinRender = coin.gameObject.AddComponent<MeshRenderer>();
+            coin.ShowCoin = Make<Transform>("Sparkle", coin.gameObject).gameObject;
+            coin.RemoveTime = 0.2f; coin.LatneciaTiempo = 0.05f;
+            coin.gameObject.SetActive(true);
+
+            stats.IncreaseScore();
+            Host.Run(1f);
+            Host.Trigger("OnTriggerEnter", r.Physics.gameObject, floating);
+            Assert.False(floating.activeSelf);
+            Assert.True(pick.effectCoin[0].gameObject.activeSelf);
+            Assert.Single(pick.effectCoin[0].Sound.Played);
+            Host.Trigger("OnTriggerEnter", r.Physics.gameObject, coin.gameObject);
+            Assert.False(coin.CoinRender.enabled);
+            Assert.True(coin.ShowCoin.activeSelf && pick.effectCoin[1].gameObject.activeSelf);
+            Assert.Equal("2", stats.GSUI.CoinsCounter.text);
+            Host.Run(0.2f);
+            Assert.Equal(r.Ctrl.character.ObjectPos.position.z, pick.effectCoin[0].transform.position.z, 3);
+            Host.Run(0.2f);
+            Assert.False(pick.effectCoin[0].gameObject.activeSelf || coin.gameObject.activeSelf);
+
+            // Game over: the score stops, the best score is saved and shown with its ribbon.
+            Host.Trigger("OnTriggerEnter", r.Physics.gameObject, Tagged("TrainingArea/HighBlocking"));
+            int score = stats.Score;
+            Assert.InRange(score, 15, 30);
+            Assert.Equal(score.ToString(), stats.GSUI.ScoreCounter.text);
+            Host.Run(0.5f);
+            Assert.Equal(score, stats.Score);
+            Assert.Contains("{\"score\":" + score + "}", ReadFile("/Levels/Scores.AM"));
+            Assert.Equal("Best: " + score, high.HighScore.text);
+            Assert.True(high.HighScoreRibbon.activeSelf);
+
+            // A lower score next time keeps the saved best, without the ribbon.
+            Set(stats, "score", 3);
+            high.CalculateHighScore();
+            high.ShowScores();
+            Assert.Equal("3", high.CurrentScore.text);
+            Assert.Equal("Best: " + score, high.HighScore.text);
+            Assert.False(high.HighScoreRibbon.activeSelf);
+            Assert.Contains("{\"score\":" + score + "}", ReadFile("/Levels/Scores.AM"));
+            NoErrors();
+        }
+
+        [Fact]
         public void R10_HitStopFreezesTimeAndEasesItBack()
         {
             var effect = Make<TimePauseEffect>();
