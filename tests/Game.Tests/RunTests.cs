@@ -214,7 +214,7 @@ namespace Game.Tests
             public Animator AgentAnim => Ctrl.Anim.Anim;
         }
 
-        static readonly string[] ObstacleTags = { "TrainingArea/LowBlock", "TrainingArea/HighBlocking", "TrainingArea/ClosedArea" };
+        static readonly string[] ObstacleTags = { "TrainingArea/LowBlock", "TrainingArea/HighBlocking", "TrainingArea/ClosedArea", "TrainingArea/ClosedWallWood" };
 
         // Runner > CharacterPos > Physics (tag Player); lanes at x -2, 0, 2 with their detectors; HUD life bar.
         static RunnerScene BuildRunner(LevelEnvironmentSettings level)
@@ -467,6 +467,13 @@ namespace Game.Tests
             Assert.InRange(r.Status.LifeBar.fillAmount, 0.88f, 0.9f);
             Assert.False(r.LowLife.activeSelf || r.Status.RedBarObj[0].activeSelf);
 
+            // Sliding (the animator's state) passes under a wooden wall.
+            r.AgentAnim.CurrentState = "Base Layer.Slide 1";
+            Host.Step(1f / 60f);
+            Host.Trigger("OnTriggerEnter", r.Physics.gameObject, Tagged("TrainingArea/ClosedWallWood"));
+            Assert.Equal(0.9f, r.Data.Life, 4);
+            r.AgentAnim.CurrentState = "Base Layer.Run 1";
+
             // A low block is cleared while jumping, but trips the runner once it lands.
             r.Ctrl.Up_Action();
             Host.Trigger("OnTriggerEnter", r.Physics.gameObject, Tagged("TrainingArea/LowBlock"));
@@ -582,6 +589,80 @@ namespace Game.Tests
             Assert.Equal("Best: " + score, high.HighScore.text);
             Assert.False(high.HighScoreRibbon.activeSelf);
             Assert.Contains("{\"score\":" + score + "}", ReadFile("/Levels/Scores.AM"));
+            NoErrors();
+        }
+
+        static Flex.SimpleFlexAnimation Closing(GameObject go)
+        {
+            var f = go.AddComponent<Flex.SimpleFlexAnimation>();
+            f.Anim = go.AddComponent<Animator>();
+            Set(f, "timeRemove", 0.2f); Set(f, "ParameterQuit", "Quit");
+            return f;
+        }
+
+        static GameCards.CardHolder.CardSlotActionButton Slot(string n)
+        {
+            var s = Off<GameCards.CardHolder.CardSlotActionButton>(n);
+            s.enabledBtn = Obj(n + "On"); s.disabledBtn = Obj(n + "Off");
+            s.loadProgress = Make<Image>(); s.CountCards = Make<Text>();
+            s.slotCardImage = new[] { Make<Image>(), Make<Image>() };
+            return s;
+        }
+
+        [Fact]
+        public void R9_TheHudOpensWithTheLevelProgressAndCardSlotsAndCloses()
+        {
+            var level = Level(2, 1f, 0.6f);
+            var hud = Off<GameplayViewerEvents>("HUD");
+            hud.ToOpening = 0.3f; hud.ToRemove = 0.3f;
+            var v = Make<GameplayViewerControl>("Viewer", hud.gameObject);
+            v.levelSettings = level;
+            var st = v.playerStatus = Off<PlayerStatusCtrl>("PlayerStatus", hud.gameObject);
+            st.PauseBtn = Make<Button>("Pause"); st.PauseBtn.interactable = false;
+            st.Panel = Closing(st.gameObject);
+            v.levelsAspects = Obj("LevelAspects", false);
+            v.levelsAspectsAnim = Closing(v.levelsAspects);
+            v.gameStatistics = Off<GameStatisticsUI>("Statistics", hud.gameObject);
+            v.BoosterBarObj = Obj("BoosterBar", false);
+            v.BoosterBarAnim = v.BoosterBarObj.AddComponent<Animator>(); v.HideBoosterBar = "Hide";
+            var p = v.levelProgressPanel = Off<LevelProgressPanelCtrl>("Progress", hud.gameObject);
+            p.levelSettings = level;
+            var points = new[] { p.pointA = Obj("A"), p.pointB = Obj("B"), p.pointC = Obj("C"), p.pointD = Obj("D"), p.pointE = Obj("E") };
+            p.PlateInProgress = Obj("InProgress", false); p.PlateComplete = Obj("Complete");
+            var bar = v.slotsBarCtrl = Off<GameCards.CardHolder.CardControlBar>("Slots", hud.gameObject);
+            bar.Slot1 = Slot("Slot1"); bar.Slot2 = Slot("Slot2");
+            bar.Slot1Btn = Make<Button>(); bar.Slot2Btn = Make<Button>();
+            bar.Slot1Btn.interactable = bar.Slot2Btn.interactable = false;
+            // The holder as it stands once it has loaded: BlastAttack x2 in slot 1, slot 2 empty.
+            bar.CardHolderCtrl = Off<GameCards.CardHolder.CardholderControlGame>("CardHolder");
+            bar.CardHolderCtrl.CardSlot1.Card = GameCards.CardHolder.TypeCardSelectedInSlot.BlastAttack;
+            bar.CardHolderCtrl.CardSlot1.Cant = 2;
+            hud.onEnable.AddListener(v.Active);
+            hud.onRemove.AddListener(v.Remove);
+
+            hud.gameObject.SetActive(true);
+            Host.Run(0.2f);
+            Assert.False(st.gameObject.activeSelf);
+            Host.Run(0.2f);
+            Assert.True(st.gameObject.activeSelf && st.PauseBtn.interactable);
+            Assert.True(v.levelsAspects.activeSelf && v.BoosterBarObj.activeSelf && v.gameStatistics.gameObject.activeSelf);
+            Assert.False(v.BoosterBarAnim.GetBool("Hide"));
+            Assert.True(p.gameObject.activeSelf);
+            Assert.Equal(new[] { true, true, true, false, false }, System.Array.ConvertAll(points, o => o.activeSelf));
+            Assert.True(p.PlateInProgress.activeSelf);
+            Assert.False(p.PlateComplete.activeSelf);
+            Assert.True(bar.gameObject.activeSelf && bar.Slot1Btn.interactable && bar.Slot2Btn.interactable);
+            Assert.Equal("2", bar.Slot1.CountCards.text);
+            Assert.False(bar.Slot2.gameObject.activeSelf);
+
+            hud.Remove();
+            Assert.False(bar.Slot1Btn.interactable || st.PauseBtn.interactable);
+            Assert.True(v.BoosterBarAnim.GetBool("Hide"));
+            Host.Run(0.25f);
+            Assert.False(st.gameObject.activeSelf || v.levelsAspects.activeSelf);
+            Assert.True(hud.gameObject.activeSelf);
+            Host.Run(0.1f);
+            Assert.False(hud.gameObject.activeSelf);
             NoErrors();
         }
 
