@@ -42,6 +42,7 @@ namespace GameSettings
 
         void ChangeLanguage(LanguageCodes Code)
         {
+            gameSettings.languageObject.SetNew((Language.Codes)Code);
             updateActiveTexts.Invoke();
         }
         public void UpdateTextActive()

@@ -75,6 +75,7 @@ namespace Language
             writer.Write((int)curLanguage.Current);
             writer.Write(curLanguage.InitialSelection);
             writer.Close();
+            PlayerPrefs.SetInt("SelectedLanguage", (int)current);
         }
 
         private void Load()

@@ -1,0 +1,167 @@
+using System.IO;
+using GameSettings;
+using Language;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+using UnityStandardAssets.ImageEffects;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>Jobs S2–S10: settings, language, menus, dialogs, pop-ups, credits, scene changes.</summary>
+    public class SettingsMenuTests : TestWorld
+    {
+        // The settings asset as the first screen holds it, after its startup checks.
+        static GameSettingsCtrl Settings(bool music = true, bool noise = false)
+        {
+            var lang = Asset<LanguageObject>();
+            Set(lang, "DataFile.path", "/Language");
+            Set(lang, "DataFile.fileName", "/Current");
+            var gs = Asset<GameSettingsCtrl>();
+            gs.languageObject = gs.languageSettings.languageObject = lang;
+            Set(gs.basicSettings, "DataFile.path", "/Settings");
+            Set(gs.basicSettings, "DataFile.fileName", "/Basic");
+            gs.basicSettings.InitialData1.Music = music;
+            gs.basicSettings.InitialData1.NoiseEffect = noise;
+            lang.OpenFile();
+            gs.basicSettings.InitialCheck();
+            return gs;
+        }
+
+        static ListTranslations Tr(string en, string es)
+        {
+            var t = Asset<ListTranslations>();
+            t.EnglishText = en;
+            t.SpanishText = es;
+            return t;
+        }
+
+        // A scene branch, inactive while it is wired, as a loaded scene is before Awake.
+        static GameObject Off(string name, GameObject parent = null)
+        {
+            var go = new GameObject(name);
+            go.SetActive(false);
+            if (parent != null) go.transform.SetParent(parent.transform);
+            return go;
+        }
+
+        static GameObject Child(string name, GameObject parent) => Make<Transform>(name, parent).gameObject;
+
+        static TitleBarControl TitleBar(GameSettingsCtrl gs, GameObject parent)
+        {
+            var bar = Make<TitleBarControl>("TitleBar", parent);
+            bar.TitleBar = bar.gameObject;
+            bar.GameSettings = gs;
+            bar.ExitTime = 0.5f;
+            bar.BackButton = Make<Button>("Back", bar.gameObject);
+            bar.BackButtonObj = bar.BackButton.gameObject;
+            bar.TextTitleText = Make<Text>("Title", bar.gameObject);
+            bar.TextTitleObj = bar.TextTitleText.gameObject;
+            bar.TextTitleAnim = bar.TextTitleObj.AddComponent<Animator>();
+            bar.CoinCountAnim = Make<Animator>("Coins", bar.gameObject);
+            bar.CoinCountObj = bar.CoinCountAnim.gameObject;
+            bar.QuitTextTitleAnim = bar.QuitCoinCountAnim = "Quit";
+            return bar;
+        }
+
+        static GameSettingsManager Manager(GameSettingsCtrl gs, GameObject parent)
+        {
+            var manager = Make<GameSettingsManager>("Settings", parent);
+            manager.gameSettings = gs;
+            manager.NoiseBtn = Make<Flex.ButtonToggleOnEvent>("NoiseBtn", parent);
+            manager.NoiseBtn.Indicator = Child("On", manager.NoiseBtn.gameObject);
+            manager.NoiseBtn.WhenTrue.AddListener(() => manager.Set_Data1_Noise(true));
+            manager.NoiseBtn.WhenFalse.AddListener(() => manager.Set_Data1_Noise(false));
+            manager.Noise = Make<NoiseAndScratches>("Camera", parent);
+            return manager;
+        }
+
+        byte[] LanguageFile() => File.ReadAllBytes(DataPath + "/Language/Current.AM");
+
+        // S2
+        [Fact]
+        public void LanguageButtonsChangeAndSaveTheLanguageAndTextsFollowIt()
+        {
+            var gs = Settings();
+            var screen = Off("Menu");
+            var control = Make<LanguageControl>("Language", screen);
+            control.languageObject = gs.languageObject;
+            var label = Make<Text>("Label", screen);
+            var text = label.gameObject.AddComponent<TextControllerInObject>();
+            text.TextUI = label;
+            text.GameSetting = gs;
+            text.TextsList = Tr("Play", "Jugar");
+            var sprite = Make<TextSpriteControllerInObject>("Logo", screen);
+            sprite.GameSettings = gs;
+            sprite.useType = TextSpriteControllerInObject.UseType.GameObjects;
+            sprite.ObjEN = Child("EN", sprite.gameObject);
+            sprite.ObjES = Child("ES", sprite.gameObject);
+            var seedbed = Asset<Seedbed>();
+            Set(seedbed, "Basic.english", "Coins");
+            Set(seedbed, "Basic.spanish", "Monedas");
+            var variant = new Seedbed.FormatTexts();
+            Set(variant, "english", "Buy @ for @");
+            Set(variant, "spanish", "Compra @ por @");
+            Set(seedbed, "Variant", new[] { variant });
+            var seedLabel = Make<Text>("Seed", screen);
+            var seed = seedLabel.gameObject.AddComponent<TextSeedbed>();
+            seed.textObject = seedLabel;
+            Set(seed, "languageObject", gs.languageObject);
+            Set(seed, "Seedbed", seedbed);
+            var bar = TitleBar(gs, screen);
+            var card = Make<CardConfigurationMenu>("CardConfig", screen);
+            card.TitleMenu = Make<Text>("CardTitle", screen);
+            card.TextTitle1 = Tr("Cards", "Cartas");
+            var manager = Manager(gs, screen);
+            foreach (UnityAction a in new UnityAction[] { text.SetLanguage, sprite.SetLanguage, seed.UpdateTexts, bar.UpdateLanguage })
+            {
+                control.OnSelectLanguage.AddListener(a);
+                manager.updateActiveTexts.AddListener(a);
+            }
+            screen.SetActive(true);
+            bar.SetTitleBarText(Tr("Settings", "Ajustes"));
+            seed.UpdateTexts();
+
+            Assert.Equal(new byte[] { 0, 0, 0, 0, 0 }, LanguageFile());
+            Assert.Contains(Debug.Messages, m => m.message == "Buy 100 for 60");
+            void Shows(string play, string coins, string title, string cards, bool english)
+            {
+                Assert.Equal(play, label.text);
+                Assert.Equal(coins, seedLabel.text);
+                Assert.Equal(title, bar.TextTitleText.text);
+                card.gameObject.SetActive(false);
+                card.gameObject.SetActive(true);
+                Assert.Equal(cards, card.TitleMenu.text);
+                Assert.Equal(english, sprite.ObjEN.activeSelf);
+                Assert.Equal(!english, sprite.ObjES.activeSelf);
+            }
+            Shows("Play", "Coins", "Settings", "Cards", true);
+
+            control.SetSpanish();
+            Assert.Equal(new byte[] { 1, 0, 0, 0, 0 }, LanguageFile());
+            Shows("Jugar", "Monedas", "Ajustes", "Cartas", false);
+
+            manager.Set_English();
+            Assert.Equal(Codes.EN, gs.languageObject.Current);
+            Assert.Equal(new byte[] { 0, 0, 0, 0, 0 }, LanguageFile());
+            Shows("Play", "Coins", "Settings", "Cards", true);
+
+            manager.Set_Spanish();
+            Shows("Jugar", "Monedas", "Ajustes", "Cartas", false);
+
+            // The first choice is saved with its flag; later first-choice calls change nothing.
+            control.InitialSelectionEN();
+            control.InitialSelectionES();
+            Assert.Equal(new byte[] { 0, 0, 0, 0, 1 }, LanguageFile());
+            Shows("Play", "Coins", "Settings", "Cards", true);
+
+            var next = Asset<LanguageObject>();
+            Set(next, "DataFile.path", "/Language");
+            Set(next, "DataFile.fileName", "/Current");
+            next.OpenFile();
+            Assert.Equal(Codes.EN, next.Current);
+            Assert.True(next.InitialSelection);
+        }
+    }
+}
