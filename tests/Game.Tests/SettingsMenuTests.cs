@@ -163,5 +163,81 @@ namespace Game.Tests
             Assert.Equal(Codes.EN, next.Current);
             Assert.True(next.InitialSelection);
         }
+
+        // S3
+        [Fact]
+        public void MusicButtonFadesMusicOutSavesTheChoiceAndTheNextStartFollowsIt()
+        {
+            var gs = Settings(music: true);
+            var scene = Off("Menu");
+            var music = Make<MusicManager>("Music", scene);
+            music.gameSettings = gs;
+            music.Music = music.gameObject.AddComponent<AudioSource>();
+            music.MaxMusicvolume = 0.8f;
+            music.DefaultMainMusic = true;
+            music.MusicBtn = Make<Flex.ButtonToggleOnEvent>("MusicBtn", scene);
+            music.MusicBtn.Indicator = Child("On", music.MusicBtn.gameObject);
+            music.MusicBtn.WhenTrue.AddListener(() => music.Set(true));
+            music.MusicBtn.WhenFalse.AddListener(() => music.Set(false));
+            var tap = music.MusicBtn.gameObject.AddComponent<Button>();
+            tap.onClick.AddListener(music.MusicBtn.SetState);
+            var clips = Make<MusicClipManager>("Clips", scene);
+            clips.musicManager = music;
+            clips.MainMusic = music.Music;
+            clips.WaitingMusic = clips.gameObject.AddComponent<AudioSource>();
+            clips.DistanceTime = 0.5f;
+            scene.SetActive(true);
+
+            Assert.True(music.Music.isPlaying);
+            Assert.Equal(0.8f, music.Music.volume);
+            Assert.True(music.MusicBtn.Indicator.activeSelf);
+
+            tap.Click();
+            Host.Run(0.2f);
+            Assert.True(music.Music.isPlaying);
+            Host.Run(0.4f);
+            Assert.False(music.Music.isPlaying);
+            Assert.Equal(0f, music.Music.volume);
+            Assert.False(music.MusicBtn.Indicator.activeSelf);
+            Assert.Equal("{\"Music\":false,\"NoiseEffect\":false}", ReadFile("/Settings/Basic.AM"));
+
+            // Waiting music fades out and the main music comes back after DistanceTime.
+            clips.SetWaitingMusicVolume(0.5f);
+            clips.PlayWaitingMusic();
+            clips.SetsMainMusic();
+            Host.Run(0.45f);
+            Assert.False(clips.WaitingMusic.isPlaying);
+            Assert.False(music.Music.isPlaying);
+            Host.Run(0.1f);
+            Assert.True(music.Music.isPlaying);
+
+            // The next start reads the saved choice: the gameplay music stays silent.
+            var saved = Settings(music: true);
+            Assert.False(saved.basicSettings.Data1.Music);
+            var game = Off("Gameplay");
+            var play = Make<MusicManagerGamePlay>("Music", game);
+            play.gameSettings = saved;
+            play.Music = play.gameObject.AddComponent<AudioSource>();
+            play.LobbyMusic = new AudioClip { name = "Lobby" };
+            play.StandardMusic = new AudioClip { name = "Run" };
+            play.MusicMaxVolume = 1f;
+            play.MusicPauseVolume = 0.5f;
+            game.SetActive(true);
+            Host.Step(0.02f);
+            Assert.Empty(play.Music.Played);
+
+            play.PlayMusic();
+            play.SetStandardMusic();
+            Assert.Equal(new[] { "Lobby" }, play.Music.Played.ConvertAll(c => c.name));
+            Assert.Equal("Run", play.Music.clip.name);
+            Assert.True(saved.basicSettings.Data1.Music);
+            play.SetPauseMusicVolume();
+            Host.Run(0.5f);
+            Assert.InRange(play.Music.volume, 0.35f, 0.5f);
+            play.FadeOutMusic();
+            Host.Run(0.5f);
+            Assert.False(play.Music.isPlaying);
+            Assert.Equal("{\"Music\":false,\"NoiseEffect\":false}", ReadFile("/Settings/Basic.AM"));
+        }
     }
 }
