@@ -45,6 +45,7 @@ namespace GameSettings
             data.NoiseEffect = Data1.NoiseEffect;
 
             System.IO.File.WriteAllText(Application.persistentDataPath + DataFile.Path + DataFile.FileName + DataFile.FileExtension, JsonUtility.ToJson(data));
+            PlayerPrefs.SetInt("NoiseEffectEnabled", data.NoiseEffect ? 1 : 0);
         }
         public void Load()
         {

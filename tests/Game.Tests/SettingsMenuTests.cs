@@ -77,6 +77,20 @@ namespace Game.Tests
             return manager;
         }
 
+        // The gameplay screen's UI manager with the objects its Awake and intro touch.
+        static UiManagerGameplay Gameplay(GameObject scene)
+        {
+            var ui = Make<UiManagerGameplay>("UiManager", scene);
+            ui.BlurredScreen = Make<BlurOptimized>("Camera", scene);
+            ui.ScreenWithNoise = ui.BlurredScreen.gameObject.AddComponent<NoiseAndScratches>();
+            foreach (var f in new[] { "FadeScreen", "UIIntegratedInGameplay", "BaseShadeObj", "StatusMarkerObj", "TitleBarLevelObj", "FastControlPanel", "CardConfigurationObj", "LowLifeObj", "ExitCurrentLevelObj" })
+                Set(ui, f, Child(f, scene));
+            ui.CardConfigBtn = Make<Button>("CardConfigBtn", scene);
+            ui.InitialSequence.Tiempos = new[] { 1f, 1f, 1f, 1f };
+            ui.ScreenBlurTimes.Tiempos = new[] { 0.1f };
+            return ui;
+        }
+
         byte[] LanguageFile() => File.ReadAllBytes(DataPath + "/Language/Current.AM");
 
         // S2
@@ -238,6 +252,65 @@ namespace Game.Tests
             Host.Run(0.5f);
             Assert.False(play.Music.isPlaying);
             Assert.Equal("{\"Music\":false,\"NoiseEffect\":false}", ReadFile("/Settings/Basic.AM"));
+        }
+
+        // S4
+        [Fact]
+        public void NoiseChoiceIsSavedAndAppliedByTheMenuAndGameplayEffects()
+        {
+            var gs = Settings(noise: true);
+            var menu = Off("Menu");
+            var manager = Manager(gs, menu);
+            var tap = manager.NoiseBtn.gameObject.AddComponent<Button>();
+            tap.onClick.AddListener(manager.NoiseBtn.SetState);
+            var effects = Make<ImageEffectsControl>("Effects", menu);
+            effects.Noise = manager.Noise;
+            effects.Blur = manager.Noise.gameObject.AddComponent<BlurOptimized>();
+            var blurValues = Make<SetValuesBlurEffect>("BlurValues", menu);
+            blurValues.BlurEffect = effects.Blur;
+            blurValues.BlurSettings = Asset<TelneTec.ImageEffectsSettings.BlurSettings>();
+            blurValues.BlurSettings.BlurSize = 5;
+            blurValues.BlurSettings.BlurIterations = 3;
+            var noiseValues = Make<SetValuesNoiseAndScratches>("NoiseValues", menu);
+            noiseValues.NoiseEffect = manager.Noise;
+            noiseValues.NoiseSettings = Asset<TelneTec.ImageEffectsSettings.NoiseAndScratchesSettings>();
+            noiseValues.NoiseSettings.GrainSize = 7f;
+            noiseValues.NoiseSettings.ScratchFps = 20f;
+            menu.SetActive(true);
+            Host.Step(0.02f);
+
+            Assert.True(manager.Noise.enabled);
+            Assert.True(manager.NoiseBtn.Indicator.activeSelf);
+            Assert.Equal(5f, effects.Blur.blurSize);
+            Assert.Equal(3, effects.Blur.blurIterations);
+            Assert.Equal(7f, manager.Noise.grainSize);
+            Assert.Equal(20f, manager.Noise.scratchFPS);
+            effects.SetBlur(false);
+            Assert.False(effects.Blur.enabled);
+
+            (bool ui, bool set) InGameplay()
+            {
+                var scene = Off("Gameplay");
+                var ui = Gameplay(scene);
+                var apply = Make<SetGameSettingsManager>("Apply", scene);
+                apply.gameSettings = gs;
+                apply.Noise = Make<NoiseAndScratches>("Camera2", scene);
+                scene.SetActive(true);
+                Host.Step(0.02f);
+                Assert.False(ui.BlurredScreen.enabled);
+                return (ui.ScreenWithNoise.enabled, apply.Noise.enabled);
+            }
+            Assert.Equal((true, true), InGameplay());
+
+            tap.Click();
+            Assert.False(manager.Noise.enabled);
+            Assert.False(manager.NoiseBtn.Indicator.activeSelf);
+            Assert.Equal("{\"Music\":true,\"NoiseEffect\":false}", ReadFile("/Settings/Basic.AM"));
+            Assert.Equal((false, false), InGameplay());
+
+            tap.Click();
+            Assert.Equal("{\"Music\":true,\"NoiseEffect\":true}", ReadFile("/Settings/Basic.AM"));
+            Assert.Equal((true, true), InGameplay());
         }
     }
 }
