@@ -13,7 +13,7 @@ namespace Game.Tests
     public class SettingsMenuTests : TestWorld
     {
         // The settings asset as the first screen holds it, after its startup checks.
-        static GameSettingsCtrl Settings(bool music = true, bool noise = false)
+        internal static GameSettingsCtrl Settings(bool music = true, bool noise = false)
         {
             var lang = Asset<LanguageObject>();
             Set(lang, "DataFile.path", "/Language");
@@ -29,7 +29,7 @@ namespace Game.Tests
             return gs;
         }
 
-        static ListTranslations Tr(string en, string es)
+        internal static ListTranslations Tr(string en, string es)
         {
             var t = Asset<ListTranslations>();
             t.EnglishText = en;
@@ -38,7 +38,7 @@ namespace Game.Tests
         }
 
         // A scene branch, inactive while it is wired, as a loaded scene is before Awake.
-        static GameObject Off(string name, GameObject parent = null)
+        internal static GameObject Off(string name, GameObject parent = null)
         {
             var go = new GameObject(name);
             go.SetActive(false);
@@ -46,9 +46,9 @@ namespace Game.Tests
             return go;
         }
 
-        static GameObject Child(string name, GameObject parent) => Make<Transform>(name, parent).gameObject;
+        internal static GameObject Child(string name, GameObject parent) => Make<Transform>(name, parent).gameObject;
 
-        static TitleBarControl TitleBar(GameSettingsCtrl gs, GameObject parent)
+        internal static TitleBarControl TitleBar(GameSettingsCtrl gs, GameObject parent)
         {
             var bar = Make<TitleBarControl>("TitleBar", parent);
             bar.TitleBar = bar.gameObject;
@@ -78,7 +78,7 @@ namespace Game.Tests
         }
 
         // The gameplay screen's UI manager with the objects its Awake and intro touch.
-        static UiManagerGameplay Gameplay(GameObject scene)
+        internal static UiManagerGameplay Gameplay(GameObject scene)
         {
             var ui = Make<UiManagerGameplay>("UiManager", scene);
             ui.BlurredScreen = Make<BlurOptimized>("Camera", scene);
