@@ -165,5 +165,131 @@ namespace Game.Tests
             Host.Run(0.55f);
             Assert.False(box.Shadow.OnSides.Obj.activeSelf || box.topBarObj.activeSelf);
         }
+
+        // S6
+        [Fact]
+        public void DialogMessageShowsTranslatedSizedTextWithItsContentPanelAndCloses()
+        {
+            var gs = Settings();
+            gs.languageObject.SetNew(Language.Codes.ES);
+            var canvas = Off("Canvas");
+            var setter = Make<DialogMessage.SetDialogMessage>("Set", canvas);
+            var dialog = Off("Dialog", canvas);
+            var ctrl = dialog.AddComponent<DialogMessage.ControlDialogMessage>();
+            dialog.AddComponent<ControlPanelEvents>().ClosingTime = 0.2f;
+            setter.DialogMessageObj = dialog;
+            setter.DialogMessageCtrl = ctrl;
+            ctrl.gameSettings = gs;
+            ctrl.DialogPanel = Make<RectTransform>("Panel", dialog);
+            ctrl.MessageRect = Make<RectTransform>("MessageRect", dialog);
+            ctrl.HeightMessageLine = 40;
+            ctrl.DialogPanelStandardSize = 200;
+            ctrl.HeightBuyCards = new[] { 300, 450 };
+            ctrl.TitleText = Make<Text>("Title", dialog);
+            ctrl.MessageText = Make<Text>("Message", dialog);
+            ctrl.CancelInd = Off("Cancel", dialog);
+            ctrl.AdObject = Child("Ad", canvas);
+            ctrl.ContentObj.exit = Off("Exit", dialog);
+            ctrl.ContentObj.ExitLevel = Off("ExitLevel", dialog);
+            ctrl.ContentObj.exit.AddComponent<ControlPanelEvents>();
+            ctrl.ContentObj.ExitLevel.AddComponent<ControlPanelEvents>();
+            int closed = 0;
+            ctrl.ContentObj.OnCloseExitLevel.AddListener(() => closed++);
+            canvas.SetActive(true);
+
+            var msg = Asset<DialogMessage.MessageFormat>();
+            msg.Title = Tr("Exit", "Salir");
+            msg.Message = Tr("Leave?\nSaved.", "¿Salir?\nSe guarda.\nHasta luego.");
+            msg.ShowCancelInd = true;
+            msg.PanelObj = DialogMessage.FunctionPanel.Exit;
+            setter.SetMessage(msg);
+            Assert.True(dialog.activeSelf && ctrl.CancelInd.activeSelf && ctrl.ContentObj.exit.activeSelf);
+            Assert.Equal("Salir", ctrl.TitleText.text);
+            Assert.Equal("¿Salir?\nSe guarda.\nHasta luego.", ctrl.MessageText.text);
+            Assert.Equal(280f, ctrl.DialogPanel.sizeDelta.y);
+            Assert.Equal(120f, ctrl.MessageRect.sizeDelta.y);
+            ctrl.RemoveActivePanels();
+            Host.Run(0.25f);
+            Assert.False(dialog.activeSelf || ctrl.ContentObj.exit.activeSelf);
+
+            msg.Type = DialogMessage.TypeMessage.WithInterface;
+            msg.Index = 1;
+            msg.ShowCancelInd = false;
+            msg.PanelObj = DialogMessage.FunctionPanel.ExitLevel;
+            setter.SetMessage(msg);
+            Assert.True(ctrl.ContentObj.ExitLevel.activeSelf);
+            Assert.False(ctrl.CancelInd.activeSelf);
+            Assert.Equal(450f, ctrl.DialogPanel.sizeDelta.y);
+            ctrl.RemoveActivePanels();
+            Assert.Equal(1, closed);
+            Host.Run(0.25f);
+            Assert.False(dialog.activeSelf || ctrl.ContentObj.ExitLevel.activeSelf);
+
+            ctrl.CheckAds_Active();
+            Assert.False(ctrl.AdObject.activeSelf);
+            ctrl.CheckAds_Active();
+            Assert.True(ctrl.AdObject.activeSelf);
+        }
+
+        // S7
+        [Fact]
+        public void PopUpShowsItsMessageInTheLanguageForTimeToShowSecondsThenHides()
+        {
+            var gs = Settings();
+            gs.languageObject.SetNew(Language.Codes.ES);
+            var canvas = Off("PopUps");
+            var bridge = Make<PopUpBridgeTowerCtrl>("Bridge", canvas);
+            bridge.GameSettings = gs;
+            PopUpDataCtrl PopUp(string name)
+            {
+                var c = Make<PopUpDataCtrl>(name, canvas);
+                c.PopUpObj = c.gameObject;
+                c.PopUpAnim = c.gameObject.AddComponent<Animator>();
+                c.AnimWord = "Quit";
+                c.AudioS = c.gameObject.AddComponent<AudioSource>();
+                c.TitleText = Make<Text>("Title", c.gameObject);
+                c.MessageText = Make<Text>("Message", c.gameObject);
+                c.IconImage = Make<Image>("Icon", c.gameObject);
+                c.RectBox = Make<RectTransform>("Box", c.gameObject);
+                return c;
+            }
+            bridge.ButtomLeft = (bridge.ButtomLeftCtrl = PopUp("Left")).gameObject;
+            bridge.ButtomRight = (bridge.ButtomRightCtrl = PopUp("Right")).gameObject;
+            bridge.ButtomCenter = (bridge.ButtomCenterCtrl = PopUp("Center")).gameObject;
+            canvas.SetActive(true);
+            Assert.False(bridge.ButtomLeft.activeSelf || bridge.ButtomRight.activeSelf || bridge.ButtomCenter.activeSelf);
+
+            var msg = Asset<TelneTec.PopUps.PopUpMessageObj>();
+            msg.MessageData.Title = "Tip";
+            msg.MessageData.TimeToShow = 3;
+            msg.MessageData.MessageEN = "Card unlocked";
+            msg.MessageData.MessageES = "Carta desbloqueada";
+            msg.MessageData.SizeForEnglish = new Vector2(300, 90);
+            msg.MessageData.SizeForSpanish = new Vector2(340, 135);
+            msg.MessageData.Icon = new Sprite();
+            var left = bridge.ButtomLeftCtrl;
+            bridge.SetButtomLeftPopUp(msg);
+            Assert.True(bridge.ButtomLeft.activeSelf);
+            Assert.Equal("Tip", left.TitleText.text);
+            Assert.Equal("Carta desbloqueada", left.MessageText.text);
+            Assert.Equal(new Vector2(340, 135), left.RectBox.sizeDelta);
+            Assert.Same(msg.MessageData.Icon, left.IconImage.sprite);
+            Host.Run(1f);
+            bridge.SetButtomLeftPopUp(msg);
+            Assert.Single(left.AudioS.Played);
+            Host.Run(1.9f);
+            Assert.False(left.PopUpAnim.GetBool("Quit"));
+            Host.Run(0.2f);
+            Assert.True(left.PopUpAnim.GetBool("Quit"));
+            Assert.True(bridge.ButtomLeft.activeSelf);
+            Host.Run(0.35f);
+            Assert.False(bridge.ButtomLeft.activeSelf);
+            Assert.Null(left.LastMessage);
+
+            gs.languageObject.SetNew(Language.Codes.EN);
+            bridge.SetButtomCenterPopUp(msg);
+            Assert.Equal("Card unlocked", bridge.ButtomCenterCtrl.MessageText.text);
+            Assert.Equal(new Vector2(300, 90), bridge.ButtomCenterCtrl.RectBox.sizeDelta);
+        }
     }
 }
