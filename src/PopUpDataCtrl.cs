@@ -17,7 +17,7 @@ public class PopUpDataCtrl : MonoBehaviour{
     public GameObject PopUpObj;
     public Animator PopUpAnim;
     public string AnimWord;
-    [HideInInspector] public float TimeToCount;
+    [HideInInspector] public float TimeToCount = 1;
     [HideInInspector] public int secondsToQuit;
     [HideInInspector] public TelneTec.PopUps.PopUpMessageObj LastMessage;
     [HideInInspector] public int Count;
