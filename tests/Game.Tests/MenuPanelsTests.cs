@@ -291,5 +291,203 @@ namespace Game.Tests
             Assert.Equal("Card unlocked", bridge.ButtomCenterCtrl.MessageText.text);
             Assert.Equal(new Vector2(300, 90), bridge.ButtomCenterCtrl.RectBox.sizeDelta);
         }
+
+        // S8
+        [Fact]
+        public void CreditsRollShowsEachFormatInTurnThenStartsAgain()
+        {
+            var gs = Settings();
+            var canvas = Off("Credits");
+            var panel = Make<Credits.ControlCreditPanel>("Panel", canvas);
+            panel.gameSettings = gs;
+            panel.ExitButton = Make<Button>("Exit", canvas);
+            panel.TextExitButton = Child("ExitText", canvas);
+            panel.CreditBoxClosingTime = 0.5f;
+            panel.blackTimeAtEnd = 1f;
+            var box = panel.creditBox = Make<Credits.CreditBox>("Box", canvas);
+            var names = box.CreditsFormat.Target = Child("Names", canvas);
+            box.CreditsFormat.CreditType = Make<Text>("Credit", names);
+            box.CreditsFormat.Names = Make<Text>("Names", names);
+            box.BoxNamesAnim = names.AddComponent<SimpleFlexAnimation>();
+            box.BoxNamesAnim.Anim = names.AddComponent<Animator>();
+            Set(box.BoxNamesAnim, "ParameterQuit", "Quit");
+            Set(box.BoxNamesAnim, "timeRemove", 0.3f);
+            var logo = box.LogoFormat.Target = Child("Logo", canvas);
+            var team = Asset<Credits.CreditFormat>();
+            team.Credit = Tr("Programming", "Programación");
+            team.Names = new[] { Tr("Ana", "Ana"), Tr("Luis", "Luis") };
+            var brand = Asset<Credits.CreditFormat>();
+            brand.Type = Credits.TypeCreditBox.Logo;
+            brand.TimeUsedForLogo = 4f;
+            panel.CreditFormats = new[] { team, brand };
+            canvas.SetActive(true);
+
+            void ShowsNames() =>
+                Assert.True(names.activeSelf && !logo.activeSelf && panel.ExitButton.interactable && panel.TextExitButton.activeSelf);
+            ShowsNames();
+            Assert.Equal("Programming", box.CreditsFormat.CreditType.text);
+            Assert.Equal("Ana\nLuis\n", box.CreditsFormat.Names.text);
+            Host.Run(3.1f);
+            Assert.True(box.BoxNamesAnim.Anim.IsTriggerSet("Quit"));
+            Host.Run(0.3f);
+            Assert.False(names.activeSelf);
+            Host.Run(0.7f);
+            Assert.True(logo.activeSelf);
+            Assert.False(panel.ExitButton.interactable || panel.TextExitButton.activeSelf);
+            gs.languageObject.SetNew(Language.Codes.ES);
+            Host.Run(5.8f);
+            Assert.True(logo.activeSelf);
+            Host.Run(0.2f);
+            ShowsNames();
+            Assert.Equal("Programación", box.CreditsFormat.CreditType.text);
+        }
+
+        static BookLevels.SceneOpeningFormat Scene(string name)
+        {
+            var format = Asset<BookLevels.SceneOpeningFormat>();
+            Set(format, "sceneName", name);
+            return format;
+        }
+
+        // S9
+        [Fact]
+        public void ExitsQuitOrLoadTheirSceneAfterTheirWaits()
+        {
+            var gs = Settings();
+            var loaded = new List<string>();
+            UnityEngine.SceneManagement.SceneManager.sceneLoaded += (scene, mode) => loaded.Add(scene.name);
+            int Quits() => Debug.Messages.FindAll(m => m.message == "Application.Quit").Count;
+
+            var level = Off("Level");
+            var exitGame = Make<ExitGame>("ExitGame", level);
+            exitGame.FadeScreen = Off("Fade", level);
+            exitGame.timeRemvoe = 0.5f;
+            var exitLevel = Make<ExitLevel>("ExitLevel", level);
+            exitLevel.GameSettingsObj = gs;
+            exitLevel.FadeScreenA = Off("FadeA", level);
+            exitLevel.Title = Make<Text>("Title", level);
+            exitLevel.Message = Make<Text>("Message", level);
+            exitLevel.CustomTitleQuitApp = Tr("Quit game", "Salir del juego");
+            exitLevel.CustomMessageQuitApp = Tr("Close the app?", "¿Cerrar la app?");
+            exitLevel.CustomTitleQuitLevel = Tr("Quit level", "Salir del nivel");
+            exitLevel.CustomMessageQuitLevel = Tr("Back to menu?", "¿Volver al menú?");
+            var progress = Asset<BookLevels.SimpleBookLevelProfile>();
+            progress.levelNumber = 1;
+            exitLevel.LevelSettings = Asset<LevelEnvironmentSettings>();
+            exitLevel.LevelSettings.CurrentModule = Asset<BookLevels.ModuleLevelsBook>();
+            exitLevel.LevelSettings.CurrentModule.Levels = new[] { progress };
+            exitLevel.MineMenu = Scene("MainMenu");
+            exitLevel.timeoutLoading = 1f;
+            level.SetActive(true);
+
+            exitGame.Exit_App();
+            Assert.True(exitGame.FadeScreen.activeSelf);
+            Host.Run(0.45f);
+            Assert.Equal(0, Quits());
+            Host.Run(0.1f);
+            Assert.Equal(1, Quits());
+
+            gs.languageObject.SetNew(Language.Codes.ES);
+            exitLevel.SetTextContent();
+            Assert.Equal(("Salir del juego", "¿Cerrar la app?"), (exitLevel.Title.text, exitLevel.Message.text));
+            exitLevel.LoadLevel();
+            Assert.True(exitLevel.FadeScreenA.activeSelf);
+            Host.Run(0.95f);
+            Assert.Equal(1, Quits());
+            Host.Run(0.1f);
+            Assert.Equal(2, Quits());
+
+            progress.Progress.State = 1f;
+            exitLevel.SetTextContent();
+            Assert.Equal(("Salir del nivel", "¿Volver al menú?"), (exitLevel.Title.text, exitLevel.Message.text));
+            exitLevel.LoadLevel();
+            Host.Run(1.05f);
+            Assert.Equal(new[] { "MainMenu" }, loaded);
+            Assert.False(level);
+            Assert.Equal(2, Quits());
+
+            // Menu: the loading screen loads the level two seconds after it shows.
+            var menu = Off("Menu");
+            var tower = Make<FlexBridgeTowerCtrl>("Flex", menu);
+            tower.TestingFlex = true;
+            tower.FadeScreenA = Off("FadeA", menu);
+            tower.LoadingSceneObj = Off("Loading", menu);
+            tower.LoadingSceneCtrl = tower.LoadingSceneObj.AddComponent<LoadingScreenControl>();
+            tower.LoadingSceneCtrl.FlexTower = tower;
+            int shown = 0;
+            tower.LoadingSceneCtrl.onEnable.AddListener(() => shown++);
+            menu.SetActive(true);
+            tower.LoadLeveWithLoadingSceneCtrl("Level1");
+            Assert.Equal(1, shown);
+            Host.Run(1.95f);
+            Assert.Single(loaded);
+            Host.Run(0.1f);
+            Assert.Equal(new[] { "MainMenu", "Level1" }, loaded);
+            Assert.Equal("Level1", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+
+            // Paused level: the reload waits one real second.
+            var paused = Off("Level");
+            var reload = Make<ReloadScene>("Reload", paused);
+            reload.Scene = Scene("Level1");
+            reload.FadeA = Off("FadeA", paused);
+            paused.SetActive(true);
+            Time.timeScale = 0f;
+            reload.OpenScecne();
+            Assert.True(reload.FadeA.activeSelf);
+            Host.Run(0.95f);
+            Assert.Equal(2, loaded.Count);
+            Host.Run(0.1f);
+            Assert.Equal(new[] { "MainMenu", "Level1", "Level1" }, loaded);
+            Time.timeScale = 1f;
+
+            var book = Off("Pages");
+            var pages = Make<BookLevels.Pages.LoadSceneEndPages>("EndPages", book);
+            pages.FadeScreenA = Off("FadeA", book);
+            pages.timeoutLoading = 0.5f;
+            book.SetActive(true);
+            pages.LoadLevel(Scene("Chapter2"));
+            Host.Run(0.45f);
+            Assert.False(pages.FadeScreenA.activeSelf);
+            Host.Run(0.1f);
+            Assert.Equal("Chapter2", loaded[3]);
+
+            // Gameplay: the exit panel unlocks its buttons in turn; cancelling locks them and the
+            // animation's end hides it and replays the intro.
+            var game = Off("Gameplay");
+            var ui = Gameplay(game);
+            ui.InitialSequence.Tiempos = new[] { 9f, 9f, 9f, 9f };
+            var panel = ui.ExitCurrentLevelObj;
+            panel.SetActive(false);
+            var exitMenu = Make<ExitCurrentLevelMenu>("ExitMenu", panel);
+            exitMenu.UiManager = ui;
+            exitMenu.ExitCurrentLevelObj = panel;
+            exitMenu.ExitCurrentLevelAnim = panel.AddComponent<Animator>();
+            exitMenu.QuitMenu = "Quit";
+            exitMenu.ExitBtn = Make<Button>("Exit", panel);
+            exitMenu.CancelBtn = Make<Button>("Cancel", panel);
+            exitMenu.ExitBtn.interactable = exitMenu.CancelBtn.interactable = false;
+            exitMenu.CancelBtn.onClick.AddListener(exitMenu.CancelExitCLICK);
+            exitMenu.Times.Tiempos = new[] { 0.5f, 0.3f };
+            exitMenu.ExitTimes.Tiempos = new[] { 0.2f };
+            exitMenu.AmLogo = Make<AmLogoGP>("Logo", panel);
+            exitMenu.AmLogo.gameObject.SetActive(false);
+            game.SetActive(true);
+            panel.SetActive(true);
+            Assert.True(exitMenu.AmLogo.gameObject.activeSelf);
+            Host.Run(0.45f);
+            Assert.False(exitMenu.ExitBtn.interactable);
+            Host.Run(0.1f);
+            Assert.True(exitMenu.ExitBtn.interactable);
+            Assert.False(exitMenu.CancelBtn.interactable);
+            Host.Run(0.3f);
+            exitMenu.CancelBtn.Click();
+            Host.Run(0.25f);
+            Assert.True(exitMenu.ExitCurrentLevelAnim.GetBool("Quit"));
+            Assert.False(exitMenu.ExitBtn.interactable || exitMenu.CancelBtn.interactable);
+            ui.BaseShadeObj.SetActive(false);
+            exitMenu.RemovePanelTimeLine();
+            Assert.False(panel.activeSelf);
+            Assert.True(ui.BaseShadeObj.activeSelf);
+        }
     }
 }
