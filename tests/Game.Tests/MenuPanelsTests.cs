@@ -489,5 +489,223 @@ namespace Game.Tests
             Assert.False(panel.activeSelf);
             Assert.True(ui.BaseShadeObj.activeSelf);
         }
+
+        // S10 (buttons)
+        [Fact]
+        public void ButtonsSoundFireAndToggleOnlyWhileInteractable()
+        {
+            var canvas = Off("Canvas");
+            var box = Asset<AudioBoxButtons>();
+            box.Card = new AudioClip { name = "card" };
+            var card = Make<Button>("Card", canvas);
+            var sound = card.gameObject.AddComponent<InteractionWithButton>();
+            sound.AudioType = ButtonAudioType.Card;
+            sound.AudioBox = box;
+            sound.volume = 0.5f;
+            sound.OnPressAudio = Make<AudioSource>("Sfx", canvas);
+            var press = card.gameObject.AddComponent<ImmediateButtonActuator>();
+            var log = new List<string>();
+            press.OnPress.AddListener(() => log.Add("press"));
+            var toggle = card.gameObject.AddComponent<ButtonToggleOnEvent>();
+            toggle.Indicator = Off("On", canvas);
+            toggle.WhenTrue.AddListener(() => log.Add("on"));
+            toggle.WhenFalse.AddListener(() => log.Add("off"));
+            card.onClick.AddListener(toggle.SetState);
+            var tip = card.gameObject.AddComponent<ShowTexTool>();
+            tip.local = Child("Tip", canvas);
+            var bar = Make<DisabledBarButton>("Bar", canvas);
+            bar.baseButton = card;
+            bar.baseButtonObj = Child("Base", canvas);
+            bar.delayDuring = 0.2f;
+            bar.disabledBarObj = Off("Disabled", canvas);
+            bar.disabledBarAnim = bar.disabledBarObj.AddComponent<SimpleFlexAnimation>();
+            bar.disabledBarAnim.Anim = bar.disabledBarObj.AddComponent<Animator>();
+            Set(bar.disabledBarAnim, "ParameterQuit", "Quit");
+            Set(bar.disabledBarAnim, "timeRemove", 0.1f);
+            canvas.SetActive(true);
+            Host.Step(0.02f);
+
+            void Tap()
+            {
+                var e = new UnityEngine.EventSystems.PointerEventData();
+                sound.OnPointerDown(e);
+                press.OnPointerDown(e);
+                card.Click();
+            }
+            Tap();
+            Tap();
+            Assert.Equal(new[] { "card", "card" }, sound.OnPressAudio.Played.ConvertAll(c => c.name));
+            Assert.Equal(0.5f, sound.OnPressAudio.volume);
+            Assert.Equal(new[] { "press", "on", "press", "off" }, log);
+            Assert.False(toggle.Indicator.activeSelf);
+            Host.Step(0.02f);
+            Assert.True(tip.local.activeSelf);
+
+            // The disabled bar takes the button's place; a tap then does nothing.
+            bar.ChangeStatus(false);
+            Assert.False(card.interactable);
+            Tap();
+            Assert.Equal(2, sound.OnPressAudio.Played.Count);
+            Assert.Equal(4, log.Count);
+            Host.Step(0.02f);
+            Assert.False(tip.local.activeSelf);
+            Host.Run(0.2f);
+            Assert.False(card.gameObject.activeSelf);
+            Assert.True(bar.disabledBarObj.activeSelf);
+            bar.ChangeStatus(true);
+            Assert.True(bar.disabledBarAnim.Anim.IsTriggerSet("Quit"));
+            Host.Run(0.25f);
+            Assert.False(bar.disabledBarObj.activeSelf);
+            Assert.True(card.gameObject.activeSelf && card.interactable);
+            bar.RemoveButton();
+            Host.Run(1.45f);
+            Assert.True(bar.baseButtonObj.activeSelf);
+            Host.Run(0.1f);
+            Assert.False(bar.baseButtonObj.activeSelf);
+
+            var tools = Off("Tools", canvas);
+            var set = Make<MiniToolGamingCtrlSetBtns>("Controls", tools);
+            set.PlayBtn = Make<Button>("Play", tools);
+            set.RePlayBtn = Make<Button>("RePlay", tools);
+            set.ExitBtn = Make<Button>("Exit", tools);
+            set.MusicBtn = Make<Toggle>("Music", tools);
+            var generic = Make<MiniToolGenericButtonActivator>("Generic", tools);
+            generic.Botones = new[] { set.ExitBtn };
+            generic.FalseInteractive = generic.FalseActiveObject = true;
+            var remove = Make<MiniToolRemoveMenuInAnimation>("Remove", tools);
+            remove.Menu = tools;
+            remove.AnimMenu = tools.AddComponent<Animator>();
+            remove.AnimParam = "Quit";
+            var cardPanel = Make<MiniToolActiveCardControlCS>("CardCtl", canvas);
+            cardPanel.CardPanel = tools;
+            cardPanel.ActivePanel();
+            set.IsGameOver = true;
+            set.AnimSetControlsPanel();
+            Assert.True(set.RePlayBtn.gameObject.activeSelf && set.ExitBtn.interactable && set.MusicBtn.interactable);
+            Assert.False(set.PlayBtn.gameObject.activeSelf);
+            set.AnimQuitControlsPanel();
+            Assert.False(set.RePlayBtn.interactable || set.ExitBtn.interactable || set.MusicBtn.interactable);
+            generic.BotonActivador();
+            Assert.True(set.ExitBtn.interactable);
+            remove.RemoveMenuCLICK();
+            Assert.True(remove.AnimMenu.GetBool("Quit"));
+            remove.RemoveTimeLine();
+            Assert.False(tools.activeSelf || set.ExitBtn.interactable || set.ExitBtn.gameObject.activeSelf);
+        }
+
+        // S10 (panels)
+        [Fact]
+        public void PanelsOpenCloseFadeAndSpinOnTheirTimingsAndTimeIsRestored()
+        {
+            var canvas = Off("Canvas");
+            var panel = Make<ControlPanelEvents>("Panel", canvas);
+            panel.UseOpeningTime = panel.UseAnimation = panel.UseAnimHere = true;
+            panel.OpeningTime = 0.3f;
+            panel.TimeBeforeClosing = 0.2f;
+            panel.ClosingTime = 0.3f;
+            panel.PanelAnim.Anim = panel.gameObject.AddComponent<Animator>();
+            panel.PanelAnim.QuitAnim = "Quit";
+            var log = new List<string>();
+            panel.Opening.AddListener(() => log.Add("open"));
+            panel.Closing.AddListener(() => log.Add("close"));
+            var real = Make<RemoveSimplePanelAnim>("Real", canvas);
+            real.RealTime = true;
+            real.Panel = Child("RealPanel", canvas);
+            real.Anim = real.Panel.AddComponent<Animator>();
+            var scaled = Make<RemoveSimplePanelAnim>("Scaled", canvas);
+            scaled.Panel = Child("ScaledPanel", canvas);
+            scaled.Panel.AddComponent<Animator>();
+            real.ParameterWord = scaled.ParameterWord = "Quit";
+            real.TimeToRemove = scaled.TimeToRemove = 0.4f;
+            var fade = Make<FadeScreenControl>("Fade", canvas);
+            fade.FadeObj = fade.gameObject;
+            fade.TimeQuit = 0.5f;
+            var spin = Make<RotateUiObjectOnAnAxis>("Spin", canvas);
+            spin.ObjectUI = Make<RectTransform>("Wheel", canvas);
+            spin.Rotation = 90f;
+            spin.TimeToRotation = 0.1f;
+            spin.AxisToRotateObj = RotateUiObjectOnAnAxis.AxisToRotate.Z;
+            var restorer = Off("Restorer", canvas);
+            restorer.AddComponent<GameTimeRestorer>();
+            canvas.SetActive(false);
+
+            // Paused: real-time waits run, scaled ones wait.
+            Time.timeScale = 0f;
+            canvas.SetActive(true);
+            Host.Step(0.02f);
+            Assert.Same(scaled.Panel.GetComponent<Animator>(), scaled.Anim);
+            Host.Run(0.25f);
+            Assert.Empty(log);
+            Host.Run(0.1f);
+            Assert.Equal(new[] { "open" }, log);
+            panel.ClosePanel();
+            real.RemovePanel();
+            scaled.RemovePanel();
+            Assert.True(real.Anim.GetBool("Quit") && scaled.Anim.GetBool("Quit"));
+            Host.Run(0.25f);
+            Assert.Equal(new[] { "open", "close" }, log);
+            Assert.True(panel.PanelAnim.Anim.IsTriggerSet("Quit"));
+            Host.Run(0.3f);
+            Assert.False(panel.gameObject.activeSelf || real.Panel.activeSelf);
+            Assert.True(scaled.Panel.activeSelf && fade.gameObject.activeSelf);
+
+            restorer.SetActive(true);
+            Assert.Equal(1f, Time.timeScale);
+            Host.Run(0.45f);
+            Assert.False(scaled.Panel.activeSelf);
+            Assert.True(fade.gameObject.activeSelf);
+            Host.Run(0.1f);
+            Assert.False(fade.gameObject.activeSelf);
+
+            spin.gameObject.SetActive(false);
+            spin.ObjectUI.localRotation = Quaternion.identity;
+            spin.gameObject.SetActive(true);
+            for (int i = 0; i < 4; i++) Host.Step(0.11f);
+            Assert.Equal(315f, spin.ObjectUI.localEulerAngles.z, 2);
+        }
+
+        // S10 (scrollbar)
+        [Fact]
+        public void ScrollbarIndicatorFadesInItsLightingMarksTheEndsAndFadesOutToItsOwnColour()
+        {
+            var canvas = Off("Canvas");
+            var ind = Make<TelneTec.UI.ScrollbarIndicatorEffect>("Indicator", canvas);
+            ind.Lighting = TelneTec.UI.ElementLighting.Darkness;
+            ind.IndScrolls = new[] { Make<Image>("Top", canvas), Make<Image>("Bottom", canvas) };
+            ind.Scroll = Make<Scrollbar>("Scroll", canvas);
+            ind.Scroll.onValueChanged.AddListener(v => ind.ReactToOnChangeValue());
+            ind.ScrollBar = Make<Image>("Bar", canvas);
+            ind.Handle = Make<Image>("Handle", canvas);
+            ind.OnInd = new Sprite();
+            ind.OffInd = new Sprite();
+            var colors = ind.ColorScrollbar = Asset<ColorForScrollbar>();
+            colors.Clarity = Color.white;
+            colors.Darkness = new Color(0.2f, 0.2f, 0.3f);
+            colors.White = new Color(0.9f, 0.9f, 0.9f);
+            colors.Black = Color.black;
+            canvas.SetActive(true);
+
+            Assert.Equal(new Color(0.2f, 0.2f, 0.3f, 0f), ind.Handle.color);
+            Host.Run(0.5f);
+            Assert.Equal(colors.Darkness, ind.Handle.color);
+            Assert.Equal(colors.Darkness, ind.IndScrolls[1].color);
+            Assert.Same(ind.OnInd, ind.IndScrolls[0].sprite);
+            Assert.Same(ind.OffInd, ind.IndScrolls[1].sprite);
+            ind.Scroll.value = 1f;
+            Assert.Same(ind.OffInd, ind.IndScrolls[0].sprite);
+            Assert.Same(ind.OnInd, ind.IndScrolls[1].sprite);
+            ind.Scroll.value = 0.5f;
+            Assert.Same(ind.OffInd, ind.IndScrolls[1].sprite);
+
+            ind.Set_ElementLightingDarkness();
+            Host.Run(0.5f);
+            Assert.Equal(new Color(0.2f, 0.2f, 0.3f, 0f), ind.ScrollBar.color);
+            ind.Set_ElementLightingWhite();
+            Host.Run(0.5f);
+            Assert.Equal(new Color(0.9f, 0.9f, 0.9f, 0f), ind.Handle.color);
+            ind.Set_ElementLightingBlack();
+            Host.Run(0.5f);
+            Assert.Equal(new Color(0f, 0f, 0f, 0f), ind.IndScrolls[0].color);
+        }
     }
 }

@@ -77,15 +77,15 @@ namespace TelneTec.UI
             }
             else if (Light == ElementLighting.Darkness)
             {
-                StartCoroutine(FadeColor(ColorScrollbar.Darkness, ColorScrollbar.GetAlfa_Clarity()));
+                StartCoroutine(FadeColor(ColorScrollbar.Darkness, ColorScrollbar.GetAlfa_Darkness()));
             }
             else if (Light == ElementLighting.White)
             {
-                StartCoroutine(FadeColor(ColorScrollbar.White, ColorScrollbar.GetAlfa_Clarity()));
+                StartCoroutine(FadeColor(ColorScrollbar.White, ColorScrollbar.GetAlfa_White()));
             }
             else if (Light == ElementLighting.Black)
             {
-                StartCoroutine(FadeColor(ColorScrollbar.Black, ColorScrollbar.GetAlfa_Clarity()));
+                StartCoroutine(FadeColor(ColorScrollbar.Black, ColorScrollbar.GetAlfa_Black()));
             }
         }
 
