@@ -69,7 +69,7 @@ namespace GameCards
         /// </summary>
         public void SetCheating(bool unlock)
         {
-            if (!CardsData.SpeedUp.SavedData.Active && unlock != false)
+            if (!CardsData.Cheating.SavedData.Active && unlock != false)
             {
                 bool CheckLevelProgress = levelProgress.OnStartProgress < levelProgress.GetProgress();
                 bool CurrentLevelIsComplete = LevelSettings.CurrentModule.LevelIsComplete(LevelSettings.levelNumber);
@@ -86,7 +86,7 @@ namespace GameCards
                     AwardsCount++;
                 }
             }
-            else if (CardsData.SpeedUp.SavedData.Active && RandomCard())
+            else if (CardsData.Cheating.SavedData.Active && RandomCard())
             {
                 //Se llama la tarjeta correspondiente, para agregarle el valor.
                 ReceiverCardsAwards tmp1 = GetCard("Cheating");

@@ -102,7 +102,6 @@ namespace GameCards{
                 ActiveContent();
             }
             else{
-                AwardCalc.SaveCoins(GameStatistics.Coins);
                 ClosePanel();
             }
         }
