@@ -666,6 +666,7 @@ namespace GameplayBasics
             }
             else
             {
+                Anim.SetSpeedUp(false);
                 speeds.UseSpeedUp = false;
 				character.trails.Active(false);
             }

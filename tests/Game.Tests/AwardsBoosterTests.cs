@@ -183,5 +183,100 @@ namespace Game.Tests
             Assert.False(w.Screen.AwardsBar.activeSelf);
             Assert.False(w.Screen.MainAwardsObj.activeSelf);
         }
+
+        // ---- C9: boosters and the SpeedUp skill in a run ----
+        static (ControlBoosterActions, GameObject) Booster(GameObject run, float duration)
+        {
+            var b = Make<ControlBoosterActions>("Booster", run);
+            b.elementBoosterObj = new GameObject("Element"); b.elementBoosterObj.transform.SetParent(run.transform, false); b.elementBoosterObj.SetActive(false);
+            b.elementBooster = b.elementBoosterObj.AddComponent<ControlElementBooster>();
+            b.elementBooster.BarProgress = Make<Image>("Bar", b.elementBoosterObj);
+            b.cardBase = Asset<CardProfileBoosterType>(); b.cardBase.BoosterState.DurationActivityTimeByState = duration;
+            return (b, b.elementBoosterObj);
+        }
+
+        static GameObject PickUp<T>(string tag, GameObject run, System.Action<T, Animator, Transform, CapsuleCollider> wire) where T : MonoBehaviour
+        {
+            var go = new GameObject(tag) { tag = tag }; go.transform.SetParent(run.transform, false);
+            var col = go.AddComponent<CapsuleCollider>();
+            wire(go.AddComponent<T>(), go.AddComponent<Animator>(), new GameObject("Pos").transform, col);
+            return go;
+        }
+
+        [Fact]
+        public void BoostersAndSpeedUpRunTheirCyclesAndEndThem()
+        {
+            var run = new GameObject("Gameplay"); run.SetActive(false);
+            var stats = Make<GameStatisticsCtrl>("Stats", run);
+            stats.GSUI = Make<GameStatisticsUI>("HUD", run);
+            stats.GSUI.ScoreCounter = Make<Text>("Score", run); stats.GSUI.CoinsCounter = Make<Text>("Coins", run);
+            var data = Make<CharacterDataControl>("Controller", run);
+            data.playerStatus = Make<PlayerStatusCtrl>("Status", run);
+            data.playerStatus.PauseBtn = Make<Button>("Pause", run); data.playerStatus.LifeBar = Make<Image>("Life", run);
+            var runner = Make<RunnerCharacterPhysics>("Runner", data.gameObject);
+            runner.gameObject.tag = "Player"; runner.gameObject.AddComponent<CapsuleCollider>();
+            runner.characterData = data;
+            runner.SpecialObj.TagObject = new[] { "Booster/ScoreBoost", "Booster/x2Coins", "CardInWay/GoAheadPrelude" };
+            var ctrl = data.gameObject.AddComponent<RunnerCharacterControl>();
+            ctrl.Anim = Make<RunnerCharacterAnimation>("Agent", runner.gameObject);     // as SetCharacter does
+            ctrl.Anim.Anim = ctrl.Anim.gameObject.AddComponent<Animator>(); ctrl.Anim.animParam.SpeedUp = "SpeedUp";
+            foreach (var limb in new[] { "hand_L", "hand_R", "foot_L", "foot_R" }) Set(ctrl, "character.trails." + limb, Make<Transform>(limb, runner.gameObject));
+
+            var (score, scoreEl) = Booster(run, 2f);
+            score.BoosterCycle.AddListener(() => stats.Set_DurationCycle_BS(score)); score.BoosterCycle.AddListener(stats.BoostScoreCycle);
+            data.eventsSpecialOb.OnScoreBoost.AddListener(score.ActivityProcess);
+            var (x2, x2El) = Booster(run, 2f);
+            x2.BoosterCycle.AddListener(() => stats.Set_DurationCycle_x2(x2)); x2.BoosterCycle.AddListener(stats.x2CoinsCycle);
+            data.eventsSpecialOb.OnX2Coins.AddListener(x2.ActivityProcess);
+
+            var skill = Make<ControlBoostSkillActions>("SpeedUp", run);
+            skill.gameStatistics = stats; skill.runnerCtrl = ctrl;
+            skill.elementBoosterObj = new GameObject("SkillElement"); skill.elementBoosterObj.transform.SetParent(run.transform, false); skill.elementBoosterObj.SetActive(false);
+            skill.elementBooster = skill.elementBoosterObj.AddComponent<ControlElementBooster>();
+            skill.elementBooster.BarProgress = Make<Image>("Bar", skill.elementBoosterObj);
+            skill.cardBase = Asset<CardProfileBoostSkillType>(); skill.cardBase.SavedData.Active = true;
+            skill.cardBase.BoostSkillState.DurationActivityTimeByState = 1.5f;
+
+            var sbObj = PickUp<ScoreBoostObj>("Booster/ScoreBoost", run, (o, a, t, c) => { o.ScoreBoostAnim = a; o.SBAnimQuit = "Quit"; o.TimeToQuit = 0.4f; o.SBoostPos = t; o.ColiderObj = c; });
+            var x2Obj = PickUp<x2CoinsObj>("Booster/x2Coins", run, (o, a, t, c) => { o.x2CoinsAnim = a; o.x2QuitAnim = "Quit"; o.TimeToQuit = 0.4f; o.x2Coins = t; o.ColliderObj = c; });
+            CardOnWay card = null;
+            var cardObj = PickUp<CardOnWay>("CardInWay/GoAheadPrelude", run, (o, a, t, c) => { card = o; o.CardAnim = a; o.RemoveAnim = "Remove"; o.TimeToHide = 0.4f; o.CardPos = t; o.CardCollider = c;
+                o.EffectDestroy = new GameObject("Fx"); o.EffectFlare = o.gameObject.AddComponent<LensFlare>(); });
+            run.SetActive(true);
+            stats.IncreaseScore();
+            Host.Run(0.1f);
+
+            Host.Trigger("OnTriggerEnter", runner.gameObject, sbObj);
+            Host.Trigger("OnTriggerEnter", runner.gameObject, x2Obj);
+            Host.Step(0.02f);
+            int before = stats.Score; Host.Step(0.02f);
+            Assert.Equal(2, stats.Score - before);                             // score counts double
+            stats.AddCoin();
+            Assert.Equal("2", stats.GSUI.CoinsCounter.text);                   // coins count double
+            Assert.True(scoreEl.activeSelf && x2El.activeSelf);
+            Host.Run(0.5f);
+            Assert.InRange(score.elementBooster.BarProgress.fillAmount, 0.5f, 0.9f);
+            Assert.False(sbObj.activeSelf || x2Obj.activeSelf);               // the pick-ups hid themselves
+
+            Host.Run(1.6f);
+            Assert.False(stats.UseScoreBoost || stats.UseX2Coins || scoreEl.activeSelf || x2El.activeSelf);
+            before = stats.Score; Host.Step(0.02f);
+            Assert.Equal(1, stats.Score - before);
+            stats.AddCoin();
+            Assert.Equal("3", stats.GSUI.CoinsCounter.text);
+
+            Set(stats, "score", 1000);
+            for (int move = 0; move < 13; move++) skill.ActivationBasedOnMove();
+            Assert.True(ctrl.Anim.Anim.GetBool("SpeedUp") && ctrl.speeds.UseSpeedUp && skill.elementBoosterObj.activeSelf);
+            Host.Run(1.6f);
+            Assert.False(ctrl.Anim.Anim.GetBool("SpeedUp") || ctrl.speeds.UseSpeedUp || skill.elementBoosterObj.activeSelf);
+
+            Host.Trigger("OnTriggerEnter", runner.gameObject, cardObj);
+            Assert.True(card.EffectDestroy.activeSelf);
+            Assert.False(card.CardCollider.enabled);
+            Host.Run(0.5f);
+            Assert.False(cardObj.activeSelf || card.EffectFlare.enabled);
+            Assert.DoesNotContain(Debug.Messages, m => m.type == LogType.Exception);
+        }
     }
 }
