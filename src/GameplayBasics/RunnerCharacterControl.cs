@@ -668,6 +668,7 @@ namespace GameplayBasics
             }
             else
             {
+                Anim.SetSpeedUp(false);
                 speeds.UseSpeedUp = false;
 				character.trails.Active(false);
             }
