@@ -10,6 +10,9 @@ namespace Game.Tests
         // A fault inside a lifecycle message or coroutine is logged by the engine, not thrown.
         static void NoErrors() => Assert.DoesNotContain(Debug.Messages, m => m.type == LogType.Error || m.type == LogType.Exception);
 
+        static void Near(Vector3 expected, Vector3 actual) =>
+            Assert.True(Vector3.Distance(expected, actual) < 1e-3f, $"expected {expected}, got {actual}");
+
         static GameObject Tagged(string tag, Vector3 pos)
         {
             var go = Make<BoxCollider>(tag).gameObject;
@@ -63,6 +66,48 @@ namespace Game.Tests
             return slot;
         }
 
+        // The run carries the player forward: speed units a second, one frame at a time.
+        static void RunPlayer(GameObject player, float seconds, float speed)
+        {
+            for (float t = 0; t < seconds - 1e-4f; t += 0.02f)
+            {
+                player.transform.position += Vector3.forward * speed * 0.02f;
+                Host.Step(0.02f);
+            }
+        }
+
+        static DroneObjectiveCtrl ObjectiveDrone(GameObject group, float x)
+        {
+            var drone = Make<DroneObjectiveCtrl>("DroneObjective", group);
+            drone.transform.position = new Vector3(x, 5, 0);
+            drone.DroneCollider = Make<CapsuleCollider>("Drone", drone.gameObject);
+            drone.DroneCollider.enabled = false;
+            drone.Drone = drone.DroneCollider.gameObject;
+            drone.Drone.tag = "ObjectivesGame/DroneDianas";
+            drone.DroneAnim = drone.Drone.AddComponent<Animator>();
+            drone.RemoveDrone = "Remove";
+            drone.FlareBig = Make<LensFlare>("FlareBig", drone.gameObject);
+            drone.FlareSmall = Make<LensFlare>("FlareSmall", drone.gameObject);
+            return drone;
+        }
+
+        static DroneObstructionCtrl ObstructionDrone(GameObject group)
+        {
+            var drone = Make<DroneObstructionCtrl>("DroneObstruction", group);
+            drone.Drone = Make<BoxCollider>("Body", drone.gameObject).gameObject;
+            drone.DronePos = drone.Drone.transform;
+            drone.DroneAnim = drone.Drone.AddComponent<Animator>();
+            drone.DroneDestroy1 = "Destroy1"; drone.DroneDestroy2 = "Destroy2";
+            drone.basePos = Make<Transform>("Base", drone.gameObject);
+            drone.basePos.position = new Vector3(0, 1, 200);
+            drone.targetPos = Make<Transform>("Target", drone.gameObject);
+            drone.targetPos.position = new Vector3(0, 1, 150);
+            drone.SpeedMove = 20f;
+            var hit = drone.Drone.AddComponent<DroneObstructionDestroy>();
+            hit.droneObs = drone; hit.PlayerTag = "Player";
+            return drone;
+        }
+
         [Fact]
         public void R6_BlastShotFromTheAnimationEventDestroysItsTargetAndCheatingCloudsFollowThePlayer()
         {
@@ -93,7 +138,7 @@ namespace Game.Tests
             anim.SendMessage("InvokeShootingEvent");     // the shooting clip's animation event
             var shot = blast.Bullets[0];
             Assert.True(shot.activeSelf);
-            Assert.Equal(new Vector3(1, 1, 2), shot.transform.position);
+            Near(new Vector3(1, 1, 2), shot.transform.position);
             Host.Run(0.2f, 0.02f);
             Assert.Equal(12f, shot.transform.position.z, 3);       // 50 units a second, forward
             var drone = Tagged("ObjectivesGame/DroneDianas", new Vector3(0, 3, 13));
@@ -102,7 +147,7 @@ namespace Game.Tests
             Assert.False(drone.activeSelf);
             Assert.False(shot.activeSelf);
             var explosion = GameObject.Find("BigExplosion(Clone)");
-            Assert.Equal(new Vector3(1, 1, 13), explosion.transform.position);
+            Near(new Vector3(1, 1, 13), explosion.transform.position);
             Assert.Single(blast.collEvents.audioExp.Played);
 
             cheatSlot.OnPointerDown(null);
@@ -110,12 +155,73 @@ namespace Game.Tests
             Assert.True(cloudObj.activeSelf && curtain.gameObject.activeSelf);
             runner.transform.position = new Vector3(-2, 0, 40);    // the run carries the player on
             Host.Run(0.4f, 0.02f);
-            Assert.Equal(new Vector3(-2, 0, 50), cloudObj.transform.position);
+            Near(new Vector3(-2, 0, 50), cloudObj.transform.position);
             Assert.Equal((1, 1), (closed, applied));
             Host.Run(0.5f, 0.02f);
             Assert.False(curtain.gameObject.activeSelf);
             Host.Run(1.2f, 0.02f);
             Assert.False(cloudObj.activeSelf);                     // gone after its ActiveTime
+            NoErrors();
+        }
+
+        [Fact]
+        public void R7_ObjectiveDronesTrackThePlayerUntilShotOrDodgedAndObstructionDronesFlyAtHim()
+        {
+            var blast = Blast(Runner().GetComponentInParent<RunnerCharacterControl>());
+            var player = Tagged("Player", new Vector3(0, 0, 100));
+            var group = new GameObject("Group");                    // an obstacle group of the circuit
+            group.SetActive(false);
+            var zone = Make<DroneObjectiveActivator>("ObjectiveZone", group);
+            zone.gameObject.AddComponent<BoxCollider>();
+            zone.PlayerTag = "Player"; zone.InitialTime = 1f; zone.TimePhysicalActive = 0.5f; zone.TimeActivation = 10f; zone.ExitTime = 1f;
+            zone.Drones = new[] { ObjectiveDrone(group, 2f), ObjectiveDrone(group, -2f) };
+            var obsZone = Make<DroneObstructionActivator>("ObstructionZone", group);
+            obsZone.gameObject.AddComponent<BoxCollider>();
+            obsZone.PlayerTag = "Player";
+            var obstruction = ObstructionDrone(group);
+            obsZone.DronesObj = new[] { obstruction };
+            group.SetActive(true);
+            Host.Step(0.02f);
+            Assert.All(zone.Drones, d => Assert.False(d.gameObject.activeSelf));
+            Assert.False(obstruction.gameObject.activeSelf);
+
+            Host.Trigger("OnTriggerEnter", zone.gameObject, player);
+            var (shotDown, dodged) = (zone.Drones[0], zone.Drones[1]);
+            Assert.All(zone.Drones, d => Assert.True(d.gameObject.activeSelf && d.FlareSmall.enabled && !d.DroneCollider.enabled));
+            RunPlayer(player, 0.6f, 20f);
+            Near(new Vector3(2, 0, 112), shotDown.transform.position);   // alongside the player
+            Assert.True(shotDown.DroneCollider.enabled);
+            RunPlayer(player, 0.6f, 20f);
+            Assert.True(dodged.FlareBig.enabled && !dodged.FlareSmall.enabled);
+
+            blast.playerCtrl.ShootingEvent.Invoke();
+            Host.Trigger("OnTriggerEnter", blast.Bullets[0], shotDown.Drone);
+            Host.Step(0.02f);
+            Assert.False(shotDown.gameObject.activeSelf);
+            Assert.False(shotDown.DroneAnim.IsTriggerSet("Remove"));
+            Assert.True(dodged.gameObject.activeSelf);
+            RunPlayer(player, 1f, 20f);                               // 40 units on, the drone gives up
+            Assert.True(dodged.DroneAnim.IsTriggerSet("Remove"));
+            Assert.False(dodged.DroneCollider.enabled);
+            RunPlayer(player, 1f, 20f);
+            Assert.False(dodged.gameObject.activeSelf);
+
+            Host.Trigger("OnTriggerEnter", obsZone.gameObject, player);
+            Near(new Vector3(0, 1, 200), obstruction.DronePos.position);
+            Host.Run(1f, 0.02f);                                     // half a second still, then 20 units a second
+            Assert.Equal(190f, obstruction.DronePos.position.z, 3);
+            Host.Trigger("OnTriggerEnter", obstruction.Drone, player);
+            Assert.True(obstruction.DroneAnim.IsTriggerSet("Destroy1") || obstruction.DroneAnim.IsTriggerSet("Destroy2"));
+            Host.Run(0.5f, 0.02f);
+            Assert.Equal(190f, obstruction.DronePos.position.z, 3);     // stopped where it was hit
+            Host.Run(0.5f, 0.02f);
+            Assert.False(obstruction.gameObject.activeSelf);
+
+            Host.Trigger("OnTriggerEnter", obsZone.gameObject, player);   // unhit, it flies to its target
+            Near(new Vector3(0, 1, 200), obstruction.DronePos.position);
+            Host.Run(3.1f, 0.02f);
+            Assert.Equal(150f, obstruction.DronePos.position.z, 3);
+            Assert.False(obstruction.gameObject.activeSelf);
             NoErrors();
         }
     }
