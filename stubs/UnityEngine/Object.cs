@@ -10,7 +10,13 @@ namespace UnityEngine
     public class Object
     {
         internal bool destroyed;
-        public string name { get; set; } = "";
+        string nameValue = "";
+        // A component's name is its game object's, as in Unity.
+        public string name
+        {
+            get => this is Component c && c.owner != null ? c.owner.name : nameValue;
+            set { if (this is Component c && c.owner != null) c.owner.name = value; else nameValue = value; }
+        }
         public HideFlags hideFlags { get; set; }
 
         public static implicit operator bool(Object o) => !ReferenceEquals(o, null) && !o.destroyed;

@@ -1,4 +1,5 @@
 using System.Linq;
+using BookLevels;
 using GameplayBasics;
 using UnityEngine;
 using Xunit;
@@ -222,6 +223,140 @@ namespace Game.Tests
             Host.Run(3.1f, 0.02f);
             Assert.Equal(150f, obstruction.DronePos.position.z, 3);
             Assert.False(obstruction.gameObject.activeSelf);
+            NoErrors();
+        }
+
+        // An obstacle group prefab with a coin; the intermediate one also holds a breakable wall, an
+        // explosive dummy, a bar jump, barbed wire, a thorny barrel and a detector lowering the bar.
+        static GameObject Group(string name, bool obstacles = false)
+        {
+            var g = Host.Prefab(name);
+            var group = g.AddComponent<GroupObstacles>();
+            group.Coins = new[] { Make<BoxCollider>("Coin", g).gameObject };
+            if (!obstacles) return g;
+            var wall = Make<ObstacleStatusRestorer>("Wall", g);
+            wall.ActiveObjects = true;
+            wall.obstacleObjects = new[] { new GameObject("Plank") };
+            wall.obstacleObjects[0].transform.SetParent(wall.transform);
+            Make<ExplosiveDummy>("Dummy", g).DynamitedObject = Make<ParticleSystem>("Dynamite", g).gameObject;
+            var bar = Make<BarJumpStatesCtrl>("BarJump", g);
+            bar.BarJumpCollider = bar.gameObject.AddComponent<BoxCollider>();
+            bar.BarJumpAnim = bar.gameObject.AddComponent<Animator>();
+            bar.AnimStateOpen = "Open"; bar.AnimQuit = "Quit"; bar.AnimReActive = "ReActive"; bar.AnimQuitAll = "QuitAll";
+            bar.Tiempos = new[] { 0.5f };
+            var wire = Make<BarbedWireObs>("Wire", g);
+            wire.barbedPos = wire.transform; wire.updateLatency = 0.1f;
+            var barrel = Make<ThornyBarrelSpin>("Barrel", g);
+            barrel.Barrel = barrel.transform; barrel.LatneciaTiempo = 0.1f; barrel.RotationInTime = 90f;
+            var detector = Make<CharacterDetectorTrigger>("Detector", g);
+            detector.gameObject.AddComponent<BoxCollider>();
+            detector.CharacterTag = "Player"; detector.OnEnter = true;
+            detector.onTriggerEnter.AddListener(bar.RemoveColliderTimeline);
+            return g;
+        }
+
+        [Fact]
+        public void R8_CircuitBuiltFromTheLevelsGroupsRebuiltOnEachLapThroughTheTunnelUntilTheLevelIsDone()
+        {
+            var book = Asset<ModuleLevelsBook>();
+            book.Levels = new[] { Asset<SimpleBookLevelProfile>() };
+            book.Levels[0].levelNumber = 1;
+            Set(book, "DataPath.path", "/Levels"); Set(book, "DataPath.fileName", "/Book");
+            Set(book, "DataPath_BS.path", "/Levels"); Set(book, "DataPath_BS.fileName", "/Scores");
+            var level = Asset<LevelEnvironmentSettings>();
+            level.SetNewLevelSettings(1, book);
+            var nest = Asset<NestsObstacleSequencesLevels>();
+            nest.LobbySequences.Add(Group("Lobby"));
+            nest.StartSequence.AddRange(new[] { Group("Start0"), Group("Start1") });
+            nest.IntermediateSequence.Add(Group("Middle", true));
+            nest.FinalSequence.Add(Group("Final"));
+
+            var circuit = Make<GroupSpacesController>("Circuit");
+            circuit.LevelSettings = level;
+            circuit.groupsLevel.group = new[] { nest };
+            circuit.fatherSandbox = new GameObject("Sandbox").transform;
+            ControlSpaceGroup Space(float z)
+            {
+                var space = Make<ControlSpaceGroup>("Space", circuit.gameObject);
+                space.transform.position = new Vector3(0, 0, z);
+                space.sectionPivot = Make<Transform>("Pivot", space.gameObject);
+                space.sectionPivot.position = new Vector3(0, 0, z + 5);
+                return space;
+            }
+            circuit.LobbySpace = Space(-100);
+            circuit.Spaces.AddRange(new[] { Space(0), Space(100), Space(200) });
+
+            var scenery = Make<ScenarioChanges>();
+            scenery.levelSettings = level;
+            scenery.Stage_Main = new GameObject("Main"); scenery.Stage_Variant_1 = new GameObject("Variant");
+            scenery.Stage_Variant_1.SetActive(false);
+            var rails = Make<StageSectionControlX>();
+            var lane = Make<ActivityControlSectionRailX>("Lane");
+            lane.Objects = new[] { new GameObject("Lamp") };
+            rails.SectionRailX = new[] { new SectionRailX { Obj_A = lane, Obj_B = lane, Obj_C = lane } };
+            var railEnd = Make<CharacterDetectorTrigger>("RailEnd");
+            railEnd.gameObject.AddComponent<BoxCollider>();
+            railEnd.CharacterTag = "Player"; railEnd.OnExit = true;
+            railEnd.onTriggerExit.AddListener(() => rails.RemoveStageSection(0));
+
+            var events = Make<BaseGameplayEvents>();
+            var run = new GameObject("Progress");
+            run.SetActive(false);
+            var progress = run.AddComponent<LevelProgressSystem>();
+            progress.levelSettings = level; progress.gameplayEvents = events;
+            progress.progressPanel = Make<LevelProgressPanelCtrl>();
+            progress.progressPanel.FloatingAdvanceImg = Make<UnityEngine.UI.Image>();
+            run.SetActive(true);
+            var tunnel = Make<TunnelPortController>("Tunnel");
+            tunnel.BaseSite = Make<Transform>("Base", tunnel.gameObject);
+            tunnel.BaseSite.position = new Vector3(0, 0, -120);
+            tunnel.TunnelCollider = Make<TunnelPortControllerCollider>("Port", tunnel.gameObject);
+            tunnel.TunnelCollider.gameObject.AddComponent<BoxCollider>();
+            var player = Tagged("Player", new Vector3(0, 0, 290));
+            var port = tunnel.TunnelCollider;
+            port.levelProgress = progress; port.gameplayEvents = events; port.TunnelCtrl = tunnel;
+            port.PlayerTag = "Player"; port.Player = player.transform;
+            tunnel.OnCharacterCheck.AddListener(circuit.Change_Circuit_Tunnel);
+            tunnel.OnCharacterCheck.AddListener(scenery.ChangeScenery);
+            tunnel.OnCharacterCheck.AddListener(() => rails.ReActiveStageSection(0));
+            Host.Run(0.04f, 0.02f);
+
+            string Laid() => string.Join(",", circuit.Spaces.Prepend(circuit.LobbySpace).Select(s => s.Current ? s.Current.name : "-"));
+            Assert.Equal("-,Start0(Clone),Middle(Clone),Final(Clone)", Laid());
+            Assert.Equal(new[] { 0, 1, 2 }, circuit.Spaces.Select(s => s.SpaceIndex));
+            var middle = circuit.Spaces[1].Current;
+            Assert.Same(circuit.Spaces[1].transform, middle.transform.parent);
+            Near(new Vector3(0, 0, 105), middle.transform.position);
+            Assert.Equal(2, circuit.fatherSandbox.childCount);       // unused groups wait there
+            Host.Run(0.6f, 0.02f);
+            Transform Part(string name) => middle.transform.Find(name);
+            Assert.True(Part("BarJump").GetComponent<Animator>().GetBool("Quit"));
+            Assert.NotEqual(Quaternion.identity, Part("Wire").rotation);
+            Assert.NotEqual(Quaternion.identity, Part("Barrel").rotation);
+            Host.Trigger("OnTriggerEnter", Part("Detector").gameObject, player);
+            Assert.False(Part("BarJump").GetComponent<BoxCollider>().enabled);
+            Assert.True(nest.IntermediateSequence[0].transform.Find("BarJump").GetComponent<BoxCollider>().enabled);
+            middle.Coins[0].SetActive(false);                          // picked up
+            Part("Wall").GetChild(0).gameObject.SetActive(false);      // knocked down
+            Host.Trigger("OnTriggerExit", railEnd.gameObject, player);
+            Assert.False(lane.Objects[0].activeSelf);
+
+            Host.Trigger("OnTriggerEnter", port.gameObject, player);  // a lap through the tunnel
+            Host.Run(0.04f, 0.02f);
+            Assert.Equal(1, circuit.LapsInCircuit);
+            Assert.Equal("Lobby(Clone),Start1(Clone),Middle(Clone),Final(Clone)", Laid());
+            Assert.True(middle.Coins[0].activeSelf && Part("Wall").GetChild(0).gameObject.activeSelf);
+            Assert.False(Part("Dynamite").gameObject.activeSelf);     // the dummy's charge went with its group
+            Assert.False(circuit.fatherSandbox.Find("Start0(Clone)").gameObject.activeSelf);   // back in the sandbox
+            Near(new Vector3(0, 0, -120), player.transform.position);
+            Assert.True(lane.Objects[0].activeSelf && scenery.Stage_Main.activeSelf);   // level 1 keeps its scenery
+            Assert.Equal(StateGameplay.Lobby, events.CurrentState);
+
+            book.NewProgressInLevel(1);                                 // the level's stage is done
+            Host.Trigger("OnTriggerEnter", port.gameObject, player);
+            Host.Run(0.04f, 0.02f);
+            Assert.Equal(StateGameplay.Finished, events.CurrentState);
+            Assert.Equal(1, circuit.LapsInCircuit);
             NoErrors();
         }
     }
