@@ -25,6 +25,7 @@ public class PlayerControlDirector1 : MonoBehaviour
     public bool InGameOver;
 
     [Header("Players")]
+    public CharacterActivities.CharacterData.PlayerDataContainerCharacters CharactersData;
     public int PlayerID;
     public GameObject[] Players = new GameObject[0];
     public GameObject PlayerActive;
@@ -118,7 +119,10 @@ public class PlayerControlDirector1 : MonoBehaviour
     private void Awake()
     {
         transform.position = new Vector3(0, 0, 0);
-        PlayerID = PlayerPrefs.GetInt("PlayerSelect");
+        // The agent chosen in agent selection, saved by PlayerDataContainerCharacters; Players are in ListCharactersUse order.
+        CharactersData.LoadCharacterData();
+        var c = CharactersData.Characters;
+        PlayerID = System.Array.FindIndex(new[] { c.Bite, c.Dargy, c.Lilith, c.MrLeo, c.Owen }, m => m.Name == CharactersData.PrimaryCharacter.NameCharacter);
         if (TestingScript == true)
         {
             if (IdPlayerTesting == 0)
@@ -145,7 +149,7 @@ public class PlayerControlDirector1 : MonoBehaviour
         }
         else
         {
-            PlayerActive = Instantiate(Players[PlayerID]);
+            PlayerActive = Instantiate(Players[PlayerID], transform);
         }
 
         RigBodyPlayer = PlayerActive.GetComponent<Rigidbody>();
