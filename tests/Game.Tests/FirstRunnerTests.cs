@@ -238,5 +238,69 @@ namespace Game.Tests
             Assert.Equal(score, hud.AspectsOfLevelS.ScoreText.text);   // the score loop ended
             NoErrors();
         }
+
+        static void Play(PlayerControlDirector1 d)
+        {
+            Host.Run(1.3f, 0.02f);
+            d.UiManager.FastControlScript.StartGame.Click();
+            Host.Run(0.7f, 0.02f);
+        }
+
+        [Fact]
+        public void R11_ABlockedLaneShocksAndHurtsAClosedAreaHurtsAndOnlyJumpsClearLowBlocks()
+        {
+            var d = Scene(AgentsData());
+            var hud = d.UiIntegrated;
+            Play(d);
+            Assert.Equal("Bite(Clone)", d.PlayerActive.name);           // nothing chosen yet: the default agent
+            Host.Trigger("OnTriggerEnter", d.TL.gameObject, Hit("TrainingArea/HighPole"));
+            Host.Run(0.1f, 0.02f);
+            Assert.True(d.SideSwipeL);
+            Assert.Equal(3, d.TL.State);                                 // blocked
+            Key("Horizontal", -1f);
+            Assert.True(d.PlayerActive.GetComponent<Animator>().GetBool("JumpAndShock-L"));
+            Host.Run(0.3f, 0.02f);
+            Assert.Equal((0, 0f), (d.PosActual, d.PlayerActive.transform.position.x));
+            Assert.Equal(0.75f, hud.LifePlayer, 3);
+            Assert.Equal(0.75f, hud.PlayerStatusS.LifeBarProgress.fillAmount, 3);
+            Assert.True(hud.PlayerStatusS.LowLifeBarObj.activeSelf);
+            Assert.Equal(1f, hud.PlayerStatusS.LowLifeBarS.LifeBarImage.fillAmount);   // the life before the hit
+
+            Host.Trigger("OnTriggerEnter", d.PhysicPlayerD1.gameObject, Hit("TrainingArea/ClosedArea"));
+            Assert.Equal(0.65f, hud.LifePlayer, 3);
+            Assert.True(d.UiManager.LowLifeObj.activeSelf);
+
+            d.PhysicPlayerD1.PlayerAnim.CurrentState = "Base Layer.Jump 1";
+            Host.Step(0.02f);
+            Host.Trigger("OnTriggerEnter", d.PhysicPlayerD1.gameObject, Hit("TrainingArea/LowBlock"));
+            Assert.True(d.InGamePlay);                                   // jumped over it
+            Host.Trigger("OnTriggerEnter", d.PhysicPlayerD1.gameObject, Hit("TrainingArea/HighPole"));
+            Assert.True(d.InGameOver);                                   // but not over a high pole
+            Assert.True(d.PhysicPlayerD1.PlayerAnim.IsTriggerSet("GameOver1"));
+            NoErrors();
+        }
+
+        [Fact]
+        public void R11_ExitAndCardButtonsOpenTheirMenusOverABlurredScreen()
+        {
+            var d = Scene(AgentsData());
+            var ui = d.UiManager;
+            Host.Run(1.3f, 0.02f);
+            ui.FastControlScript.ExitGame.Click();
+            Host.Run(0.4f, 0.02f);
+            Assert.True(ui.ExitCurrentLevelObj.activeSelf && ui.BlurredScreen.enabled);
+            Assert.True(ui.StatusMkrScript.StatusMarkerAnim.GetBool("B"));
+            Assert.False(ui.FastControlPanel.activeSelf || ui.CardConfigBtn.gameObject.activeSelf);
+
+            Host.Reset();
+            d = Scene(AgentsData());
+            ui = d.UiManager;
+            Host.Run(1.3f, 0.02f);
+            ui.CardConfigBtn.Click();
+            Host.Run(0.4f, 0.02f);
+            Assert.True(ui.BlurredScreen.enabled);
+            Assert.False(ui.ExitCurrentLevelObj.activeSelf || ui.FastControlPanel.activeSelf || ui.CardConfigBtn.gameObject.activeSelf);
+            NoErrors();
+        }
     }
 }
