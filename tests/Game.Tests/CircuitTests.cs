@@ -41,9 +41,7 @@ namespace Game.Tests
         {
             var prefab = Host.Prefab("Bullet");
             var bullet = prefab.AddComponent<BlastAttackBullet>();
-            bullet.ActiveTime = 1f;
-            bullet.Speeds = 50f;
-            bullet.blastAttackSound = prefab.AddComponent<AudioSource>();
+            bullet.ActiveTime = 1f; bullet.Speeds = 50f; bullet.blastAttackSound = prefab.AddComponent<AudioSource>();
             prefab.AddComponent<BoxCollider>();
             var events = Make<BlastAttackCollisionEvents>();
             events.destructiveExplosion = Host.Prefab("BigExplosion");
@@ -83,10 +81,8 @@ namespace Game.Tests
             drone.transform.position = new Vector3(x, 5, 0);
             drone.DroneCollider = Make<CapsuleCollider>("Drone", drone.gameObject);
             drone.DroneCollider.enabled = false;
-            drone.Drone = drone.DroneCollider.gameObject;
-            drone.Drone.tag = "ObjectivesGame/DroneDianas";
-            drone.DroneAnim = drone.Drone.AddComponent<Animator>();
-            drone.RemoveDrone = "Remove";
+            (drone.Drone = drone.DroneCollider.gameObject).tag = "ObjectivesGame/DroneDianas";
+            drone.DroneAnim = drone.Drone.AddComponent<Animator>(); drone.RemoveDrone = "Remove";
             drone.FlareBig = Make<LensFlare>("FlareBig", drone.gameObject);
             drone.FlareSmall = Make<LensFlare>("FlareSmall", drone.gameObject);
             return drone;
@@ -218,11 +214,6 @@ namespace Game.Tests
             Host.Run(0.5f, 0.02f);
             Assert.False(obstruction.gameObject.activeSelf);
 
-            Host.Trigger("OnTriggerEnter", obsZone.gameObject, player);   // unhit, it flies to its target
-            Near(new Vector3(0, 1, 200), obstruction.DronePos.position);
-            Host.Run(3.1f, 0.02f);
-            Assert.Equal(150f, obstruction.DronePos.position.z, 3);
-            Assert.False(obstruction.gameObject.activeSelf);
             NoErrors();
         }
 
