@@ -25,7 +25,6 @@ public class PlayerControlDirector1 : MonoBehaviour
     public bool InGameOver;
 
     [Header("Players")]
-    public CharacterActivities.CharacterData.PlayerDataContainerCharacters CharactersData;
     public int PlayerID;
     public GameObject[] Players = new GameObject[0];
     public GameObject PlayerActive;
@@ -119,10 +118,7 @@ public class PlayerControlDirector1 : MonoBehaviour
     private void Awake()
     {
         transform.position = new Vector3(0, 0, 0);
-        // The agent chosen in agent selection, saved by PlayerDataContainerCharacters; Players are in ListCharactersUse order.
-        CharactersData.LoadCharacterData();
-        var c = CharactersData.Characters;
-        PlayerID = System.Array.FindIndex(new[] { c.Bite, c.Dargy, c.Lilith, c.MrLeo, c.Owen }, m => m.Name == CharactersData.PrimaryCharacter.NameCharacter);
+        PlayerID = PlayerPrefs.GetInt("PlayerSelect");
         if (TestingScript == true)
         {
             if (IdPlayerTesting == 0)

@@ -43,13 +43,12 @@ namespace Game.Tests
 
         // The D1 gameplay scene as it holds its objects: the director with its lanes, lane indicators and
         // player physics, the camera, the player sounds, the UI manager with its panels and the in-game UI.
-        static PlayerControlDirector1 Scene(PlayerDataContainerCharacters agents)
+        static PlayerControlDirector1 Scene()
         {
             var root = new GameObject("Scene");
             root.SetActive(false);                          // woken as a loaded scene, once wired
             var obstacles = Tags("TrainingArea/LowBlock", "TrainingArea/BarJump", "TrainingArea/HighPole", "TrainingArea/ClosedWall", "TrainingArea/ClosedArea");
             var d = Make<PlayerControlDirector1>("Director", root);
-            d.CharactersData = agents;
             d.Players = Names.Select(n =>
             {
                 var prefab = Host.Prefab(n);
@@ -140,12 +139,17 @@ namespace Game.Tests
             return d;
         }
 
-        // The agent chosen on the agent screen (SelectPrimaryCharacter saves it through the agents' data).
-        static void ChooseAgent(System.Func<CharacterProfileIndex, MonstersCharacterProfile> agent)
+        // The agent chosen on the agent screen, as its select button does.
+        static void ChooseAgent(ListCharactersUse agent)
         {
-            var chooser = AgentsData();
-            chooser.LoadCharacterData();
-            chooser.SetPrimaryCharacter(agent(chooser.Characters));
+            var go = new GameObject("AgentScreen");
+            go.SetActive(false);                            // its select handler alone, without the stage it shows
+            var screen = go.AddComponent<CharacterActivities.AgentSelectionUI.AgentSelectionControl>();
+            screen.CharactersData = AgentsData();
+            screen.CharactersData.LoadCharacterData();
+            screen.VisualizedCharacter = agent;
+            screen.SelectPrimaryCharacter();
+            Object.Destroy(go);
         }
 
         static void Swipe(Vector2 from, Vector2 to)
@@ -175,8 +179,8 @@ namespace Game.Tests
         [Fact]
         public void R11_FirstRunnerSpawnsTheChosenAgentRunsDodgesCollectsAndEndsOnALowBlock()
         {
-            ChooseAgent(c => c.Dargy);
-            var d = Scene(AgentsData());
+            ChooseAgent(ListCharactersUse.Dargy);
+            var d = Scene();
             var ui = d.UiManager;
             var hud = d.UiIntegrated;
             Host.Step(0.02f);
@@ -249,7 +253,7 @@ namespace Game.Tests
         [Fact]
         public void R11_ABlockedLaneShocksAndHurtsAClosedAreaHurtsAndOnlyJumpsClearLowBlocks()
         {
-            var d = Scene(AgentsData());
+            var d = Scene();
             var hud = d.UiIntegrated;
             Play(d);
             Assert.Equal("Bite(Clone)", d.PlayerActive.name);           // nothing chosen yet: the default agent
@@ -283,7 +287,7 @@ namespace Game.Tests
         [Fact]
         public void R11_ExitAndCardButtonsOpenTheirMenusOverABlurredScreen()
         {
-            var d = Scene(AgentsData());
+            var d = Scene();
             var ui = d.UiManager;
             Host.Run(1.3f, 0.02f);
             ui.FastControlScript.ExitGame.Click();
@@ -293,7 +297,7 @@ namespace Game.Tests
             Assert.False(ui.FastControlPanel.activeSelf || ui.CardConfigBtn.gameObject.activeSelf);
 
             Host.Reset();
-            d = Scene(AgentsData());
+            d = Scene();
             ui = d.UiManager;
             Host.Run(1.3f, 0.02f);
             ui.CardConfigBtn.Click();

@@ -99,6 +99,7 @@ namespace CharacterActivities.AgentSelectionUI
 
                 charactersUpdateEvents.UpdateDataSelectCharacter.Invoke();
             }
+            PlayerPrefs.SetInt("PlayerSelect", (int)SelectedCharacter);
         }
 
         public void UnlockCharacter()
