@@ -7,7 +7,6 @@ namespace UnityEngine
 {
     public class Sprite : Object { }
     public class Texture : Object { }
-    public class Material : Object { public Color color { get; set; } = Color.white; }
 
     public class AudioClip : Object
     {
@@ -22,18 +21,12 @@ namespace UnityEngine
         public AudioClip clip { get; set; }
         public float volume { get => volumeValue; set => volumeValue = Mathf.Clamp01(value); }
         public bool loop { get; set; }
-        public float pitch { get; set; } = 1f;
-        public bool mute { get; set; }
-        public bool playOnAwake { get; set; } = true;
         public bool isPlaying { get; private set; }
         /// <summary>Stand-in only: every clip started on this source, in order.</summary>
         public readonly List<AudioClip> Played = new List<AudioClip>();
         public void Play() { isPlaying = true; Played.Add(clip); }
         public void Stop() => isPlaying = false;
         public void Pause() => isPlaying = false;
-        public void UnPause() => isPlaying = true;
-        public void PlayOneShot(AudioClip c) => Played.Add(c);
-        public void PlayOneShot(AudioClip c, float volumeScale) => Played.Add(c);
     }
 
     public class ParticleSystem : Component
@@ -56,48 +49,23 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public bool enabled { get; set; } = true;
-        public Material material { get; set; }
     }
     public class MeshRenderer : Renderer { }
     public class LensFlare : Behaviour { public float brightness { get; set; } = 1f; }
-    public class Light : Behaviour { public float intensity { get; set; } = 1f; }
-    public class Camera : Behaviour { public float fieldOfView { get; set; } = 60f; }
 
     public class Collider : Component
     {
         public bool enabled { get; set; } = true;
-        public bool isTrigger { get; set; }
     }
-    public class BoxCollider : Collider
-    {
-        public Vector3 center { get; set; }
-        public Vector3 size { get; set; } = Vector3.one;
-    }
-    public class CapsuleCollider : Collider
-    {
-        public Vector3 center { get; set; }
-        public float height { get; set; } = 2f;
-        public float radius { get; set; } = 0.5f;
-    }
-    public class SphereCollider : Collider { public float radius { get; set; } = 0.5f; }
-
-    public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
-    public class Rigidbody : Component
-    {
-        public Vector3 velocity { get; set; }
-        public bool isKinematic { get; set; }
-        public bool useGravity { get; set; } = true;
-        public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) => velocity += force;
-    }
+    public class BoxCollider : Collider { }
+    public class CapsuleCollider : Collider { }
+    public class Rigidbody : Component { }
 
     public struct AnimatorStateInfo
     {
         internal int hash;
         internal float time;
         public float normalizedTime => time;
-        public float length => 1f;
-        public bool IsName(string name) => Animator.StringToHash(name) == hash;
-        public int shortNameHash => hash;
         public int fullPathHash => hash;
     }
 
@@ -131,7 +99,6 @@ namespace UnityEngine
         public int GetInteger(string name) => parameters.TryGetValue(StringToHash(name), out var v) && v is int i ? i : 0;
         public void SetFloat(string name, float v) => parameters[StringToHash(name)] = v;
         public void SetFloat(int id, float v) => parameters[id] = v;
-        public float GetFloat(string name) => parameters.TryGetValue(StringToHash(name), out var v) && v is float f ? f : 0f;
         public void SetTrigger(string name) => triggers.Add(StringToHash(name));
         public void SetTrigger(int id) => triggers.Add(id);
         public void ResetTrigger(string name) => triggers.Remove(StringToHash(name));
@@ -139,7 +106,6 @@ namespace UnityEngine
         /// <summary>Stand-in only: whether a trigger is set and not yet consumed.</summary>
         public bool IsTriggerSet(string name) => triggers.Contains(StringToHash(name));
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) => new AnimatorStateInfo { hash = StringToHash(CurrentState), time = CurrentStateTime };
-        public void Play(string state) => CurrentState = state;
     }
 
     public class StateMachineBehaviour : ScriptableObject

@@ -16,7 +16,6 @@ namespace UnityEngine
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float timeScale { get; set; } = 1f;
         public static int frameCount { get; private set; }
-        public static float realtimeSinceStartup => unscaledTime;
 
         internal static void BeginFrame(float realDelta)
         {
@@ -56,9 +55,7 @@ namespace UnityEngine
         public static void LogError(object message) => Write(LogType.Error, message);
         public static void LogError(object message, Object context) => Write(LogType.Error, message);
         public static void LogErrorFormat(string format, params object[] args) => Write(LogType.Error, string.Format(format, args));
-        public static void LogFormat(string format, params object[] args) => Write(LogType.Log, string.Format(format, args));
         public static void LogException(Exception e) => Write(LogType.Exception, e);
-        public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
     }
 
     public static class Application
@@ -78,7 +75,6 @@ namespace UnityEngine
             }
         }
         public static void Quit() { quitRequested = true; Debug.Log("Application.Quit"); }
-        public static bool isPlaying => true;
     }
 
     public static class PlayerPrefs
@@ -106,13 +102,6 @@ namespace UnityEngine
         public static void Save() => File.WriteAllLines(FilePath, Values.Select(p => p.Key + "\t" + p.Value));
         public static void SetInt(string key, int v) => Set(key, v.ToString());
         public static int GetInt(string key, int d = 0) => Values.TryGetValue(key, out var v) && int.TryParse(v, out int i) ? i : d;
-        public static void SetFloat(string key, float v) => Set(key, v.ToString(System.Globalization.CultureInfo.InvariantCulture));
-        public static float GetFloat(string key, float d = 0) => Values.TryGetValue(key, out var v) && float.TryParse(v, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float f) ? f : d;
-        public static void SetString(string key, string v) => Set(key, v);
-        public static string GetString(string key, string d = "") => Values.TryGetValue(key, out var v) ? v : d;
-        public static bool HasKey(string key) => Values.ContainsKey(key);
-        public static void DeleteKey(string key) { Values.Remove(key); Save(); }
-        public static void DeleteAll() { Values.Clear(); Save(); }
     }
 
     public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }
@@ -125,33 +114,21 @@ namespace UnityEngine
         public TouchPhase phase { get; set; }
     }
 
-    public enum KeyCode { None, Space, UpArrow, DownArrow, LeftArrow, RightArrow, A, D, S, W, Escape }
-
     public static class Input
     {
         /// <summary>Stand-in only: the axes (e.g. "Horizontal", "Vertical") the host sets.</summary>
         public static readonly Dictionary<string, float> Axes = new Dictionary<string, float>();
         /// <summary>Stand-in only: the touches the host sets for this frame.</summary>
         public static Touch[] touches { get; set; } = new Touch[0];
-        /// <summary>Stand-in only: keys held down, set by the host.</summary>
-        public static readonly HashSet<KeyCode> Keys = new HashSet<KeyCode>();
-        public static int touchCount => touches.Length;
-        public static Touch GetTouch(int i) => touches[i];
         public static float GetAxisRaw(string axis) => Axes.TryGetValue(axis, out var v) ? v : 0f;
-        public static float GetAxis(string axis) => GetAxisRaw(axis);
-        public static bool GetKey(KeyCode k) => Keys.Contains(k);
-        public static bool GetKeyDown(KeyCode k) => Keys.Contains(k);
-        public static Vector3 mousePosition { get; set; }
     }
 
     public static class Gizmos
     {
         public static Color color { get; set; } = Color.white;
         public static void DrawSphere(Vector3 center, float radius) { }
-        public static void DrawWireSphere(Vector3 center, float radius) { }
         public static void DrawLine(Vector3 from, Vector3 to) { }
         public static void DrawCube(Vector3 center, Vector3 size) { }
-        public static void DrawWireCube(Vector3 center, Vector3 size) { }
     }
 
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
@@ -161,7 +138,6 @@ namespace UnityEngine
     public sealed class TooltipAttribute : PropertyAttribute { public TooltipAttribute(string tooltip) { } }
     public sealed class RangeAttribute : PropertyAttribute { public RangeAttribute(float min, float max) { } }
     public sealed class TextAreaAttribute : PropertyAttribute { public TextAreaAttribute() { } public TextAreaAttribute(int minLines, int maxLines) { } }
-    public sealed class MultilineAttribute : PropertyAttribute { public MultilineAttribute() { } public MultilineAttribute(int lines) { } }
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
     [AttributeUsage(AttributeTargets.Class)] public sealed class CreateAssetMenuAttribute : Attribute
@@ -171,6 +147,4 @@ namespace UnityEngine
         public int order { get; set; }
     }
     [AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
-    [AttributeUsage(AttributeTargets.Class)] public sealed class DisallowMultipleComponent : Attribute { }
-    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public sealed class RequireComponent : Attribute { public RequireComponent(Type t) { } }
 }

@@ -9,8 +9,6 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; internal set; }
-        public float progress => isDone ? 1f : 0f;
-        public bool allowSceneActivation { get; set; } = true;
         internal string scene;
         internal int requestedFrame;
     }
@@ -23,20 +21,15 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name { get; internal set; }
-        public int buildIndex { get; internal set; }
-        public bool IsValid() => name != null;
     }
 
     public static class SceneManager
     {
-        static Scene active = new Scene { name = "", buildIndex = 0 };
+        static Scene active = new Scene { name = "" };
         static readonly List<AsyncOperation> pending = new List<AsyncOperation>();
-        /// <summary>Stand-in only: scene names by build index, for LoadScene(int).</summary>
-        public static readonly List<string> BuildScenes = new List<string>();
         public static event UnityEngine.Events.UnityAction<Scene, LoadSceneMode> sceneLoaded;
 
         public static Scene GetActiveScene() => active;
-        public static void LoadScene(int index) => LoadScene(BuildScenes[index]);
         public static void LoadScene(string name) => LoadScene(name, LoadSceneMode.Single);
         public static void LoadScene(string name, LoadSceneMode mode)
         {
@@ -55,10 +48,10 @@ namespace UnityEngine.SceneManagement
         {
             foreach (var op in pending.ToArray())
             {
-                if (op.requestedFrame >= Time.frameCount || !op.allowSceneActivation) continue;
+                if (op.requestedFrame >= Time.frameCount) continue;
                 pending.Remove(op);
                 Host.UnloadScene();
-                active = new Scene { name = op.scene, buildIndex = Math.Max(0, BuildScenes.IndexOf(op.scene)) };
+                active = new Scene { name = op.scene };
                 op.isDone = true;
                 sceneLoaded?.Invoke(active, LoadSceneMode.Single);
             }
@@ -67,11 +60,8 @@ namespace UnityEngine.SceneManagement
         internal static void Reset()
         {
             pending.Clear();
-            active = new Scene { name = "", buildIndex = 0 };
+            active = new Scene { name = "" };
             sceneLoaded = null;
         }
-
-        /// <summary>Stand-in only: names the scene the host has built, without loading.</summary>
-        public static void SetActiveSceneName(string name) => active = new Scene { name = name, buildIndex = Math.Max(0, BuildScenes.IndexOf(name)) };
     }
 }

@@ -92,7 +92,7 @@ namespace UnityEngine
         static GameObject CloneTree(GameObject src, Dictionary<object, object> map)
         {
             var srcT = src.transform;
-            Transform t = srcT is RectTransform srt ? new RectTransform { sizeDelta = srt.sizeDelta, anchorMin = srt.anchorMin, anchorMax = srt.anchorMax, pivot = srt.pivot } : new Transform();
+            Transform t = srcT is RectTransform srt ? new RectTransform { sizeDelta = srt.sizeDelta } : new Transform();
             var go = new GameObject(src.name, true, t) { tag = src.tag, layer = src.layer };
             go.activeSelfValue = src.activeSelfValue;
             t.localPosition = srcT.localPosition; t.localRotation = srcT.localRotation; t.localScale = srcT.localScale;

@@ -10,15 +10,12 @@ namespace UnityEngine.EventSystems
     public class BaseEventData { }
     public class PointerEventData : BaseEventData
     {
-        public Vector2 position { get; set; }
-        public GameObject pointerPress { get; set; }
     }
     public interface IEventSystemHandler { }
     public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
     public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
     public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
     public interface IPointerExitHandler : IEventSystemHandler { void OnPointerExit(PointerEventData eventData); }
-    public interface IPointerEnterHandler : IEventSystemHandler { void OnPointerEnter(PointerEventData eventData); }
     public class UIBehaviour : MonoBehaviour { }
 }
 
@@ -27,14 +24,12 @@ namespace UnityEngine.UI
     public class Graphic : EventSystems.UIBehaviour
     {
         public Color color = Color.white;
-        public RectTransform rectTransform => transform as RectTransform;
     }
     public class MaskableGraphic : Graphic { }
 
     public class Text : MaskableGraphic
     {
         public string text = "";
-        public int fontSize = 14;
     }
 
     public class Image : MaskableGraphic
@@ -43,8 +38,6 @@ namespace UnityEngine.UI
         public Sprite sprite;
         public float fillAmount { get => fill; set => fill = Mathf.Clamp01(value); }
     }
-
-    public class RawImage : MaskableGraphic { public Texture texture; }
 
     [Serializable]
     public class AnimationTriggers
@@ -60,7 +53,6 @@ namespace UnityEngine.UI
     {
         public bool interactable = true;
         public AnimationTriggers animationTriggers = new AnimationTriggers();
-        public Graphic targetGraphic;
     }
 
     public class Button : Selectable, EventSystems.IPointerClickHandler
@@ -100,7 +92,6 @@ namespace UnityEngine.UI
         float current;
         public ScrollEvent onValueChanged = new ScrollEvent();
         public float value { get => current; set { float v = Mathf.Clamp01(value); if (v == current) return; current = v; onValueChanged.Invoke(v); } }
-        public float size = 0.2f;
     }
 
     public class ScrollRect : EventSystems.UIBehaviour

@@ -226,7 +226,7 @@ namespace Game.Tests
             c.character.ObjectPos = Child("CharacterPos", c.gameObject);
             r.Physics = Make<RunnerCharacterPhysics>("Physics", c.character.ObjectPos.gameObject);
             r.Physics.tag = "Player";
-            r.Physics.gameObject.AddComponent<BoxCollider>().isTrigger = true;
+            r.Physics.gameObject.AddComponent<BoxCollider>();
             r.Physics.SpecialObj.TagObject = new[] { "SpecialObject/SimpleCoins" };
             r.Physics.Obstacles.TagObject = ObstacleTags;
             r.Physics.TimeStrike = 0.3f;
@@ -270,7 +270,7 @@ namespace Game.Tests
                 det.obstacles.TagObject = ObstacleTags;
                 det.gizmo = t.gameObject.AddComponent<LaneGizmo>();
                 det.gizmo.RunnerCtrl = c; det.gizmo.LaneDetector = n;
-                t.gameObject.AddComponent<BoxCollider>().isTrigger = true;
+                t.gameObject.AddComponent<BoxCollider>();
                 return t;
             }
             c.Pos.LeftPos = Lane(-1, -2f, out c.Pos.LeftDetect);
@@ -438,7 +438,7 @@ namespace Game.Tests
         static GameObject Tagged(string tag)
         {
             var go = new GameObject(tag) { tag = tag };
-            go.AddComponent<BoxCollider>().isTrigger = true;
+            go.AddComponent<BoxCollider>();
             return go;
         }
 
