@@ -97,15 +97,15 @@ namespace GameCards
                             typeCards.boostSkill.BoostSkillState.Multiply1,
                             typeCards.boostSkill.BoostSkillState.Multiply2
                     ))) {
-                        typeCards.boostSkill.SavedData.ActualState = newIncreaseImprov(
-                            typeCards.boostSkill.SavedData.ActualState,
-                            typeCards.boostSkill.BoostSkillState.Levels
-                        );
                         economyCtrl.MakePurchase(true, Cost_Buy(completePrice, MultiplyPriceImprov(
                             typeCards.boostSkill.SavedData.ActualState,
                             typeCards.boostSkill.BoostSkillState.Multiply1,
                             typeCards.boostSkill.BoostSkillState.Multiply2
                         )));
+                        typeCards.boostSkill.SavedData.ActualState = newIncreaseImprov(
+                            typeCards.boostSkill.SavedData.ActualState,
+                            typeCards.boostSkill.BoostSkillState.Levels
+                        );
                         typeCards.boostSkill.SaveData(typeCards.boostSkill.NameCard);
                         Check_Update_CardImprove(typeCards.boostSkill.SavedData.ActualState, typeCards.boostSkill.BoostSkillState.Levels);
                         WhenMakingPurchase.Invoke();
@@ -118,15 +118,15 @@ namespace GameCards
                             typeCards.booster.BoosterState.Multiply1,
                             typeCards.booster.BoosterState.Multiply2
                     ))) {
-                        typeCards.booster.SavedData.ActualState = newIncreaseImprov(
-                            typeCards.booster.SavedData.ActualState,
-                            typeCards.booster.BoosterState.Levels
-                        );
                         economyCtrl.MakePurchase(true, Cost_Buy(completePrice, MultiplyPriceImprov(
                             typeCards.booster.SavedData.ActualState,
                             typeCards.booster.BoosterState.Multiply1,
                             typeCards.booster.BoosterState.Multiply2
                         )));
+                        typeCards.booster.SavedData.ActualState = newIncreaseImprov(
+                            typeCards.booster.SavedData.ActualState,
+                            typeCards.booster.BoosterState.Levels
+                        );
                         typeCards.booster.SaveData(typeCards.booster.NameCard);
                         Check_Update_CardImprove(typeCards.booster.SavedData.ActualState, typeCards.booster.BoosterState.Levels);
                         WhenMakingPurchase.Invoke();   

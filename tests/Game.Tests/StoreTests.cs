@@ -384,6 +384,10 @@ namespace Game.Tests
             improve.UpdatePricesImprovements();
             Assert.Equal("150", improve.buyImprove.CostBuy_Text.text);
             Assert.Equal("680", improve.buyImprove.PlayerCredits_Text.text);
+            economy.MakePurchase(true, 460);
+            improve.Buy_ImproveCard();
+            Assert.Equal("{\"CardData\":{\"ActualState\":2}}", ReadFile("/Cards/ScoreBoost.json"));
+            Assert.Equal(70, economy.GetPlayersCredits());
 
             counter.gameObject.SetActive(false);
             buy.gameObject.SetActive(false);
