@@ -96,14 +96,14 @@ namespace Example
             FilePath(s.Levels, "DataPath", "/BookLevels", "/Progress");
             FilePath(s.Levels, "DataPath_BS", "/BookLevels", "/BasicStatistics");
 
-            // Agents: five profiles, Bite available from the start and the default one.
+            // Agents: five profiles, Dargy available from the start and the default one.
             s.Agents = New<PlayerDataContainerCharacters>("Player Data Container Characters");
             var agents = new MonstersCharacterProfile[AgentNames.Length];
             for (int i = 0; i < agents.Length; i++)
             {
                 agents[i] = New<MonstersCharacterProfile>(AgentNames[i]);
                 agents[i].Name = AgentNames[i];
-                agents[i].ActiveByDefault = i == 0;
+                agents[i].ActiveByDefault = i == 1;
                 agents[i].PriceToUnlock = Price(1000);
             }
             s.Agents.Characters.Bite = agents[0];
@@ -111,7 +111,7 @@ namespace Example
             s.Agents.Characters.Lilith = agents[2];
             s.Agents.Characters.MrLeo = agents[3];
             s.Agents.Characters.Owen = agents[4];
-            s.Agents.DefaultPlayerCharacter = agents[0];
+            s.Agents.DefaultPlayerCharacter = agents[1];
 
             // The startup object, loaded inactive and wired as the scene holds it, then activated.
             var go = new GameObject("Startup");

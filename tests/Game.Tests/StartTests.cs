@@ -30,6 +30,8 @@ namespace Game.Tests
             Assert.True(File.Exists(DataPath + "/SquadData/Primary.AmData") && File.Exists(DataPath + "/SquadData/AvailabilityIndex.AmData"));
             Assert.Equal(500, first.Economy.PlayerGlobalCredits);
             Assert.Equal(500, first.WalletManager.GetCredits());
+            Assert.Equal("Dargy", first.Agents.PrimaryCharacter.NameCharacter);
+            Assert.True(first.Agents.AvailabilityCharacters.Dargy && !first.Agents.AvailabilityCharacters.Bite);
 
             // Play changes what was saved; the next start (fresh assets, same files) must load it.
             first.LanguageControl.SetSpanish();
