@@ -93,7 +93,7 @@ namespace UnityEngine
         internal readonly string methodName;
         readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         Func<bool> ready;
-        internal bool endOfFrame;
+        internal bool endOfFrame, fixedStep;
         internal bool done;
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
@@ -113,7 +113,7 @@ namespace UnityEngine
         // Runs the routine up to its next yield and records what it waits for.
         internal void Advance()
         {
-            ready = null; endOfFrame = false;
+            ready = null; endOfFrame = fixedStep = false;
             while (!done)
             {
                 var top = stack.Peek();
@@ -132,8 +132,9 @@ namespace UnityEngine
                 switch (y)
                 {
                     case null:
-                    case WaitForFixedUpdate _:
                         ready = () => Time.frameCount > frame; return;
+                    case WaitForFixedUpdate _:
+                        fixedStep = true; return;
                     case WaitForEndOfFrame _:
                         endOfFrame = true; ready = () => true; return;
                     case WaitForSeconds w:
