@@ -35,7 +35,7 @@ public class BulletItem : MonoBehaviour
     {
         while (true)
         {
-            yield return new WaitForSeconds(0.02f);
+            yield return null;
             transform.Translate(Vector3.forward * Time.deltaTime * Velocidades, Space.Self);
         }
     }

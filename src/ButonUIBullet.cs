@@ -4,6 +4,7 @@ public class ButonUIBullet : MonoBehaviour
 {
     public void Onfire()
     {
+        CancelInvoke("Fire");
         InvokeRepeating("Fire",0.05f,0.05f);
     }
     public void Fire()

@@ -72,7 +72,7 @@ namespace GameCards{
     }
 
     int QuantityEntry(string cantText){
-        int entryValue = int.Parse(cantText);
+        int entryValue = int.TryParse(cantText, out int parsed) ? Mathf.Clamp(parsed, 0, 99) : 0;
         AmountCards = entryValue;
         return entryValue;
     }

@@ -87,7 +87,7 @@ namespace GameEconomy
             if (File.Exists(Application.persistentDataPath + DataFile.GetFullPath()))
             {
                 FileStream file = File.Open(Application.persistentDataPath + DataFile.GetFullPath(), FileMode.Open);
-                BinaryReader reader = new BinaryReader(file);
+                using BinaryReader reader = new BinaryReader(file);
                 CreditContainer container = new CreditContainer(reader.ReadInt32());
                 reader.Close();
 

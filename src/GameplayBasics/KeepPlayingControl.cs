@@ -121,7 +121,7 @@ namespace GameplayBasics
 
         IEnumerator _CountdownText(float startTime)
         {
-            while (startTime > -1)
+            while (startTime > 0)
             {
                 int showTime = (int)startTime;
                 counter.text = showTime.ToString();

@@ -191,6 +191,7 @@ namespace Game.Tests
             var bar = Bar(ctrl);
             var locked = Choice(ctrl, bar, TypeCardSelectedInSlot.Cheating);
             var taken = Choice(ctrl, bar, TypeCardSelectedInSlot.BlastAttack);
+            var empty = Choice(ctrl, bar, TypeCardSelectedInSlot.Empty);
             Host.Step(0.02f);
             bar.SetSlot2(); bar.Active();
             Host.Run(0.6f);
@@ -198,6 +199,7 @@ namespace Game.Tests
             taken.GetComponent<Button>().Click();
             Assert.True(locked.LockedCard.activeSelf);
             Assert.True(taken.CardOccupy.activeSelf);
+            Assert.False(empty.LockedCard.activeSelf);       // the empty choice is never locked
             ctrl.SetNewCardOnSlot(SlotsPerScreen._Slot_2, TypeCardSelectedInSlot.BlastAttack);
             Assert.Equal("{\"SlotA\":1,\"SlotB\":0}", ReadFile("/Holder/Slots.AM"));
             Assert.Contains(Debug.Messages, m => m.type == LogType.Error);
@@ -329,7 +331,9 @@ namespace Game.Tests
             Assert.False(curtain.gameObject.activeSelf);
             Assert.False(keep.gameObject.activeSelf);
 
-            // The next game over: no card left, so the countdown runs out and ends the run once.
+            // The next game over: no card left, so the countdown runs out and ends the run once,
+            // even when the panel's closing outlasts the countdown's last second.
+            Set(keep.panelAnim, "timeRemove", 1.5f);
             run.WaitingGameOver();
             Host.Run(1.2f);
             Assert.Equal("0", keep.cardCounter.text);
@@ -386,12 +390,15 @@ namespace Game.Tests
             Assert.Equal(4, player.Bullets.Count);         // two more grown once the pool was busy
             Assert.All(player.Bullets, b => Assert.True(b.activeSelf));
             Vector3 p = player.Bullets[0].transform.position;
-            Assert.True(p.x > 2f && Mathf.Abs(p.z - 3f) < 0.01f, "moves along the muzzle's forward: " + p);
+            Assert.True(p.x > 5.5f && p.x < 7f && Mathf.Abs(p.z - 3f) < 0.01f, "moves 30 a second along the muzzle's forward: " + p);
             Host.Run(1.3f);
             int pool = player.Bullets.Count;                // a bullet lasts a second: about 20 in flight
             Host.Run(1f);
             Assert.Equal(pool, player.Bullets.Count);       // spent bullets are fired again, none grown
             Assert.InRange(pool, 19, 22);
+            button.Click();                                 // a second press keeps the same rate
+            Host.Run(2f);
+            Assert.Equal(pool, player.Bullets.Count);
 
             var boom = Off<ExplosionControlObj>("Explosion");
             boom.Explosion = new[] { Make<ParticleSystem>(null, boom.gameObject), Make<ParticleSystem>(null, boom.gameObject) };

@@ -371,6 +371,12 @@ namespace Game.Tests
             buy.Buy_CantCards();
             Assert.Equal(4, store.BlastAttack.SavedData.Cant);
             Assert.Equal(800, economy.GetPlayersCredits());
+            counter.NumberCards.text = "";                 // a cleared field counts none, and typing is held to 0-99 like the buttons
+            counter.UpdateAmountWithText();
+            Assert.Equal(0, counter.GetCardCounter());
+            counter.NumberCards.text = "150";
+            counter.UpdateAmountWithText();
+            Assert.Equal(99, counter.GetCardCounter());
 
             var improve = details.producerPurchase_Improve;
             Buying(improve, "buyImprove", CardTypeData.CardImprove, economy, details);

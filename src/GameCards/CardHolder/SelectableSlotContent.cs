@@ -188,6 +188,11 @@ namespace GameCards.CardHolder
 
         bool CheckCardActive(TypeCardSelectedInSlot card)
         {
+            if (card == TypeCardSelectedInSlot.Empty)
+            {
+                return true;
+            }
+
             if(card == TypeCardSelectedInSlot.BlastAttack)
             {
                 if (CardHolderCtrl.CardStoreData.BlastAttack.SavedData.Active)
