@@ -21,6 +21,9 @@ public class PageActivationComic : MonoBehaviour{
     }
 
     void OnDisable(){
+        foreach( GameObject i in TExtos ){
+            i.SetActive( false );
+        }
         foreach( GameObject i in VinetasComic ){
             i.SetActive( false );
         }
@@ -37,7 +40,7 @@ public class PageActivationComic : MonoBehaviour{
         int Count = 0;
         int Limit = VinetasComic.Length;
         
-        while( Count < Limit || Count == Limit ){
+        while( Count < Limit ){
             yield return new WaitForSeconds( TimeToActive[ Count ] );
             VinetasComic[ Count ].SetActive( true );
             Count ++;
@@ -64,7 +67,7 @@ public class PageActivationComic : MonoBehaviour{
         int Count = 0;
         int Limit = TExtos.Length;
         yield return new WaitForSeconds( 0.8f );
-        while( Count < Limit || Count == Limit ){
+        while( Count < Limit ){
             yield return new WaitForSeconds( TimeToActive[ Count ] );
             TExtos[ Count ].SetActive( true );
             Count ++;

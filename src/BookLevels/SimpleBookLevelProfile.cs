@@ -41,6 +41,7 @@ namespace BookLevels
         public void SetInitialData()
         {
             Progress.Active = DefaultProgress.Active;
+            Progress.State = 0f;
             Progress.State = DefaultProgress.State;
         }
 

@@ -209,9 +209,11 @@ namespace Game.Tests
             first.SaveDataLevelCurrentProgressState(1, 5);   // level 1 finished
             first.SaveDataLevelUnlocked(2, true);
             first.SaveDataLevelCurrentProgressState(2, 2);   // two of five stages of level 2
+            first.SaveDataLevelCurrentProgressState(1, 5);   // level 1 played through again
             var module = Chapter();
             module.Load_AllData();                        // next start
             Assert.Equal(1, module.CurrentLevelProgressID);
+            Assert.Equal(1, module.LevelObject1.Progress.TimesFinished);
 
             // The tower's loading screen and the chapter box with its (hidden) level menu.
             var loading = Make<LoadingScreenControl>("Loading");

@@ -9,7 +9,7 @@ namespace BookLevels.Pages
 {
     public class ControlPageObject : MonoBehaviour
     {
-        public enum TypeAnimObject {SimpleAnim, PanelEvents};
+        public enum TypeAnimObject {None, SimpleAnim, PanelEvents};
         [Header("Elements")]
         public PagesEventController pagesEventCtrl;
         [Range(0, 30), Tooltip("Duracion de la animaicion o el soundtrack de la pagina")]

@@ -310,17 +310,21 @@ namespace CharacterActivities.AgentSelectionUI
             }
         }
 
+        private Coroutine cameraMove;
         public void SetCameraPosition_Center()
         {
-            StartCoroutine(CameraCtrl.SetCameraPosition_Corr(PositionsControlActionsCamera.Center));
+            if (cameraMove != null) StopCoroutine(cameraMove);
+            cameraMove = StartCoroutine(CameraCtrl.SetCameraPosition_Corr(PositionsControlActionsCamera.Center));
         }
         public void SetCameraPosition_Left()
         {
-            StartCoroutine(CameraCtrl.SetCameraPosition_Corr(PositionsControlActionsCamera.Left));
+            if (cameraMove != null) StopCoroutine(cameraMove);
+            cameraMove = StartCoroutine(CameraCtrl.SetCameraPosition_Corr(PositionsControlActionsCamera.Left));
         }
         public void SetCameraPosition_Right()
         {
-            StartCoroutine(CameraCtrl.SetCameraPosition_Corr(PositionsControlActionsCamera.Right));
+            if (cameraMove != null) StopCoroutine(cameraMove);
+            cameraMove = StartCoroutine(CameraCtrl.SetCameraPosition_Corr(PositionsControlActionsCamera.Right));
         }
 
         public void SetPos_Camara(PositionsControlActionsCamera Pos)

@@ -66,6 +66,7 @@ namespace CharacterActivities.AgentSelectionUI
 
         public void RemovalSequence()
         {
+            StopCoroutine("ActivationSequence_Corr");
             StartCoroutine("RemovalSequence_Corr");
         }
 

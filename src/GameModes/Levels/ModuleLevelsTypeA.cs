@@ -91,6 +91,9 @@ namespace GameModes.Levels {
                         LevelObject1.Progress.CurrentProgressStages = NewCurrentState;
                         LevelObject1.Progress.Finished = true;
 
+                        ObtainGeneralProgress (LevelObject1.LevelID, LevelObject1.StagesProgress,
+                            LevelObject1.Progress.CurrentProgressStages);
+
                         if (LevelObject1.Progress.TimesFinished == 0) {
                             SetCurrentLevelProgressModule (LevelID);
                         }
@@ -106,6 +109,8 @@ namespace GameModes.Levels {
                         } else if (NewCurrentState == LevelObject1.StagesProgress) {
                             LevelObject1.Progress.CurrentProgressStagesOverlapped = 0;
                             LevelObject1.Progress.TimesFinished ++;
+
+                            SaveModuleData();
                         }
                     }
                 }
@@ -123,6 +128,9 @@ namespace GameModes.Levels {
                     } else if (NewCurrentState == LevelObject2.StagesProgress) {
                         LevelObject2.Progress.CurrentProgressStages = NewCurrentState;
                         LevelObject2.Progress.Finished = true;
+
+                        ObtainGeneralProgress (LevelObject2.LevelID, LevelObject2.StagesProgress,
+                            LevelObject2.Progress.CurrentProgressStages);
                         
                         if (LevelObject2.Progress.TimesFinished == 0) {
                             SetCurrentLevelProgressModule (LevelID);
@@ -139,6 +147,8 @@ namespace GameModes.Levels {
                         } else if (NewCurrentState == LevelObject2.StagesProgress) {
                             LevelObject2.Progress.CurrentProgressStagesOverlapped = 0;
                             LevelObject2.Progress.TimesFinished ++;
+
+                            SaveModuleData();
                         }
                     }
                 }
@@ -155,6 +165,9 @@ namespace GameModes.Levels {
                     } else if (NewCurrentState == LevelObject3.StagesProgress) {
                         LevelObject3.Progress.CurrentProgressStages = NewCurrentState;
                         LevelObject3.Progress.Finished = true;
+
+                        ObtainGeneralProgress (LevelObject3.LevelID, LevelObject3.StagesProgress,
+                            LevelObject3.Progress.CurrentProgressStages);
                         
                         if (LevelObject3.Progress.TimesFinished == 0) {
                             SetCurrentLevelProgressModule (LevelID);
@@ -171,6 +184,8 @@ namespace GameModes.Levels {
                         } else if (NewCurrentState == LevelObject3.StagesProgress) {
                             LevelObject3.Progress.CurrentProgressStagesOverlapped = 0;
                             LevelObject3.Progress.TimesFinished ++;
+
+                            SaveModuleData();
                         }
                     }
                 }
@@ -187,6 +202,9 @@ namespace GameModes.Levels {
                     } else if (NewCurrentState == LevelObject4.StagesProgress) {
                         LevelObject4.Progress.CurrentProgressStages = NewCurrentState;
                         LevelObject4.Progress.Finished = true;
+
+                        ObtainGeneralProgress (LevelObject4.LevelID, LevelObject4.StagesProgress,
+                            LevelObject4.Progress.CurrentProgressStages);
                         
                         if (LevelObject4.Progress.TimesFinished == 0) {
                             SetCurrentLevelProgressModule (LevelID);
@@ -203,6 +221,8 @@ namespace GameModes.Levels {
                         } else if (NewCurrentState == LevelObject4.StagesProgress) {
                             LevelObject4.Progress.CurrentProgressStagesOverlapped = 0;
                             LevelObject4.Progress.TimesFinished ++;
+
+                            SaveModuleData();
                         }
                     }
                 }
@@ -219,6 +239,9 @@ namespace GameModes.Levels {
                     } else if (NewCurrentState == LevelObject5.StagesProgress) {
                         LevelObject5.Progress.CurrentProgressStages = NewCurrentState;
                         LevelObject5.Progress.Finished = true;
+
+                        ObtainGeneralProgress (LevelObject5.LevelID, LevelObject5.StagesProgress,
+                            LevelObject5.Progress.CurrentProgressStages);
                         
                         if (LevelObject5.Progress.TimesFinished == 0) {
                             SetCurrentLevelProgressModule (LevelID);
@@ -235,6 +258,8 @@ namespace GameModes.Levels {
                         } else if (NewCurrentState == LevelObject5.StagesProgress) {
                             LevelObject5.Progress.CurrentProgressStagesOverlapped = 0;
                             LevelObject5.Progress.TimesFinished ++;
+
+                            SaveModuleData();
                         }
                     }
                 }
