@@ -80,6 +80,7 @@ public class GameModesMenuControl : MonoBehaviour
     #region 3. Invoke Methods.
     public void RemoveButtons()
     {
+        StopCoroutine("ActiveButtons_Corr");
         StartCoroutine("RemoveButtons_Corr");
     }
     IEnumerator RemoveButtons_Corr()

@@ -140,7 +140,7 @@ namespace DialogMessage
 
         GameObject ContentInterface(FunctionPanel Panel)
         {
-            GameObject Obj = new GameObject();
+            GameObject Obj = null;
             CloseEvent = new UnityEvent();
 
             switch (Panel)

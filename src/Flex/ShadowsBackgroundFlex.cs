@@ -1,6 +1,7 @@
 /*
  * Switches between two background shadow layers, a full background and side shadows, so that at
- * most one stays on. Set turns the requested layer on at once and fades the other out. The fade
+ * most one stays on. Set turns the requested layer on at once (stopping its own fade-out if one is
+ * under way) and fades the other out. The fade
  * coroutine fires the layer's quit trigger, waits its TimeRemove, then deactivates it. None fades
  * out both layers.
  */
@@ -31,6 +32,7 @@ namespace Flex
                 case TypeShadow.Background:
 
                 //Set Background
+                StopCoroutine("_Background");
                 if(!Background.Obj.activeSelf){
                     Background.Obj.SetActive(true);
                 }
@@ -46,6 +48,7 @@ namespace Flex
                 break;
 
                 case TypeShadow.OnSides:
+                StopCoroutine("_OnSide");
                 if(!OnSides.Obj.activeSelf){
                     OnSides.Obj.SetActive(true);                    
                 }

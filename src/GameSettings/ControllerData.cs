@@ -110,7 +110,7 @@ namespace GameSettings
         public void Save(LanguageCodes Code)
         {
             CurrentLanguage data = new CurrentLanguage();
-            data.Current = Current;
+            data.Current = Code;
             data.InitialSelectionPlayer = InitialSelectionPlayer;
 
             System.IO.File.WriteAllText(Application.persistentDataPath + DataFile.Path + DataFile.FileName + DataFile.FileExtension, JsonUtility.ToJson(data));

@@ -1,5 +1,6 @@
 using Flex;
 using System.Collections;
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Events;
 
@@ -32,6 +33,8 @@ namespace GameSettings
         public float fxPauseVolume;
 
         bool IsPause;
+        Coroutine musicFadeOut;
+        readonly Dictionary<AudioSource, Coroutine> fadesIn = new Dictionary<AudioSource, Coroutine>();
 
         // Awake is called when the script instance is being loaded.
         void Awake()
@@ -64,7 +67,7 @@ namespace GameSettings
 
         public void PlayMusic()
         {
-            StopCoroutine("_FadeOutAudio");
+            if (musicFadeOut != null) StopCoroutine(musicFadeOut);
 
             if (!IsPause) Music.volume = MusicMaxVolume;
             else Music.volume = MusicPauseVolume;
@@ -79,24 +82,31 @@ namespace GameSettings
 
         public void SetPauseMusicVolume()
         {
-            StartCoroutine(_FadeInAudio(Music, MusicPauseVolume));
+            FadeIn(Music, MusicPauseVolume);
             IsPause = true;
         }
 
         public void RestoreMusicVolume()
         {
-            StartCoroutine(_FadeInAudio(Music, MusicMaxVolume));
+            FadeIn(Music, MusicMaxVolume);
             IsPause = false;
         }
 
         public void SetPauseFXVolume(AudioSource Fx)
         {
-            StartCoroutine(_FadeInAudio(Fx, fxPauseVolume));
+            FadeIn(Fx, fxPauseVolume);
         }
 
         public void RestoreFXVolume(AudioSource Fx)
         {
-            StartCoroutine(_FadeInAudio(Fx, fxMaxVolume));
+            FadeIn(Fx, fxMaxVolume);
+        }
+
+        // A new fade of a source stops the one still running on it, or both would run forever.
+        void FadeIn(AudioSource audio, float to)
+        {
+            if (fadesIn.TryGetValue(audio, out Coroutine running) && running != null) StopCoroutine(running);
+            fadesIn[audio] = StartCoroutine(_FadeInAudio(audio, to));
         }
 
         IEnumerator _FadeInAudio(AudioSource audio, float to)
@@ -121,12 +131,12 @@ namespace GameSettings
 
         public void FadeOut()
         {
-            StartCoroutine("_FadeOutAudio", Music);
+            musicFadeOut = StartCoroutine("_FadeOutAudio", Music);
         }
 
         public void FadeOutMusic()
         {
-            StartCoroutine("_FadeOutAudio", Music);
+            musicFadeOut = StartCoroutine("_FadeOutAudio", Music);
             Set(false);
         }
 

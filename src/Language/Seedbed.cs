@@ -118,11 +118,15 @@ namespace Language
 
         /// <summary>
         /// Counts '@' slots in the English text only, so callers can size the values array; 'Pay @
-        /// coins for @ days' gives 2, and the Spanish form is not inspected.
+        /// coins for @ days' gives 2, and the Spanish form is not inspected. No variants gives 0.
         /// </summary>
         public int GetLength_NumVal_VariantText(int variant)
         {
             int NumCharNum = 0;
+            if (Variant.Length == 0)
+            {
+                return NumCharNum;
+            }
             foreach (char ch in Variant[variant].English.ToCharArray())
             {
                 if (ch == ValChar)

@@ -164,6 +164,13 @@ namespace Game.Tests
             Assert.True(box.Shadow.OnSides.Anim.IsTriggerSet("Quit"));
             Host.Run(0.55f);
             Assert.False(box.Shadow.OnSides.Obj.activeSelf || box.topBarObj.activeSelf);
+
+            // Side shadows asked for again while they fade out stay on.
+            box.Shadow.SetOnSides();
+            box.Shadow.Set(TypeShadow.None);
+            box.Shadow.SetOnSides();
+            Host.Run(0.55f);
+            Assert.True(box.Shadow.OnSides.Obj.activeSelf);
         }
 
         // S6

@@ -176,6 +176,15 @@ namespace Game.Tests
             next.OpenFile();
             Assert.Equal(Codes.EN, next.Current);
             Assert.True(next.InitialSelection);
+
+            // A seedbed holding only its basic text shows it; enabling its label throws nothing.
+            var basicOnly = Asset<Seedbed>();
+            Set(basicOnly, "Basic.english", "Score");
+            seed.gameObject.SetActive(false);
+            seed.SetNewSeedBed(basicOnly);
+            seed.gameObject.SetActive(true);
+            Assert.Equal("Score", seedLabel.text);
+            Assert.DoesNotContain(Debug.Messages, m => m.type == LogType.Exception);
         }
 
         // S3
