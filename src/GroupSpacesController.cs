@@ -177,7 +177,7 @@ public class GroupSpacesController : MonoBehaviour
             }
             else
             {
-                while(num == 0)
+                while(num == 0 && sequencesLevel.StartSequence.Count > 1)
                 {
                     num = RandomLengthSelector(sequencesLevel.StartSequence.Count);
                 }

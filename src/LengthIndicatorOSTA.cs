@@ -17,6 +17,7 @@ public class LengthIndicatorOSTA : MonoBehaviour{
     public Color ColorDIObj;
 
     void OnDrawGizmos(){
+        EstableceColor();
         Gizmos.color = ColorDIObj;
 
         Gizmos.DrawCube( OpenIndCube_L.position, new Vector3( CubeSize, CubeSize, CubeSize ) );

@@ -117,6 +117,7 @@ public class PhysicalControlPlayerD1 : MonoBehaviour
     private void OnTriggerEnter(Collider other)
     {
         TagObj = other.gameObject.tag;
+        ObsReg = false;
 
         //Obstaculos
         foreach (string Item in Obstacles.TagObject)
@@ -177,10 +178,6 @@ public class PhysicalControlPlayerD1 : MonoBehaviour
                     }
                 }
             }
-            else
-            {
-                ObsReg = false;
-            }
         }
         //Objetos especiales
         foreach (string Item in SpecialObjs.TagObject)
@@ -192,10 +189,6 @@ public class PhysicalControlPlayerD1 : MonoBehaviour
                 {
                     PlayerD1.WhenCollectingCoins.Invoke();
                 }
-            }
-            else
-            {
-                ObsReg = false;
             }
         }
     }
@@ -230,20 +223,18 @@ public class PhysicalControlPlayerD1 : MonoBehaviour
     //Colisiones perversas
     private void OnTriggerStay(Collider other)
     {
-        if (TagObj == "TrainingArea/LowBlock")
+        if (other.tag == "TrainingArea/LowBlock")
         {
             if (CheckJump == true)
             {
                 if (Pass == 0)
                 {
-                    GameOverPlayerD1();
-                    ShockCamera1();
-                    PlayerAnim.SetTrigger("GameOver4");
+                    GameOver_4();
                     Pass = 1;
                 }
             }
         }
-        if (TagObj == "TrainingArea/ClosedArea")
+        if (other.tag == "TrainingArea/ClosedArea")
         {
             if (CheckJump == true)
             {

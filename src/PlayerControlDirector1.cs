@@ -124,6 +124,7 @@ public class PlayerControlDirector1 : MonoBehaviour
             if (IdPlayerTesting == 0)
             {
                 PlayerActive = PlayerTesting[IdPlayerTesting];
+                foreach (GameObject Item in PlayerTesting) Item.SetActive(Item == PlayerActive);
             }
             else
             {
@@ -183,6 +184,7 @@ public class PlayerControlDirector1 : MonoBehaviour
                 if (KeyboardPress == false)
                 {
                     JumpToLeftAction();
+                    StopCoroutine("SideShift");
                     StartCoroutine("SideShift");
                     KeyboardPress = true;
                     Invoke("FalseKeyboardPress", TiempoDeLatenciaKeyPress);
@@ -193,6 +195,7 @@ public class PlayerControlDirector1 : MonoBehaviour
                 if (KeyboardPress == false)
                 {
                     JumpToRightAction();
+                    StopCoroutine("SideShift");
                     StartCoroutine("SideShift");
                     KeyboardPress = true;
                     Invoke("FalseKeyboardPress", TiempoDeLatenciaKeyPress);
@@ -203,6 +206,7 @@ public class PlayerControlDirector1 : MonoBehaviour
                 if (KeyboardPress == false)
                 {
                     SlideAction();
+                    StopCoroutine("SideShift");
                     StartCoroutine("SideShift");
                     KeyboardPress = true;
                     Invoke("FalseKeyboardPress", TiempoDeLatenciaKeyPress);
@@ -214,6 +218,7 @@ public class PlayerControlDirector1 : MonoBehaviour
                 if (KeyboardPress == false)
                 {
                     JumpAction();
+                    StopCoroutine("SideShift");
                     StartCoroutine("SideShift");
                     KeyboardPress = true;
                     Invoke("FalseKeyboardPress", TiempoDeLatenciaKeyPress);
@@ -252,6 +257,7 @@ public class PlayerControlDirector1 : MonoBehaviour
                                 if (CountToTouchAction != 0)
                                 {
                                     JumpToLeftAction();
+                                    StopCoroutine("SideShift");
                                     StartCoroutine("SideShift");
                                     StopCoroutine("ForApplyTouchAction");
                                     CountToTouchAction = 0;
@@ -266,6 +272,7 @@ public class PlayerControlDirector1 : MonoBehaviour
                                 if (CountToTouchAction != 0)
                                 {
                                     JumpToRightAction();
+                                    StopCoroutine("SideShift");
                                     StartCoroutine("SideShift");
                                     StopCoroutine("ForApplyTouchAction");
                                     CountToTouchAction = 0;
@@ -279,6 +286,7 @@ public class PlayerControlDirector1 : MonoBehaviour
                             if (CountToTouchAction != 0)
                             {
                                 SlideAction();
+                                StopCoroutine("SideShift");
                                 StartCoroutine("SideShift");
                                 StopCoroutine("ForApplyTouchAction");
                                 CountToTouchAction = 0;
@@ -290,6 +298,7 @@ public class PlayerControlDirector1 : MonoBehaviour
                             if (CountToTouchAction != 0)
                             {
                                 JumpAction();
+                                StopCoroutine("SideShift");
                                 StartCoroutine("SideShift");
                                 StopCoroutine("ForApplyTouchAction");
                                 CountToTouchAction = 0;

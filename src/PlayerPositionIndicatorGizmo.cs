@@ -111,9 +111,9 @@ public class PlayerPositionIndicatorGizmo : MonoBehaviour
         TagName = other.gameObject.tag;
         foreach (string NameObtacl in Obstacles.TagObject)
         {
-            TagColliderObj = NameObtacl;
             if (TagName == NameObtacl)
             {
+                TagColliderObj = NameObtacl;
                 if (TagName != "TrainingArea/ClosedArea" && TagName != "TrainingArea/BarJump")
                 {
                     if (IndPos == ActualPos)
@@ -173,7 +173,7 @@ public class PlayerPositionIndicatorGizmo : MonoBehaviour
 
     void OnTriggerExit(Collider other)
     {
-        if (other.tag == TagName) { BlockedRoad = false; }
+        if (other.tag == TagColliderObj) { BlockedRoad = false; }
         if (other.gameObject.tag == TagColliderObj)
         {
             Debug.Log(IndPos.ToString() + " = " + TagColliderObj + " - Blocked : FALSE!!");

@@ -13,7 +13,7 @@ public class ThornyBarrelSpin : MonoBehaviour {
     private float ValX, ValY, ValZ;
 
     void OnEnable(){
-        AngleRotation = Barrel.rotation.x + RotationInTime;
+        AngleRotation = RotationInTime;
         AsignVals();
         Spinning = true;
         StartCoroutine( "BarrelSpin" );

@@ -59,7 +59,7 @@ namespace GameplayBasics
         IEnumerator _ActiveDrone()
         {
             yield return new WaitForSeconds(.5f);
-            float Speed = SpeedMove * Time.deltaTime;
+            float Speed = SpeedMove * Time.fixedDeltaTime;
             while (DronePos.position.z != targetPos.position.z)
             {
                 DronePos.position = Vector3.MoveTowards(DronePos.position, targetPos.position, Speed);

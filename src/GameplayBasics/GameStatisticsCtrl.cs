@@ -81,6 +81,7 @@ namespace GameplayBasics
 
         public void BoostScoreCycle()
         {
+            StopCoroutine("_BoostScoreCycle");
             StartCoroutine("_BoostScoreCycle", BSCycle);
         }
         IEnumerator _BoostScoreCycle(float Cycle)

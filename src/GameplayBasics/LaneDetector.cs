@@ -117,8 +117,7 @@ namespace GameplayBasics {
 
         void SetObstacleCollider(Collider coll)
         {
-            ObstacleCollider[0] = null; // primero borro valores
-            if (ObstacleCollider[0])
+            if (!ObstacleCollider[0])
             {
                 ObstacleCollider[0] = coll;
             }

@@ -316,7 +316,7 @@ namespace GameplayBasics {
 			        Run_Speed+=Increase*Time.deltaTime;
                     Anim.SetFloat(animParam.SpeedRun_1, Run_Speed);
 
-                    yield return new WaitForSeconds(0.2f);
+                    yield return null;
 		        }
 		        else
 		        {

@@ -266,7 +266,7 @@ namespace GameplayBasics
 				Pos.travelSpeed = Anim.Speeds.TravelSpeed;
 				 
 				character.Current.transform.SetParent(Physics.transform);
-				character.trails.SetTrails(Anim.bones.handL, Anim.bones.handR, Anim.bones.upperarmL, Anim.bones.upperarmR);
+				character.trails.SetTrails(Anim.bones.handL, Anim.bones.handR, Anim.bones.footL, Anim.bones.footR);
                 character.Current.transform.position = character.DefaultPos.position;
 
 				shadowScript.SetHips(Anim.bones.hips);
@@ -524,7 +524,7 @@ namespace GameplayBasics
 		}
 		public void MovingLaterally(MoveDir dir)
 		{
-           	float travelSpeed = Pos.travelSpeed * Time.deltaTime;
+           	float travelSpeed = Pos.travelSpeed * Time.fixedDeltaTime;
            	Vector3 posic = new Vector3(0, 0, 0);
 
 			bool Slide = false;

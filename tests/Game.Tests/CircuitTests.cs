@@ -213,6 +213,9 @@ namespace Game.Tests
             Assert.Equal(190f, obstruction.DronePos.position.z, 3);     // stopped where it was hit
             Host.Run(0.5f, 0.02f);
             Assert.False(obstruction.gameObject.activeSelf);
+            Host.Trigger("OnTriggerEnter", obsZone.gameObject, player);   // at a hundred frames a second it flies as fast
+            Host.Run(1f, 0.01f);
+            Assert.InRange(obstruction.DronePos.position.z, 189.5f, 190.5f);   // within one step
 
             NoErrors();
         }
@@ -348,6 +351,12 @@ namespace Game.Tests
             Host.Run(0.04f, 0.02f);
             Assert.Equal(StateGameplay.Finished, events.CurrentState);
             Assert.Equal(1, circuit.LapsInCircuit);
+
+            // With a single start group a later lap takes it again.
+            circuit.sequencesLevel.StartSequence.RemoveAt(1);
+            var lap = System.Threading.Tasks.Task.Run(() => { circuit.Change_Circuit_Tunnel(); Host.Run(0.04f, 0.02f); });
+            Assert.True(lap.Wait(5000), "the circuit's rebuild hung");
+            Assert.Equal("Lobby(Clone),Start0(Clone),Middle(Clone),Final(Clone)", Laid());
             NoErrors();
         }
     }

@@ -257,7 +257,8 @@ namespace Game.Tests
             var hud = d.UiIntegrated;
             Play(d);
             Assert.Equal("Bite(Clone)", d.PlayerActive.name);           // nothing chosen yet: the default agent
-            Host.Trigger("OnTriggerEnter", d.TL.gameObject, Hit("TrainingArea/HighPole"));
+            var pole = Hit("TrainingArea/HighPole");
+            Host.Trigger("OnTriggerEnter", d.TL.gameObject, pole);
             Host.Run(0.1f, 0.02f);
             Assert.True(d.SideSwipeL);
             Assert.Equal(3, d.TL.State);                                 // blocked
@@ -269,6 +270,9 @@ namespace Game.Tests
             Assert.Equal(0.75f, hud.PlayerStatusS.LifeBarProgress.fillAmount, 3);
             Assert.True(hud.PlayerStatusS.LowLifeBarObj.activeSelf);
             Assert.Equal(1f, hud.PlayerStatusS.LowLifeBarS.LifeBarImage.fillAmount);   // the life before the hit
+            Host.Trigger("OnTriggerEnter", d.TL.gameObject, Hit("SpecialObject/SimpleCoins"));   // a coin in the lane too
+            Host.Trigger("OnTriggerExit", d.TL.gameObject, pole);                                 // the pole passed: the lane is free
+            Assert.False(d.SideSwipeL || d.TL.BlockedRoad);
 
             Host.Trigger("OnTriggerEnter", d.PhysicPlayerD1.gameObject, Hit("TrainingArea/ClosedArea"));
             Assert.Equal(0.65f, hud.LifePlayer, 3);
@@ -278,6 +282,9 @@ namespace Game.Tests
             Host.Step(0.02f);
             Host.Trigger("OnTriggerEnter", d.PhysicPlayerD1.gameObject, Hit("TrainingArea/LowBlock"));
             Assert.True(d.InGamePlay);                                   // jumped over it
+            d.PhysicPlayerD1.TrueCheckJump();                            // a jump check while in a coin's trigger
+            Host.Trigger("OnTriggerStay", d.PhysicPlayerD1.gameObject, Hit("SpecialObject/SimpleCoins"));
+            Assert.True(d.InGamePlay);
             Host.Trigger("OnTriggerEnter", d.PhysicPlayerD1.gameObject, Hit("TrainingArea/HighPole"));
             Assert.True(d.InGameOver);                                   // but not over a high pole
             Assert.True(d.PhysicPlayerD1.PlayerAnim.IsTriggerSet("GameOver1"));

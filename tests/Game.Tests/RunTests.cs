@@ -199,7 +199,7 @@ namespace Game.Tests
             Set(a.Speeds, "initialVelocity", 10f); Set(a.Speeds, "maxSpeed", maxSpeed); Set(a.Speeds, "stateSpeedUp", 15f);
             Set(a.Speeds, "travelSpeed", 12f); Set(a.Speeds, "slowIncrease", 0.5f); Set(a.Speeds, "rapidIncrease", 1f);
             a.bones.hips = Child("hips", go); a.bones.handL = Child("handL", go); a.bones.handR = Child("handR", go);
-            a.bones.upperarmL = Child("upperarmL", go); a.bones.upperarmR = Child("upperarmR", go);
+            a.bones.footL = Child("footL", go); a.bones.footR = Child("footR", go);
             return go;
         }
 
@@ -496,6 +496,10 @@ namespace Game.Tests
         {
             var r = Running();
             Host.Trigger("OnTriggerEnter", r.Ctrl.Pos.LeftPos.gameObject, Tagged("TrainingArea/HighBlocking"));
+            Assert.Equal(DetectorStatus.obstructed, r.Ctrl.Pos.LeftDetect.state);
+            var block = Tagged("TrainingArea/LowBlock");       // a second obstacle passes through the lane
+            Host.Trigger("OnTriggerEnter", r.Ctrl.Pos.LeftPos.gameObject, block);
+            Host.Trigger("OnTriggerExit", r.Ctrl.Pos.LeftPos.gameObject, block);
             Assert.Equal(DetectorStatus.obstructed, r.Ctrl.Pos.LeftDetect.state);
             int overs = 0;
             r.Physics.OnGameOver.AddListener(() => overs++);
