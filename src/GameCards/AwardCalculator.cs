@@ -86,7 +86,7 @@ namespace GameCards
                     AwardsCount++;
                 }
             }
-            else if (CardsData.Cheating.SavedData.Active && RandomCard())
+            else if (!unlock && CardsData.Cheating.SavedData.Active && RandomCard())
             {
                 //Se llama la tarjeta correspondiente, para agregarle el valor.
                 ReceiverCardsAwards tmp1 = GetCard("Cheating");

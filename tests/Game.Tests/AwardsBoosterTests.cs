@@ -171,6 +171,18 @@ namespace Game.Tests
             Host.Run(1.2f);
             Assert.Equal(4, w.Level.levelNumber);
             Assert.Equal("EndGame", SceneManager.GetActiveScene().name);
+
+            // Replays with Cheating unlocked: the Cheating count shown is the count saved (one roll a pass,
+            // and rolls are random, so sixteen passes).
+            for (int i = 0; i < 16; i++)
+            {
+                Host.Reset();
+                w = Build(level: 4, lastLevel: 4, score: 5000, coins: 5, speedUpUnlocked: true);
+                int before = Cant(ReadFile("/Cards/Cheating.json"));
+                FinishLevel(w);
+                var shown = w.Card("Cheating");
+                Assert.Equal(shown.gameObject.activeSelf ? int.Parse(shown.Circle_Cant.text) : 0, Cant(ReadFile("/Cards/Cheating.json")) - before);
+            }
         }
 
         [Fact]
