@@ -564,7 +564,7 @@ namespace GameplayBasics
 				}
 			}
 
-			if(MovingLaterally_Active == true)
+			if(MovingLaterally_Active == true && Slide == true)
 			{
 				StopMovingLaterally();
 			}

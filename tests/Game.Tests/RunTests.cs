@@ -375,11 +375,19 @@ namespace Game.Tests
             Assert.Equal(1, r.Ctrl.Pos.Current);
             Assert.Equal(2f, r.Ctrl.character.ObjectPos.position.x);
 
+            // A press towards the edge it is leaving does not stop the move on the way.
+            Key("Horizontal", -1f);
+            Host.Run(0.05f);
+            Swipe(200, 0);
+            Host.Run(0.5f);
+            Assert.Equal(0, r.Ctrl.Pos.Current);
+            Assert.Equal(0f, r.Ctrl.character.ObjectPos.position.x);
+
             Time.timeScale = 0;
             Key("Horizontal", -1f);
             Swipe(0, 200);
             Host.Run(0.5f);
-            Assert.Equal(1, r.Ctrl.Pos.Current);
+            Assert.Equal(0, r.Ctrl.Pos.Current);
             Assert.False(r.AgentAnim.IsTriggerSet("Jump"));
             NoErrors();
         }
