@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Threading.Tasks;
 using BookLevels;
 using GameplayBasics;
 using UnityEngine;
@@ -250,7 +251,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void R8_CircuitBuiltFromTheLevelsGroupsRebuiltOnEachLapThroughTheTunnelUntilTheLevelIsDone()
+        public async Task R8_CircuitBuiltFromTheLevelsGroupsRebuiltOnEachLapThroughTheTunnelUntilTheLevelIsDone()
         {
             var book = Asset<ModuleLevelsBook>();
             book.Levels = new[] { Asset<SimpleBookLevelProfile>() };
@@ -354,8 +355,8 @@ namespace Game.Tests
 
             // With a single start group a later lap takes it again.
             circuit.sequencesLevel.StartSequence.RemoveAt(1);
-            var lap = System.Threading.Tasks.Task.Run(() => { circuit.Change_Circuit_Tunnel(); Host.Run(0.04f, 0.02f); });
-            Assert.True(lap.Wait(5000), "the circuit's rebuild hung");
+            var lap = Task.Run(() => { circuit.Change_Circuit_Tunnel(); Host.Run(0.04f, 0.02f); });
+            Assert.True(lap == await Task.WhenAny(lap, Task.Delay(5000)), "the circuit's rebuild hung");
             Assert.Equal("Lobby(Clone),Start0(Clone),Middle(Clone),Final(Clone)", Laid());
             NoErrors();
         }
