@@ -173,9 +173,9 @@ public class PlayerPositionIndicatorGizmo : MonoBehaviour
 
     void OnTriggerExit(Collider other)
     {
-        if (other.tag == TagColliderObj) { BlockedRoad = false; }
         if (other.gameObject.tag == TagColliderObj)
         {
+            BlockedRoad = false;
             Debug.Log(IndPos.ToString() + " = " + TagColliderObj + " - Blocked : FALSE!!");
             if (BlockedRoad == false)
             {
