@@ -356,7 +356,7 @@ namespace Game.Tests
 
             // The comic: a tap removes the current page's vignettes and opens the next page,
             // whose vignettes and texts appear one by one.
-            var comic = Make<Controlllllososl>();
+            var comic = Make<ComicPagesControl>();
             PageActivationComic ComicPage(string name, bool active)
             {
                 var go = new GameObject(name);

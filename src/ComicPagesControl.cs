@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class Controlllllososl : MonoBehaviour
+public class ComicPagesControl : MonoBehaviour
 {
     #region 1. Variables.
 
