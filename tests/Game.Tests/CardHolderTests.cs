@@ -309,7 +309,7 @@ namespace Game.Tests
             keep.CardButton.onClick.AddListener(keep.UseCard);
             keep.TimeBeforeCountdown = 0.5f; keep.TimeSeconds = 3;
             keep.panelAnim = Closing(keep.gameObject, 0.5f);
-            var curtain = Off<Keep7PlayingCurtain>();
+            var curtain = Off<KeepPlayingCurtain>();
             int resumed = 0, ended = 0, refused = 0;
             curtain.ApplyKeepPaying.AddListener(() => resumed++);
             keep.AppliesOperationCard.AddListener(() => curtain.gameObject.SetActive(true));

@@ -7,7 +7,7 @@ using UnityEngine;
 using UnityEngine.Events;
 using BookLevels;
 
-public class Keep7PlayingCurtain : MonoBehaviour{
+public class KeepPlayingCurtain : MonoBehaviour{
     [Header("Keep Playing Event")]
     public UnityEvent ApplyKeepPaying;
 
