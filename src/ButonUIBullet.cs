@@ -9,14 +9,14 @@ public class ButonUIBullet : MonoBehaviour
     }
     public void Fire()
     {
-        GameObject Items = BulletPlayer.Current.GetPooledObject();
-        if (Items == null)
+        GameObject Bullet = BulletPlayer.Current.GetPooledObject();
+        if (Bullet == null)
         {
             return;
         }
-        Items.transform.position = BulletPlayer.Current.TargetBullets.position;
-        Items.transform.rotation = BulletPlayer.Current.TargetBullets.rotation;
-        Items.SetActive(true);
+        Bullet.transform.position = BulletPlayer.Current.TargetBullets.position;
+        Bullet.transform.rotation = BulletPlayer.Current.TargetBullets.rotation;
+        Bullet.SetActive(true);
     }
 
 
