@@ -34,7 +34,7 @@ public class BulletPlayer : MonoBehaviour
 
         for (int i = 0; i<BulletsAmount; i++)
         {
-            GameObject Bullet = (GameObject)Instantiate(BulletItem);
+            GameObject Bullet = Instantiate(BulletItem);
             Bullet.SetActive(false);
             Bullet.transform.position = TargetBullets.position;
             Bullets.Add(Bullet);            
@@ -58,7 +58,7 @@ public class BulletPlayer : MonoBehaviour
 
         if (WillGrow)
         {
-            GameObject Bullet = (GameObject)Instantiate(BulletItem);
+            GameObject Bullet = Instantiate(BulletItem);
             Bullets.Add(Bullet); 
             return Bullet;
         }
