@@ -29,13 +29,11 @@ public class CardConfigurationMenu : MonoBehaviour
     {
         if (PlayerPrefs.GetInt("SelectedLanguage") == 0)
         {
-            string t_eng = TextTitle1.EnglishText;
-            TitleMenu.text = t_eng;
+            TitleMenu.text = TextTitle1.EnglishText;
         }
         else if (PlayerPrefs.GetInt("SelectedLanguage") == (1))
         {
-            string t_esp =TextTitle1.SpanishText;
-            TitleMenu.text = t_esp;
+            TitleMenu.text = TextTitle1.SpanishText;
         }
     }
 }//end CLass
