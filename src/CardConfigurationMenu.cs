@@ -27,11 +27,11 @@ public class CardConfigurationMenu : MonoBehaviour
 
     public void SetMenuTitle1()
     {
-        if (PlayerPrefs.GetInt("SelectedLanguage") == 0)
+        if (PlayerPrefs.GetInt("SelectedLanguage") == (int)Language.Codes.EN)
         {
             TitleMenu.text = TextTitle1.EnglishText;
         }
-        else if (PlayerPrefs.GetInt("SelectedLanguage") == (1))
+        else if (PlayerPrefs.GetInt("SelectedLanguage") == (int)Language.Codes.ES)
         {
             TitleMenu.text = TextTitle1.SpanishText;
         }
