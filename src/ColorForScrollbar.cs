@@ -15,30 +15,22 @@ public class ColorForScrollbar : ScriptableObject {
 
     public Color GetAlfa_Clarity() {
 
-        Color NewColor = new Color(this.Clarity.r, this.Clarity.g, this.Clarity.b, 0f);
-
-        return NewColor;
+        return new Color(this.Clarity.r, this.Clarity.g, this.Clarity.b, 0f);
     }
 
     public Color GetAlfa_Darkness() {
 
-        Color NewColor = new Color(this.Darkness.r, this.Darkness.g, this.Darkness.b, 0f);
-
-        return NewColor;
+        return new Color(this.Darkness.r, this.Darkness.g, this.Darkness.b, 0f);
     }
 
     public Color GetAlfa_White() {
 
-        Color NewColor = new Color(this.White.r, this.White.g, this.White.b, 0f);
-
-        return NewColor;
+        return new Color(this.White.r, this.White.g, this.White.b, 0f);
     }
 
     public Color GetAlfa_Black() {
 
-        Color NewColor = new Color(this.Black.r, this.Black.g, this.Black.b, 0f);
-
-        return NewColor;
+        return new Color(this.Black.r, this.Black.g, this.Black.b, 0f);
     }
 
 
