@@ -14,8 +14,7 @@ public class GetIntersticial : MonoBehaviour {
 
     void Start() {
 
-        string[] Id = Ids; //id's de dispositivos de prueba.
-        EasyGoogleMobileAds.GetInterstitialManager().SetTestDevices(true, Id);
+        EasyGoogleMobileAds.GetInterstitialManager().SetTestDevices(true, Ids); //id's de dispositivos de prueba.
 
         EasyGoogleMobileAds.GetInterstitialManager().PrepareInterstitial(AdUnitsID);
 
