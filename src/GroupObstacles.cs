@@ -48,11 +48,11 @@ public class GroupObstacles : MonoBehaviour
 
         for (int i = 0; i < x2Coins.Length; i++)
         {
-            int num = Random.Range(0, 5);
+            int roll = Random.Range(0, 5);
 
             if (x2Coins[i] != null)
             {
-                if (num == 0 || num == 2)
+                if (roll == 0 || roll == 2)
                 {
                     x2Coins[i].SetActive(true);
                     Debug.Log("x2Coins Object : Active");
@@ -67,11 +67,11 @@ public class GroupObstacles : MonoBehaviour
 
         for (int i = 0; i < ScoreBoost.Length; i++)
         {
-            int num = Random.Range(0, 5);
+            int roll = Random.Range(0, 5);
 
             if (ScoreBoost[i] != null)
             {
-                if (num == 0 || num == 2)
+                if (roll == 0 || roll == 2)
                 {
                     ScoreBoost[i].SetActive(true);
                     Debug.Log("ScoreBoost Object : Active");
