@@ -145,12 +145,12 @@ public class GroupSpacesController : MonoBehaviour
             {
                 if (bugControl == sequencesLevel.LobbySequences.Count) { break; }
 
-                int num = RandomLengthSelector(sequencesLevel.LobbySequences.Count);
-                GroupObstacles tempGroup = sequencesLevel.LobbySequences[num].GetComponent<GroupObstacles>();
+                int sequenceIndex = RandomLengthSelector(sequencesLevel.LobbySequences.Count);
+                GroupObstacles tempGroup = sequencesLevel.LobbySequences[sequenceIndex].GetComponent<GroupObstacles>();
 
                 if (tempGroup.Active == false)
                 {
-                    Transform group = sequencesLevel.LobbySequences[num].transform;
+                    Transform group = sequencesLevel.LobbySequences[sequenceIndex].transform;
 
                     SendGroupLobby(SpaceGroupsIn.Random, group);
                     tempGroup.Active = true;
@@ -170,23 +170,23 @@ public class GroupSpacesController : MonoBehaviour
         {
             if (bugControl == sequencesLevel.StartSequence.Count) { break; }
 
-            int num = 0;
+            int sequenceIndex = 0;
             if(LapsInCircuit == 0)
             {
-                num = 0;
+                sequenceIndex = 0;
             }
             else
             {
-                while(num == 0 && sequencesLevel.StartSequence.Count > 1)
+                while(sequenceIndex == 0 && sequencesLevel.StartSequence.Count > 1)
                 {
-                    num = RandomLengthSelector(sequencesLevel.StartSequence.Count);
+                    sequenceIndex = RandomLengthSelector(sequencesLevel.StartSequence.Count);
                 }
             }
-            GroupObstacles tempGroup = sequencesLevel.StartSequence[num].GetComponent<GroupObstacles>();
+            GroupObstacles tempGroup = sequencesLevel.StartSequence[sequenceIndex].GetComponent<GroupObstacles>();
 
             if (tempGroup.Active == false)
             {
-                Transform group = sequencesLevel.StartSequence[num].transform;
+                Transform group = sequencesLevel.StartSequence[sequenceIndex].transform;
 
                 SendGroup(SpaceGroupsIn.Random, group, 0);
                 tempGroup.Active = true;
@@ -205,12 +205,12 @@ public class GroupSpacesController : MonoBehaviour
         {
             if (bugControl == sequencesLevel.IntermediateSequence.Count) { break; }
 
-            int num = RandomLengthSelector(sequencesLevel.IntermediateSequence.Count);
-            GroupObstacles tempGroup = sequencesLevel.IntermediateSequence[num].GetComponent<GroupObstacles>();
+            int sequenceIndex = RandomLengthSelector(sequencesLevel.IntermediateSequence.Count);
+            GroupObstacles tempGroup = sequencesLevel.IntermediateSequence[sequenceIndex].GetComponent<GroupObstacles>();
 
             if (tempGroup.Active == false)
             {
-                Transform group = sequencesLevel.IntermediateSequence[num].transform;
+                Transform group = sequencesLevel.IntermediateSequence[sequenceIndex].transform;
 
                 SendGroup(SpaceGroupsIn.Random, group, indeX);
                 tempGroup.Active = true;
@@ -229,12 +229,12 @@ public class GroupSpacesController : MonoBehaviour
         {
             if (bugControl == sequencesLevel.SequencesObjectives.Count) { break; }
 
-            int num = RandomLengthSelector(sequencesLevel.SequencesObjectives.Count);
-            GroupObstacles tempGroup = sequencesLevel.SequencesObjectives[num].GetComponent<GroupObstacles>();
+            int sequenceIndex = RandomLengthSelector(sequencesLevel.SequencesObjectives.Count);
+            GroupObstacles tempGroup = sequencesLevel.SequencesObjectives[sequenceIndex].GetComponent<GroupObstacles>();
 
             if (tempGroup.Active == false)
             {
-                Transform group = sequencesLevel.SequencesObjectives[num].transform;
+                Transform group = sequencesLevel.SequencesObjectives[sequenceIndex].transform;
 
                 SendGroup(SpaceGroupsIn.Random, group, indeX);
                 tempGroup.Active = true;
@@ -253,12 +253,12 @@ public class GroupSpacesController : MonoBehaviour
         {
             if (bugControl == sequencesLevel.FinalSequence.Count) { break; }
 
-            int num = RandomLengthSelector(sequencesLevel.FinalSequence.Count);
-            GroupObstacles tempGroup = sequencesLevel.FinalSequence[num].GetComponent<GroupObstacles>();
+            int sequenceIndex = RandomLengthSelector(sequencesLevel.FinalSequence.Count);
+            GroupObstacles tempGroup = sequencesLevel.FinalSequence[sequenceIndex].GetComponent<GroupObstacles>();
 
             if (tempGroup.Active == false)
             {
-                Transform group = sequencesLevel.FinalSequence[num].transform;
+                Transform group = sequencesLevel.FinalSequence[sequenceIndex].transform;
 
                 SendGroup(SpaceGroupsIn.Random, group, Spaces.Count-1);
                 tempGroup.Active = true;
