@@ -138,10 +138,10 @@ public class GroupSpacesController : MonoBehaviour
         }
         else
         {
-            bool searching = false;
+            bool found = false;
             int bugControl = 0;
 
-            while (!searching)
+            while (!found)
             {
                 if (bugControl == sequencesLevel.LobbySequences.Count) { break; }
 
@@ -154,7 +154,7 @@ public class GroupSpacesController : MonoBehaviour
 
                     SendGroupLobby(SpaceGroupsIn.Random, group);
                     tempGroup.Active = true;
-                    searching = true;
+                    found = true;
                 }
                 bugControl++;
             }
@@ -163,10 +163,10 @@ public class GroupSpacesController : MonoBehaviour
 
     void Select_Start_Groups()
     {
-        bool searching = false;
+        bool found = false;
         int bugControl = 0;
 
-        while (!searching)
+        while (!found)
         {
             if (bugControl == sequencesLevel.StartSequence.Count) { break; }
 
@@ -190,7 +190,7 @@ public class GroupSpacesController : MonoBehaviour
 
                 SendGroup(SpaceGroupsIn.Random, group, 0);
                 tempGroup.Active = true;
-                searching = true;
+                found = true;
             }
             bugControl++;
         }
@@ -198,10 +198,10 @@ public class GroupSpacesController : MonoBehaviour
 
     void Select_Intermediate_Groups(int indeX)
     {
-        bool searching = false;
+        bool found = false;
         int bugControl = 0;
 
-        while (!searching)
+        while (!found)
         {
             if (bugControl == sequencesLevel.IntermediateSequence.Count) { break; }
 
@@ -214,7 +214,7 @@ public class GroupSpacesController : MonoBehaviour
 
                 SendGroup(SpaceGroupsIn.Random, group, indeX);
                 tempGroup.Active = true;
-                searching = true;
+                found = true;
             }
             bugControl++;
         }
@@ -222,10 +222,10 @@ public class GroupSpacesController : MonoBehaviour
 
     void Select_Objectives_Groups(int indeX)
     {
-        bool searching = false;
+        bool found = false;
         int bugControl = 0;
 
-        while (!searching)
+        while (!found)
         {
             if (bugControl == sequencesLevel.SequencesObjectives.Count) { break; }
 
@@ -238,7 +238,7 @@ public class GroupSpacesController : MonoBehaviour
 
                 SendGroup(SpaceGroupsIn.Random, group, indeX);
                 tempGroup.Active = true;
-                searching = true;
+                found = true;
             }
             bugControl++;
         }
@@ -246,10 +246,10 @@ public class GroupSpacesController : MonoBehaviour
 
     void Select_Final_Groups()
     {
-        bool searching = false;
+        bool found = false;
         int bugControl = 0;
 
-        while (!searching)
+        while (!found)
         {
             if (bugControl == sequencesLevel.FinalSequence.Count) { break; }
 
@@ -262,7 +262,7 @@ public class GroupSpacesController : MonoBehaviour
 
                 SendGroup(SpaceGroupsIn.Random, group, Spaces.Count-1);
                 tempGroup.Active = true;
-                searching = true;
+                found = true;
             }
             bugControl++;
         }
