@@ -25,6 +25,6 @@ public class GroupsLevel
 
     int DefineLevel(int lvl)
     {
-        return lvl = lvl -1;
+        return lvl -1;
     }
 }
