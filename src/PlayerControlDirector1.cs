@@ -128,10 +128,10 @@ public class PlayerControlDirector1 : MonoBehaviour
             }
             else
             {
-                int t = 0;
+                int Index = 0;
                 foreach (GameObject Item in PlayerTesting)
                 {
-                    if (t != IdPlayerTesting)
+                    if (Index != IdPlayerTesting)
                     {
                         Item.SetActive(false);
                     }
@@ -140,7 +140,7 @@ public class PlayerControlDirector1 : MonoBehaviour
                         Item.SetActive(true);
                         PlayerActive = Item;
                     }
-                    t++;
+                    Index++;
                 }
             }
         }
