@@ -176,10 +176,10 @@ public class PlayerControlDirector1 : MonoBehaviour
         if (KeyboardActive == true)
         {
 
-            float VerticalKey = Input.GetAxisRaw("Horizontal");
-            float HorizontalKey = Input.GetAxisRaw("Vertical");
+            float HorizontalKey = Input.GetAxisRaw("Horizontal");
+            float VerticalKey = Input.GetAxisRaw("Vertical");
 
-            if (VerticalKey < 0)
+            if (HorizontalKey < 0)
             {
                 if (KeyboardPress == false)
                 {
@@ -190,7 +190,7 @@ public class PlayerControlDirector1 : MonoBehaviour
                     Invoke("FalseKeyboardPress", TiempoDeLatenciaKeyPress);
                 }
             }
-            else if (VerticalKey > 0)
+            else if (HorizontalKey > 0)
             {
                 if (KeyboardPress == false)
                 {
@@ -201,7 +201,7 @@ public class PlayerControlDirector1 : MonoBehaviour
                     Invoke("FalseKeyboardPress", TiempoDeLatenciaKeyPress);
                 }
             }
-            else if (HorizontalKey < 0)
+            else if (VerticalKey < 0)
             {
                 if (KeyboardPress == false)
                 {
@@ -213,7 +213,7 @@ public class PlayerControlDirector1 : MonoBehaviour
                 }
 
             }
-            else if (HorizontalKey > 0)
+            else if (VerticalKey > 0)
             {
                 if (KeyboardPress == false)
                 {
@@ -246,13 +246,13 @@ public class PlayerControlDirector1 : MonoBehaviour
                     }
                     if (Toque.phase == TouchPhase.Ended || CountToTouchAction > TimeTouchScreen && InGamePlay == true)
                     {
-                        float Vertical = Fp.x - Lp.x;
-                        float Horizontal = Fp.y - Lp.y;
+                        float Horizontal = Fp.x - Lp.x;
+                        float Vertical = Fp.y - Lp.y;
 
-                        //Vertical
-                        if (Vertical > 3 && Vertical < 800)
+                        //Horizontal
+                        if (Horizontal > 3 && Horizontal < 800)
                         {
-                            if (Vertical > -Horizontal && Vertical > Horizontal)
+                            if (Horizontal > -Vertical && Horizontal > Vertical)
                             {
                                 if (CountToTouchAction != 0)
                                 {
@@ -265,9 +265,9 @@ public class PlayerControlDirector1 : MonoBehaviour
                                 }
                             }
                         }
-                        if (Vertical < -3 && Vertical > -800)
+                        if (Horizontal < -3 && Horizontal > -800)
                         {
-                            if (Vertical < -Horizontal && Vertical < Horizontal)
+                            if (Horizontal < -Vertical && Horizontal < Vertical)
                             {
                                 if (CountToTouchAction != 0)
                                 {
@@ -280,8 +280,8 @@ public class PlayerControlDirector1 : MonoBehaviour
                                 }
                             }
                         }
-                        //Horizontal
-                        if (Horizontal > 3 && Horizontal < 800)
+                        //Vertical
+                        if (Vertical > 3 && Vertical < 800)
                         {
                             if (CountToTouchAction != 0)
                             {
@@ -293,7 +293,7 @@ public class PlayerControlDirector1 : MonoBehaviour
                                 break;
                             }
                         }
-                        if (Horizontal < -3 && Horizontal > -800)
+                        if (Vertical < -3 && Vertical > -800)
                         {
                             if (CountToTouchAction != 0)
                             {
