@@ -109,11 +109,11 @@ public class PlayerPositionIndicatorGizmo : MonoBehaviour
     private void OnTriggerEnter(Collider other)
     {
         TagName = other.gameObject.tag;
-        foreach (string NameObtacl in Obstacles.TagObject)
+        foreach (string ObstacleTag in Obstacles.TagObject)
         {
-            if (TagName == NameObtacl)
+            if (TagName == ObstacleTag)
             {
-                TagColliderObj = NameObtacl;
+                TagColliderObj = ObstacleTag;
                 if (TagName != "TrainingArea/ClosedArea" && TagName != "TrainingArea/BarJump")
                 {
                     if (IndPos == ActualPos)
