@@ -13,7 +13,7 @@ public class TimePauseEffect : MonoBehaviour{
     /// SmoothDamp velocity, which carries over between runs because nothing resets it.
     /// </summary>
     private float vel = 1f;
-    private float timer;
+    private float smoothedScale;
     private float timeDur;
     private bool fade;
 
@@ -39,9 +39,9 @@ public class TimePauseEffect : MonoBehaviour{
         
         // SmoothDamp may land just short of 1, so the value is set to exactly 1 after the loop.
         while(!Mathf.Approximately(Time.timeScale, 1f)){
-            timer = Mathf.SmoothDamp(Time.timeScale, 1f, ref vel, timeDur, Mathf.Infinity, Time.unscaledDeltaTime);
+            smoothedScale = Mathf.SmoothDamp(Time.timeScale, 1f, ref vel, timeDur, Mathf.Infinity, Time.unscaledDeltaTime);
 
-            Time.timeScale = timer;
+            Time.timeScale = smoothedScale;
 
             yield return null;
         }
