@@ -70,26 +70,23 @@ public class UiIntegratedScript : MonoBehaviour
 
     public void RemoveLifeByImpact()
     {
-        float Imp = SetRemovePlayerLife.Impact;
         // No lower bound: with life 0.1 and Impact 0.25, LifePlayer becomes -0.15, while the
         // clamped bar simply shows empty.
-        LifePlayer -= Imp;
+        LifePlayer -= SetRemovePlayerLife.Impact;
         PlayerStatusS.RemovePlayerLife(LifePlayer);
 
     }
 
     public void RemoveLifeByClosedArea()
     {
-        float Imp = SetRemovePlayerLife.ClosedArea;
-        LifePlayer -=  Imp;
+        LifePlayer -=  SetRemovePlayerLife.ClosedArea;
         PlayerStatusS.RemovePlayerLife(LifePlayer);
     }
 
     public void RemoveLifeByGameOver()
     {
-        float Imp = 0;
         // Game over sets life to exactly zero instead of subtracting, whatever its current value.
-        LifePlayer = Imp;
+        LifePlayer = 0;
         PlayerStatusS.RemovePlayerLife(LifePlayer);
         
     }
