@@ -27,8 +27,7 @@ public class LevelEnvironmentSettings : ScriptableObject {
 
     public int MaxSpeedLevel() {
 
-        int MaxSpeed = CurrentModule.GetMaxSpeedLevel(levelNumber);
-        return MaxSpeed;
+        return CurrentModule.GetMaxSpeedLevel(levelNumber);
     }
 
 
