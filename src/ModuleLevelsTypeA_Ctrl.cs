@@ -202,8 +202,7 @@ public class ModuleLevelsTypeA_Ctrl : MonoBehaviour
     IEnumerator SetPositionByLevel_Corr()
     {
         bool PosIn = false;
-        Vector3 Position = new Vector3(0, 0, 0);
-        ContView.content.anchoredPosition3D = Position;
+        ContView.content.anchoredPosition3D = new Vector3(0, 0, 0);
         while (PosIn == false)
         {
             if (ModuleData.ModuleFinished == false)
