@@ -31,16 +31,13 @@ namespace GameplayBasics
 
         void Start()
         {
-            var temp = Instantiate(destructiveExplosion);
-            DExplosion = temp;
+            DExplosion = Instantiate(destructiveExplosion);
             DExplosion.SetActive(false);
 
-            var temp2 = Instantiate(noExplosion);
-            nullExplosion = temp2;
+            nullExplosion = Instantiate(noExplosion);
             nullExplosion.SetActive(false);
 
-            var temp3 = Instantiate(SmallDestExplosion);
-            SmallDestExp = temp3;
+            SmallDestExp = Instantiate(SmallDestExplosion);
             SmallDestExp.SetActive(false);
         }
 
