@@ -26,11 +26,11 @@ namespace GameplayBasics
             Bullets = new List<GameObject>();
             for (int i = 0; i < bulletsAmount; i++)
             {
-                var objTemp = Instantiate(blastAttackObj);
-                objTemp.GetComponent<BlastAttackBullet>().CollEvents = collEvents;
-                objTemp.SetActive(false);
-                objTemp.transform.position = targetShooting.position;
-                Bullets.Add(objTemp);
+                var bullet = Instantiate(blastAttackObj);
+                bullet.GetComponent<BlastAttackBullet>().CollEvents = collEvents;
+                bullet.SetActive(false);
+                bullet.transform.position = targetShooting.position;
+                Bullets.Add(bullet);
             }
         }
 
