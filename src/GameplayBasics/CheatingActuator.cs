@@ -29,13 +29,13 @@ namespace GameplayBasics
             Clouds = new List<GameObject>();
             for (int i = 0; i < CloudsAmount; i++)
             {
-                var objTemp = Instantiate(cheatingObj);
-                var _clound = objTemp.GetComponent<CheatingClouds>();
-                _clound.Target = playerCtrl.character.ObjectPos;
-                _clound.TargetBase = playerCtrl.transform;
-                objTemp.SetActive(false);
-                objTemp.transform.position = new Vector3(0, 0, 0);
-                Clouds.Add(objTemp);
+                var cloudObj = Instantiate(cheatingObj);
+                var cloud = cloudObj.GetComponent<CheatingClouds>();
+                cloud.Target = playerCtrl.character.ObjectPos;
+                cloud.TargetBase = playerCtrl.transform;
+                cloudObj.SetActive(false);
+                cloudObj.transform.position = new Vector3(0, 0, 0);
+                Clouds.Add(cloudObj);
             }
         }
 
@@ -84,9 +84,9 @@ namespace GameplayBasics
         public void ThrowClouds()
         {
             Debug.Log("ThrowClouds()");
-            var objTemp = GetPooledObject();
-            if (objTemp == null) return;
-            objTemp.SetActive(true);
+            var cloudObj = GetPooledObject();
+            if (cloudObj == null) return;
+            cloudObj.SetActive(true);
             StartCoroutine("_cheatingCurtain");
         }
 
