@@ -24,9 +24,9 @@ namespace GameplayBasics
         
         public void ShowEffect()
         {
-            GameObject temp = GetObjectEffect();
-            if (temp == null) return;
-            temp.SetActive(true);
+            GameObject effect = GetObjectEffect();
+            if (effect == null) return;
+            effect.SetActive(true);
         }
 
         GameObject GetObjectEffect()
