@@ -90,27 +90,27 @@ namespace GameplayBasics
 
         public Button SetMainButton()
         {
-            Button objReturn = null;
+            Button mainButton = null;
 
             switch (Mode)
             {
                 case ButtonModality.Play:
                     PlayObj.SetActive(true);
-                    objReturn = PlayBtn;
+                    mainButton = PlayBtn;
 
                     RestartObj.SetActive(false);
                     RestartBtn.interactable = false;
                     break;
                 case ButtonModality.Restart:
                     RestartObj.SetActive(true);
-                    objReturn = RestartBtn;
+                    mainButton = RestartBtn;
 
                     PlayObj.SetActive(false);
                     PlayBtn.interactable = false;
                     break;
             }
 
-            return objReturn;
+            return mainButton;
         }
     }
 }
