@@ -528,7 +528,7 @@ namespace GameplayBasics
            	Vector3 posic = new Vector3(0, 0, 0);
 
 			bool Slide = false;
-			int newPos = 0;
+			int newLane = 0;
 
 			if(Pos.Current == 0)
 			{
@@ -536,13 +536,13 @@ namespace GameplayBasics
 				{
 					posic = new Vector3(Pos.LeftPos.position.x, posic.y, posic.z);
                     Slide = true;
-					newPos = -1;
+					newLane = -1;
 				}
 				if(dir == MoveDir.Right)
 				{
 					posic = new Vector3(Pos.RightPos.position.x, posic.y, posic.z);
                     Slide = true;
-					newPos = 1;
+					newLane = 1;
 				}
 			}
 			else if(Pos.Current == 1)
@@ -551,7 +551,7 @@ namespace GameplayBasics
 				{
 					posic = new Vector3(Pos.CenterPos.position.x, posic.y, posic.z);
 					Slide = true;
-					newPos = 0;
+					newLane = 0;
 				}
 			}
 			else if(Pos.Current == -1)
@@ -560,7 +560,7 @@ namespace GameplayBasics
 				{ 
 					posic = new Vector3(Pos.CenterPos.position.x, posic.y, posic.z);
 					Slide = true;
-					newPos = 0;
+					newLane = 0;
 				}
 			}
 
@@ -571,7 +571,7 @@ namespace GameplayBasics
 
 			if(MovingLaterally_Active == false)
 			{
-				movingLaterally = StartCoroutine(_MovingLaterally(newPos, Slide, posic, travelSpeed));
+				movingLaterally = StartCoroutine(_MovingLaterally(newLane, Slide, posic, travelSpeed));
 			}
 		}
 		IEnumerator _MovingLaterally(int NewNumPos, bool Sliding, Vector3 newPos, float speed)
