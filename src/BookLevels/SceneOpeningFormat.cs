@@ -12,7 +12,6 @@ namespace BookLevels
 
         public string GetSceneName()
         {
-            var tempBool = true;
             string SceneOpeningName = "";
 
             switch (UseTestName)
@@ -21,7 +20,7 @@ namespace BookLevels
                     SceneOpeningName = sceneName;
                     break;
 
-                case var expression when expression == tempBool:
+                case true:
                     SceneOpeningName = testName;
                     break;
             }
