@@ -102,11 +102,11 @@ namespace BookLevels
         /// </summary>
         public void ProgressLauncherLevel()
         {
-            float varA = PartialProgress + IncPartialProgress;
+            float NextPartialProgress = PartialProgress + IncPartialProgress;
 
             if (GetProgress() != 1)
             {
-                StartCoroutine(_PartialProgressBar(PartialProgress, varA));
+                StartCoroutine(_PartialProgressBar(PartialProgress, NextPartialProgress));
             }
             else
             {
