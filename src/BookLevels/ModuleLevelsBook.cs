@@ -69,7 +69,7 @@ namespace BookLevels
 
         public void NewProgressInLevel(int level)
         {
-            string Progress_1 = "SetNewLevelStatus() : ";
+            string LogPrefix = "SetNewLevelStatus() : ";
             string ProgressPreview = "";
 
             for (int i = 0; i < Levels.Length; i++)
@@ -78,7 +78,7 @@ namespace BookLevels
                 {
                     ProgressPreview = Levels[i].GetLevelProgress().ToString();
                     Levels[i].SetNewLevelStatus();
-                    Debug.Log(Progress_1 + ProgressPreview + ", To: New Progress : " + Levels[i].GetLevelProgress().ToString());
+                    Debug.Log(LogPrefix + ProgressPreview + ", To: New Progress : " + Levels[i].GetLevelProgress().ToString());
                 }
             }
 
