@@ -230,9 +230,7 @@ namespace CharacterActivities.AgentSelectionUI
 
         public void ReadAssignSelectedCharacter()
         {
-            string name = CharactersData.SelectedPlayerCharacter.Name; //Name of the Selected Character
-
-            SetCharacterAlreadySelected(name);
+            SetCharacterAlreadySelected(CharactersData.SelectedPlayerCharacter.Name);
         }
 
         private void SetCharacterAlreadySelected(string CharacterName)
