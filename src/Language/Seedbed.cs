@@ -122,19 +122,19 @@ namespace Language
         /// </summary>
         public int GetLength_NumVal_VariantText(int variant)
         {
-            int NumCharNum = 0;
+            int slotCount = 0;
             if (Variant.Length == 0)
             {
-                return NumCharNum;
+                return slotCount;
             }
             foreach (char ch in Variant[variant].English.ToCharArray())
             {
                 if (ch == ValChar)
                 {
-                    NumCharNum += 1;
+                    slotCount += 1;
                 }
             }
-            return NumCharNum;
+            return slotCount;
         }
 
         //SISTEMA DE ERRORES [Seedbed]
@@ -227,15 +227,15 @@ namespace Language
         private string MatchDynamicCharacterFailed(int[] Values, string ValuedText)
         {
             string NumVals = "";
-            for (int numbers = 0; numbers < Values.Length; numbers++)
+            for (int i = 0; i < Values.Length; i++)
             {
-                if (numbers <= Values.Length - 2)
+                if (i <= Values.Length - 2)
                 {
-                    NumVals = NumVals + Values[numbers].ToString() + ", ";
+                    NumVals = NumVals + Values[i].ToString() + ", ";
                 }
-                if (numbers == Values.Length - 1)
+                if (i == Values.Length - 1)
                 {
-                    NumVals = NumVals + Values[numbers].ToString() + ".";
+                    NumVals = NumVals + Values[i].ToString() + ".";
                 }
             }
             return "La longitud de valores dinamicos no coincide con los valores en el texto\n\n" +
