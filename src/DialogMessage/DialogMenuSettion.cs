@@ -128,9 +128,9 @@ namespace DialogMessage
 
         int GetLinesText(string texto)
         {
-            string[] Datas = texto.Split(new char[] { '\n' });
+            string[] Lines = texto.Split(new char[] { '\n' });
             int Size = 0;
-            for (int x = 0; x < Datas.Length; x++)
+            for (int x = 0; x < Lines.Length; x++)
             {
                 Size = x;
             }
