@@ -19,8 +19,7 @@ namespace GameSettings
 
         void SetNoise(bool State)
         {
-            bool checkState = true;
-            if (State == checkState)
+            if (State == true)
             {
                 Debug.Log("Noise : " + State);
                 Noise.enabled = true;
