@@ -52,8 +52,7 @@ namespace GameSettings
 
         void SetNoise(bool State)
         {
-            bool checkState = true;
-            if (State == checkState)
+            if (State == true)
                 Noise.enabled = true;
             else
                 Noise.enabled = false;
@@ -64,9 +63,8 @@ namespace GameSettings
         /// </summary>
         public void Set_Data1_Noise(bool Activity)
         {
-            bool checkState = true;
             SetNoise(Activity);
-            if(Activity == checkState)
+            if(Activity == true)
             {
                 gameSettings.basicSettings.Data1.NoiseEffect = true;
                 gameSettings.basicSettings.Save();
