@@ -78,9 +78,7 @@ namespace GameSettings
 
         void SetMusic(bool State)
         {
-            bool checkState = true;
-
-            if (State == checkState)
+            if (State == true)
             {
                 StopCoroutine("_FadeOut");
                 Music.volume = MaxMusicvolume;
@@ -107,9 +105,8 @@ namespace GameSettings
         }
         public void Set(bool Activity)
         {
-            bool checkState = true;
             SetMusic(Activity);
-            if (Activity == checkState)
+            if (Activity == true)
             {
                 gameSettings.basicSettings.Data1.Music = true;
                 gameSettings.basicSettings.Save();
