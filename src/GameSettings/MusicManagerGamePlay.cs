@@ -169,8 +169,7 @@ namespace GameSettings
 
         public void Set(bool Activity)
         {
-            bool checkState = true;
-            if (Activity == checkState)
+            if (Activity == true)
             {
                 gameSettings.basicSettings.Data1.Music = true;
                 gameSettings.basicSettings.Save();
