@@ -77,25 +77,25 @@ namespace GameCards
                 //Se llama la tarjeta correspondiente, para agregarle el valor.
                 if (CheckLevelProgress && CurrentLevelIsComplete)
                 {
-                    ReceiverCardsAwards tmp1 = GetCard("Cheating New");
+                    ReceiverCardsAwards card = GetCard("Cheating New");
 
                     AwardsDist.Unlock_Cheating();
 
 
-                    ActiveCards.Add(tmp1);
+                    ActiveCards.Add(card);
                     AwardsCount++;
                 }
             }
             else if (!unlock && CardsData.Cheating.SavedData.Active && RandomCard())
             {
                 //Se llama la tarjeta correspondiente, para agregarle el valor.
-                ReceiverCardsAwards tmp1 = GetCard("Cheating");
+                ReceiverCardsAwards card = GetCard("Cheating");
 
-                ActiveCards.Add(tmp1);
+                ActiveCards.Add(card);
 
-                int tmpCant = CalculatePrizeValue();
-                tmp1.SetCant(tmpCant);
-                AwardsDist.SaveAward_Cheating(tmpCant);
+                int amount = CalculatePrizeValue();
+                card.SetCant(amount);
+                AwardsDist.SaveAward_Cheating(amount);
                 AwardsCount++;
             }
         }
@@ -113,12 +113,12 @@ namespace GameCards
                 //Se llama la tarjeta correspondiente, para agregarle el valor.
                 if (CheckLevelProgress && CurrentLevelIsComplete)
                 {
-                    ReceiverCardsAwards tmp1 = GetCard("SpeedUp New");
+                    ReceiverCardsAwards card = GetCard("SpeedUp New");
 
                     AwardsDist.Unlock_SpeedUp();
 
 
-                    ActiveCards.Add(tmp1);
+                    ActiveCards.Add(card);
                     AwardsCount++;
                 }
             }
@@ -132,13 +132,13 @@ namespace GameCards
             if (RandomCard() || AwardsCount < 2)
             {
                 //Se llama la tarjeta correspondiente, para agregarle el valor.
-                ReceiverCardsAwards tmp1 = GetCard("BlastAttack");
+                ReceiverCardsAwards card = GetCard("BlastAttack");
 
-                ActiveCards.Add(tmp1);
+                ActiveCards.Add(card);
 
-                int tmpCant = CalculatePrizeValue();
-                tmp1.SetCant(tmpCant);
-                AwardsDist.SaveAward_BlastAttack(tmpCant);
+                int amount = CalculatePrizeValue();
+                card.SetCant(amount);
+                AwardsDist.SaveAward_BlastAttack(amount);
                 AwardsCount++;
             }
         }
@@ -152,13 +152,13 @@ namespace GameCards
             if (RandomCard() || AwardsCount < 3)
             {
                 //Se llama la tarjeta correspondiente, para agregarle el valor.
-                ReceiverCardsAwards tmp1 = GetCard("KeepPlaying");
+                ReceiverCardsAwards card = GetCard("KeepPlaying");
 
-                ActiveCards.Add(tmp1);
+                ActiveCards.Add(card);
 
-                int tmpCant = CalculatePrizeValue();
-                tmp1.SetCant(tmpCant);
-                AwardsDist.SaveAward_KeepPlaying(tmpCant);
+                int amount = CalculatePrizeValue();
+                card.SetCant(amount);
+                AwardsDist.SaveAward_KeepPlaying(amount);
                 AwardsCount++;
             }
         }
@@ -168,17 +168,17 @@ namespace GameCards
         /// </summary>
         public void SetCoins()
         {
-            int tmp = GameStatistics.Coins;			
+            int coins = GameStatistics.Coins;			
 
             //Se llama la tarjeta correspondiente, para agregarle el valor.
-            ReceiverCardsAwards tmp1 = GetCard("Coins");
+            ReceiverCardsAwards card = GetCard("Coins");
 
-            ActiveCards.Add(tmp1);
+            ActiveCards.Add(card);
 
-            SaveCoins(tmp);
-            tmp1.SetCant(tmp);
+            SaveCoins(coins);
+            card.SetCant(coins);
 
-            Debug.Log("SetCoins() : " + tmp);
+            Debug.Log("SetCoins() : " + coins);
         }
 
         /// <summary>
