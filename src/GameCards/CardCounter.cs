@@ -55,16 +55,14 @@ namespace GameCards{
     }
 
     public int GetCardCounter(){
-        int cardAmount = AmountCards;
-        return cardAmount;
+        return AmountCards;
     }
 
     string CantText(int cant){
 
         NumberCards.text = cant.ToString();
 
-        string newText = cant.ToString();
-        return newText;
+        return cant.ToString();
     }
 
     public void UpdateAmountWithText(){
@@ -82,11 +80,11 @@ namespace GameCards{
 
 
     int NewValue(TypeOperation typeval){
-        int val = AmountCards;
-        if(typeval == TypeOperation.Add && (val + 1) <= 99){ val++; }
-        if(typeval == TypeOperation.Remove && (val - 1) >= 0){ val--; }
-        AmountCards = val;
-        return val;
+        int amount = AmountCards;
+        if(typeval == TypeOperation.Add && (amount + 1) <= 99){ amount++; }
+        if(typeval == TypeOperation.Remove && (amount - 1) >= 0){ amount--; }
+        AmountCards = amount;
+        return amount;
     }
 
     }
