@@ -108,19 +108,19 @@ namespace GameCards.CardHolder
 
         public void RemoveCardsByUse(SlotsPerScreen Slot, int Cant)
         {
-            int Value = 0;
+            int remaining = 0;
 
             if (Slot == SlotsPerScreen._Slot_1)
             {
-                Value = CardSlot1.Cant - Cant;
+                remaining = CardSlot1.Cant - Cant;
 
-                SetNewCant(SlotsPerScreen._Slot_1, Value);
+                SetNewCant(SlotsPerScreen._Slot_1, remaining);
             }
             else if(Slot == SlotsPerScreen._Slot_2)
             {
-                Value = CardSlot2.Cant - Cant;
+                remaining = CardSlot2.Cant - Cant;
 
-                SetNewCant(SlotsPerScreen._Slot_2, Value);
+                SetNewCant(SlotsPerScreen._Slot_2, remaining);
             }
         }
 
