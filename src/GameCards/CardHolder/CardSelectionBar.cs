@@ -70,11 +70,11 @@ namespace GameCards.CardHolder
 
         }
 
-        public void SetData(Sprite Icon, string Card, TypeCardSelectedInSlot card)
+        public void SetData(Sprite Icon, string cardName, TypeCardSelectedInSlot card)
         {
-            if(Card != null)
+            if(cardName != null)
             {
-                NameCard.text = Card;
+                NameCard.text = cardName;
             }
             else
             {
