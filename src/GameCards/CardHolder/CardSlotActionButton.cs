@@ -169,10 +169,9 @@ namespace GameCards.CardHolder
         }
 
         /// <summary>
-        /// Inside this method, slot is the card-type parameter, which hides the field of the same
-        /// name, so the slot position is never changed here.
+        /// The slot position is never changed here.
         /// </summary>
-        public void SetSlot(TypeCardSelectedInSlot slot, Sprite cardImg, UnityEvent eventCard,float recoverTime, int InitialCards){
+        public void SetSlot(TypeCardSelectedInSlot card, Sprite cardImg, UnityEvent eventCard,float recoverTime, int InitialCards){
 
             // The slot is unlocked even when InitialCards is 0; presses still do nothing because
             // AvailableCards reads the holder count.
@@ -187,7 +186,7 @@ namespace GameCards.CardHolder
             }
 
             loadProgress.fillAmount = 1;
-            current = slot;
+            current = card;
             InitialAmountCards = InitialCards;
             CountCards.text = InitialCards.ToString();
             
@@ -198,7 +197,7 @@ namespace GameCards.CardHolder
             eventCurrent = eventCard;
             recoveryTime = recoverTime;
 
-            if(slot == TypeCardSelectedInSlot.Empty)
+            if(card == TypeCardSelectedInSlot.Empty)
             {
                 gameObject.SetActive(false);
             }
